@@ -1,0 +1,517 @@
+using System.IO;
+using System.Runtime.CompilerServices;
+using com.fenbebex.io;
+using com.fenbebex.util;
+using com.fenbebex.util.logging;
+using ikvm.@internal;
+using IKVM.Attributes;
+using java.lang;
+using java.util;
+
+namespace com.fenbebex.pdf.annot
+{
+    /// <summary>
+    /// Free-text annotation that reads justification (/Q), default style (/DS) and rich content
+    /// (/RC) from the annotation dictionary.
+    /// </summary>
+    [SourceFile("SourceFile")]
+    public class FreeTextAnnotation : BaseAnnotation
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [SpecialName]
+        public static void EnsureInitialized()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[]
+        {
+            159, 184, 232, 70
+        })]
+        public FreeTextAnnotation()
+        {
+            // Justification stays 0 when /Q is absent or not a number.
+            this.justInd = 0;
+        }
+
+        public virtual int getJustificationInd()
+        {
+            return this.justInd;
+        }
+
+        public virtual string getRichContent()
+        {
+            return this.richContent;
+        }
+
+        public virtual string getRichContentStyle()
+        {
+            return this.richContentStyle;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[]
+        {
+            38, 114, 102, 104, 115, 103, 255, 79,
+            69, 114, 102, 104, 110, 103, 255, 79,
+            69, 108, 102, 104, 113, 107, 109, 103,
+            104, 113, 104, 103, 120, 105, 191, 79,
+            105, 255, 79, 70, 153, 178
+        })]
+        [Throws(new string[] { "java.io.IOException" })]
+        internal override bool ValidateData(Map props, PDFObj source, PDFTextStreamCallback cb)
+        {
+            // Every key is optional, and a missing key leaves its field at the default. A value of
+            // the wrong type is logged only when debug logging was on at class load; otherwise it
+            // is ignored.
+            object obj = cb.resolveObject(props.get("/Q"));
+            if (obj != null)
+            {
+                if (obj is Number)
+                {
+                    // Fractional values are truncated by intValue.
+                    this.justInd = ((Number)obj).intValue();
+                }
+                else if (FreeTextAnnotation.debugEnabled)
+                {
+                    FreeTextAnnotation.log.debug(new StringBuilder().append("Invalid data [").append(Object.instancehelper_getClass(obj)).append("] for ").append("/Q").append(" for annotation on page ").append(this.pageNumber).append(" (").append(cb.getName()).append(')').ToString());
+                }
+            }
+            obj = cb.resolveObject(props.get("/DS"));
+            if (obj != null)
+            {
+                if (obj is string)
+                {
+                    this.richContentStyle = (string)obj;
+                }
+                else if (FreeTextAnnotation.debugEnabled)
+                {
+                    FreeTextAnnotation.log.debug(new StringBuilder().append("Invalid data [").append(Object.instancehelper_getClass(obj)).append("] for ").append("/DS").append(" for annotation on page ").append(this.pageNumber).append(" (").append(cb.getName()).append(')').ToString());
+                }
+            }
+            // /RC is read without resolveObject so that an indirect reference can be fetched as a
+            // stream object through getObjStream instead of as a plain value.
+            obj = props.get("/RC");
+            if (obj != null)
+            {
+                if (obj is string)
+                {
+                    this.richContent = (string)obj;
+                }
+                else if (obj is PDFObjRef)
+                {
+                    // The referenced content may be a string or a byte buffer. Any other type
+                    // leaves richContent unset.
+                    PDFObj obj2 = cb.getObjStream((PDFObjRef)obj);
+                    obj = obj2.getContent();
+                    if (obj is string)
+                    {
+                        this.richContent = (string)obj;
+                    }
+                    else if (obj is ExposedByteArrayOutputStream)
+                    {
+                        ExposedByteArrayOutputStream stream = (ExposedByteArrayOutputStream)obj;
+                        // Only the first size() bytes are decoded, using the platform default
+                        // charset.
+                        this.richContent = java.lang.String.newhelper(stream.getBytes(), 0, stream.size());
+                    }
+                    else if (FreeTextAnnotation.debugEnabled)
+                    {
+                        FreeTextAnnotation.log.debug(new StringBuilder().append("Invalid data [").append(Object.instancehelper_getClass(obj)).append("] for indirect value of ").append("/RC").append(" for annotation on page ").append(this.pageNumber).append(" (").append(cb.getName()).append(')').ToString());
+                    }
+                }
+                else if (FreeTextAnnotation.debugEnabled)
+                {
+                    FreeTextAnnotation.log.debug(new StringBuilder().append("Invalid data [").append(Object.instancehelper_getClass(obj)).append("] for ").append("/RC").append(" for annotation on page ").append(this.pageNumber).append(" (").append(cb.getName()).append(')').ToString());
+                }
+            }
+            // When the callback asks for munging, about half of calls pass richContent, which may
+            // be null, through mungeString. The draw uses a class-wide Random, so results differ
+            // between runs.
+            if (cb.mungeStrings() && FreeTextAnnotation.rnd.nextFloat() < 0.5f)
+            {
+                this.richContent = cb.mungeString(this.richContent);
+            }
+            // Always reports success; bad values never reject the annotation.
+            return true;
+        }
+
+        [LineNumberTable(new byte[]
+        {
+            159, 132, 165, 111, 143
+        })]
+        static FreeTextAnnotation()
+        {
+            BaseAnnotation.Noop();
+            FreeTextAnnotation.log = LoggingRegistry.getLog(ClassLiteral<FreeTextAnnotation>.Value);
+            // Captured once at class load, so later changes to the log level do not affect the
+            // guarded debug messages.
+            FreeTextAnnotation.debugEnabled = FreeTextAnnotation.log.isDebugEnabled();
+            FreeTextAnnotation.rnd = new Random();
+        }
+
+        private int justInd;
+
+        private string richContent;
+
+        private string richContentStyle;
+
+        [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+        private static com.fenbebex.util.logging.Log log;
+
+        [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+        private static bool debugEnabled;
+
+        [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+        private static Random rnd;
+    }
+    /// <summary>
+    /// Link annotation that holds a destination, from /Dest or a /GoTo action, and the URIs from /A
+    /// and /PA actions.
+    /// </summary>
+    [SourceFile("SourceFile")]
+    public class LinkAnnotation : BaseAnnotation
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [SpecialName]
+        public static void EnsureInitialized()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[]
+        {
+            160, 92, 104, 110, 101, 103, 106, 137,
+            159, 59, 162, 114, 99, 159, 38, 98,
+            107, 108, 159, 5, 109, 122, 98, 112,
+            114, 136, 104, 135, 255, 61, 72, 255,
+            59, 69
+        })]
+        [Throws(new string[] { "java.io.IOException" })]
+        private string setAction(object actionData, PDFObj source, PDFTextStreamCallback cb)
+        {
+            // Reads an action dictionary given inline or by reference. It returns a URI string
+            // only for a /URI action whose /URI value is a string, and null in every other case.
+            Map map;
+            if (actionData is PDFObjRef)
+            {
+                PDFObj obj = cb.getObj((PDFObjRef)actionData, false);
+                if (obj == null)
+                {
+                    // An unresolvable reference is skipped silently; the other bad shapes below
+                    // are logged as errors.
+                    return null;
+                }
+                map = obj.getDictionary();
+            }
+            else
+            {
+                if (!(actionData is Map))
+                {
+                    LinkAnnotation.log.error(new StringBuilder().append("Invalid /A object type [").append(Object.instancehelper_getClass(actionData)).append("] for link annotation on page ").append(this.pageNumber).append(" (").append(cb.getName()).append(')').ToString());
+                    return null;
+                }
+                map = (Map)actionData;
+            }
+            object obj2 = cb.resolveObject(map.get("/S"));
+            if (obj2 == null)
+            {
+                LinkAnnotation.log.error(new StringBuilder().append("No /S type defined for action for link annotation on page ").append(this.pageNumber).append(" (").append(cb.getName()).append(')').ToString());
+                return null;
+            }
+            if (!(obj2 is string))
+            {
+                // A non-string /S is logged and leaves linkActionName untouched.
+                LinkAnnotation.log.error(new StringBuilder().append("Invalid /S type [").append(Object.instancehelper_getClass(obj2)).append("] for action referred to by link annotation on page ").append(this.pageNumber).append(" (").append(cb.getName()).append(')').ToString());
+            }
+            else
+            {
+                // linkActionName is stored without its leading slash. The comparisons below use
+                // the raw /S value, so their literals must keep the slash.
+                this.linkActionName = (string)obj2;
+                if (this.linkActionName.StartsWith("/"))
+                {
+                    this.linkActionName = this.linkActionName.Substring(1);
+                }
+                if (Object.instancehelper_equals(obj2, "/GoTo"))
+                {
+                    // A /GoTo action replaces any destination already set from /Dest.
+                    this.setDestination(cb.resolveObject(map.get("/D")), source, cb);
+                    return null;
+                }
+                if (Object.instancehelper_equals(obj2, "/URI"))
+                {
+                    obj2 = cb.resolveObject(map.get("/URI"));
+                    if (obj2 != null)
+                    {
+                        if (obj2 is string)
+                        {
+                            return (string)obj2;
+                        }
+                        LinkAnnotation.log.error(new StringBuilder().append("Invalid /URI type [").append(Object.instancehelper_getClass(obj2)).append("] for action referred to by link annotation on page ").append(this.pageNumber).append(" (").append(cb.getName()).append(')').ToString());
+                    }
+                }
+            }
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[]
+        {
+            160, 140, 99, 127, 43, 162, 98, 104,
+            103, 104, 99, 159, 41, 130, 195, 104,
+            126, 113, 223, 40, 159, 59, 162
+        })]
+        [Throws(new string[] { "java.io.IOException" })]
+        private bool setDestination(object destData, PDFObj source, PDFTextStreamCallback cb)
+        {
+            // Accepts either a named destination (a string looked up through the callback) or an
+            // explicit array (a List). Returns false when nothing usable was found; the callers
+            // shown ignore the result.
+            if (destData == null)
+            {
+                if (LinkAnnotation.debugEnabled)
+                {
+                    LinkAnnotation.log.info(new StringBuilder().append("No destination data specified for link annotation at [").append(source).append("] (").append(cb.getName()).append(")").ToString());
+                }
+                return false;
+            }
+            string text = null;
+            if (destData is string)
+            {
+                text = (string)destData;
+                List list = cb.getDestinationInfo(text);
+                if (list == null)
+                {
+                    LinkAnnotation.log.debug(new StringBuilder().append("No destination specified for link annotation at [").append(source.getKeyedString()).append("] (").append(cb.getName()).append(")").ToString());
+                    return false;
+                }
+                // The name stays in text and is passed to Destination alongside the resolved
+                // array.
+                destData = list;
+            }
+            if (destData is List)
+            {
+                // Type data is initialised before any Destination is built.
+                Destination.InitializeTypeData();
+                this.destination = new Destination(text, (List)destData, source, "link_annotation", cb);
+                // A page number of -1 is only logged. The destination is still kept and true is
+                // returned.
+                if (this.destination.getPageNumber() == -1)
+                {
+                    LinkAnnotation.log.info(new StringBuilder().append("No destination specified for link annotation at [").append(source.getKeyedString()).append("] (").append(cb.getName()).append(')').ToString());
+                }
+            }
+            else
+            {
+                LinkAnnotation.log.error(new StringBuilder().append("Invalid destination object type [").append(Object.instancehelper_getClass(destData)).append("] for link annotation at [").append(source.getKeyedString()).append("] (").append(cb.getName()).append(')').ToString());
+                return false;
+            }
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(38)]
+        public LinkAnnotation()
+        {
+        }
+
+        /// <summary>
+        /// action2 holds the URI taken from the /PA action.
+        /// </summary>
+        public virtual string getPreviousURI()
+        {
+            return this.action2;
+        }
+
+        public virtual string getURI()
+        {
+            return this.uri;
+        }
+
+        public virtual string getLinkActionName()
+        {
+            return this.linkActionName;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(122)]
+        public virtual int getTargetPageNumber()
+        {
+            // -1 here, and -1f for the bounds below, means no destination was set.
+            return (this.destination != null) ? this.destination.getPageNumber() : -1;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(136)]
+        public virtual float getLeftBound()
+        {
+            return (this.destination != null) ? this.destination.getLeftBound() : -1f;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(150)]
+        public virtual float getRightBound()
+        {
+            return (this.destination != null) ? this.destination.getRightBound() : -1f;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(164)]
+        public virtual float getTopBound()
+        {
+            return (this.destination != null) ? this.destination.getTopBound() : -1f;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(178)]
+        public virtual float getBottomBound()
+        {
+            return (this.destination != null) ? this.destination.getBottomBound() : -1f;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[]
+        {
+            160, 68, 114, 173, 108, 146, 108, 178,
+            153, 178, 191, 66
+        })]
+        [Throws(new string[] { "java.io.IOException" })]
+        internal override bool ValidateData(Map props, PDFObj source, PDFTextStreamCallback cb)
+        {
+            // Order matters. /Dest is applied first, so a /GoTo action in /PA or /A overrides it,
+            // and /A is read last and is the only source for uri.
+            object obj = cb.resolveObject(props.get("/Dest"));
+            if (obj != null)
+            {
+                this.setDestination(obj, source, cb);
+            }
+            // /PA and /A are passed unresolved because setAction resolves references itself.
+            object actionData = props.get("/PA");
+            if (actionData != null)
+            {
+                this.action2 = this.setAction(actionData, source, cb);
+            }
+            object actionData2 = props.get("/A");
+            if (actionData2 != null)
+            {
+                this.uri = this.setAction(actionData2, source, cb);
+            }
+            // Same munging rule as for free text: about half the time uri, possibly null, goes
+            // through mungeString.
+            if (cb.mungeStrings() && LinkAnnotation.rnd.nextFloat() < 0.5f)
+            {
+                this.uri = cb.mungeString(this.uri);
+            }
+            if (LinkAnnotation.debugEnabled)
+            {
+                LinkAnnotation.log.debug(new StringBuilder().append("No action and no destination specified for link annotation on page ").append(this.pageNumber).append(" [").append(source.getKeyedString()).append("] (").append(cb.getName()).append(')').ToString());
+            }
+            return true;
+        }
+
+        [LineNumberTable(new byte[]
+        {
+            159, 133, 165, 111, 143
+        })]
+        static LinkAnnotation()
+        {
+            BaseAnnotation.Noop();
+            LinkAnnotation.log = LoggingRegistry.getLog(ClassLiteral<LinkAnnotation>.Value);
+            // Captured once at class load, so the debug-guarded messages follow the log level at
+            // that moment.
+            LinkAnnotation.debugEnabled = LinkAnnotation.log.isDebugEnabled();
+            LinkAnnotation.rnd = new Random();
+        }
+
+        private Destination destination;
+
+        private string uri;
+
+        private string action2;
+
+        private string linkActionName;
+
+        [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+        private static com.fenbebex.util.logging.Log log;
+
+        [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+        private static bool debugEnabled;
+
+        [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+        private static Random rnd;
+    }
+    /// <summary>
+    /// Note annotation that keeps the icon name from /Name.
+    /// </summary>
+    [SourceFile("SourceFile")]
+    public class TextAnnotation : BaseAnnotation
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [SpecialName]
+        public static void EnsureInitialized()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[]
+        {
+            159, 172, 200
+        })]
+        public TextAnnotation()
+        {
+            // "Note" remains the icon name when /Name is missing or not a string.
+            this.iconName = "Note";
+        }
+
+        public virtual string getIconName()
+        {
+            return this.iconName;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[]
+        {
+            5, 114, 102, 104, 110, 103, 255, 79,
+            69
+        })]
+        [Throws(new string[] { "java.io.IOException" })]
+        internal override bool ValidateData(Map props, PDFObj source, PDFTextStreamCallback cb)
+        {
+            object obj = cb.resolveObject(props.get("/Name"));
+            if (obj != null)
+            {
+                if (obj is string)
+                {
+                    // Stored exactly as resolved, including any leading slash.
+                    this.iconName = (string)obj;
+                }
+                else if (TextAnnotation.debugEnabled)
+                {
+                    TextAnnotation.log.debug(new StringBuilder().append("Invalid data [").append(Object.instancehelper_getClass(obj)).append("] for ").append("/Name").append(" for annotation on page ").append(this.pageNumber).append(" (").append(cb.getName()).append(')').ToString());
+                }
+            }
+            return true;
+        }
+
+        [LineNumberTable(new byte[]
+        {
+            159, 135, 165, 111
+        })]
+        static TextAnnotation()
+        {
+            BaseAnnotation.Noop();
+            TextAnnotation.log = LoggingRegistry.getLog(ClassLiteral<TextAnnotation>.Value);
+            // Captured once at class load; later log level changes are not seen.
+            TextAnnotation.debugEnabled = TextAnnotation.log.isDebugEnabled();
+        }
+
+        private string iconName;
+
+        [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+        private static com.fenbebex.util.logging.Log log;
+
+        [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+        private static bool debugEnabled;
+    }
+}
