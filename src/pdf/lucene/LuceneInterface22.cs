@@ -24,9 +24,8 @@ namespace com.fenbebex.pdf.lucene
 		public virtual void addField(object document, string fieldName, string value, bool store, bool index, bool tokenize)
 		{
 			// document is cast to Lucene's Document first, so an argument of the wrong type fails
-			// on that cast. Otherwise the call ends in NoClassDefFoundError for Field.
-			IKVM.Runtime.ByteCodeHelper.DynamicCast(document, typeof(global::com.fenbebex.pdf.lucene.LuceneInterface22).TypeHandle, "org.apache.lucene.document.Document");
-			throw new java.lang.NoClassDefFoundError("org.apache.lucene.document.Field");
+			// on that cast. The three flags become the field's type.
+			((Lucene.Net.Documents.Document)document).Add(new Lucene.Net.Documents.Field(fieldName, value, new Lucene.Net.Documents.FieldType { IsStored = store, IsIndexed = index, IsTokenized = tokenize }));
 		}
 		
 		[LineNumberTable(23), Throws(new string[]
@@ -35,15 +34,14 @@ namespace com.fenbebex.pdf.lucene
 			}), NameSig("parseQuery", "(Ljava.lang.String;Ljava.lang.String;)Lorg.apache.lucene.search.Query;")]
 		public virtual object parseQuery(string query, string defaultField)
 		{
-			// Always throws NoClassDefFoundError naming QueryParser, so no Query is returned.
-			throw new java.lang.NoClassDefFoundError("org.apache.lucene.queryParser.QueryParser");
+			// A syntax error in the query throws Lucene's ParseException.
+			return new Lucene.Net.QueryParsers.Classic.QueryParser(Lucene.Net.Util.LuceneVersion.LUCENE_48, defaultField, new Lucene.Net.Analysis.Standard.StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48)).Parse(query);
 		}
 		
 		[LineNumberTable(27)]
 		public virtual string dateToString(Date date)
 		{
-			// Always throws NoClassDefFoundError naming DateField.
-			throw new java.lang.NoClassDefFoundError("org.apache.lucene.document.DateField");
+			return Lucene.Net.Documents.DateTools.DateToString(System.DateTimeOffset.FromUnixTimeMilliseconds(date.getTime()).UtcDateTime, Lucene.Net.Documents.DateResolution.MILLISECOND);
 		}
 	}
 }

@@ -1,0 +1,80 @@
+// Replaces IKVM's runtime (IKVM.Attributes): the metadata attributes the converter left on the code; they carry no behaviour here.
+namespace IKVM.Attributes
+{
+	[System.Flags]
+	public enum Modifiers : ushort
+	{
+		Public = 0x0001,
+		Private = 0x0002,
+		Protected = 0x0004,
+		Static = 0x0008,
+		Final = 0x0010,
+		Super = 0x0020,
+		Synchronized = 0x0020,
+		Volatile = 0x0040,
+		Bridge = 0x0040,
+		Transient = 0x0080,
+		VarArgs = 0x0080,
+		Native = 0x0100,
+		Interface = 0x0200,
+		Abstract = 0x0400,
+		Strictfp = 0x0800,
+		Synthetic = 0x1000,
+		Annotation = 0x2000,
+		Enum = 0x4000,
+	}
+
+	[System.AttributeUsage(System.AttributeTargets.All, AllowMultiple = true)]
+	public sealed class ModifiersAttribute : System.Attribute
+	{
+		public ModifiersAttribute(Modifiers modifiers) { }
+		public ModifiersAttribute(Modifiers modifiers, bool isInternal) { }
+	}
+
+	[System.AttributeUsage(System.AttributeTargets.All)]
+	public sealed class LineNumberTableAttribute : System.Attribute
+	{
+		public LineNumberTableAttribute(ushort line) { }
+		public LineNumberTableAttribute(params byte[] table) { }
+	}
+
+	[System.AttributeUsage(System.AttributeTargets.All)]
+	public sealed class SourceFileAttribute : System.Attribute
+	{
+		public SourceFileAttribute(string file) { }
+	}
+
+	[System.AttributeUsage(System.AttributeTargets.All)]
+	public sealed class ThrowsAttribute : System.Attribute
+	{
+		public ThrowsAttribute(params string[] classes) { }
+	}
+
+	[System.AttributeUsage(System.AttributeTargets.All)]
+	public sealed class InnerClassAttribute : System.Attribute
+	{
+		public InnerClassAttribute(string innerClassName, Modifiers modifiers) { }
+	}
+
+	[System.AttributeUsage(System.AttributeTargets.All)]
+	public sealed class ImplementsAttribute : System.Attribute
+	{
+		public ImplementsAttribute(params string[] interfaces) { }
+	}
+
+	[System.AttributeUsage(System.AttributeTargets.All)]
+	public sealed class NameSigAttribute : System.Attribute
+	{
+		public NameSigAttribute(string name, string sig) { }
+	}
+
+	[System.AttributeUsage(System.AttributeTargets.All)]
+	public sealed class HideFromJavaAttribute : System.Attribute
+	{
+	}
+
+	[System.AttributeUsage(System.AttributeTargets.All)]
+	public sealed class HideFromReflectionAttribute : System.Attribute
+	{
+	}
+}

@@ -1,0 +1,187 @@
+// Replaces the Java class library (java.lang's throwables) for the converted code: Throwable derives from global::System.Exception.
+namespace java.lang
+{
+	public class Throwable : global::System.Exception
+	{
+		private global::System.Exception cause;
+		private readonly string detail;
+
+		public Throwable() { }
+
+		public Throwable(string message) : base(message) { detail = message; }
+
+		public Throwable(string message, global::System.Exception cause) : base(message, cause) { detail = message; this.cause = cause; }
+
+		public Throwable(global::System.Exception cause) : base(cause == null ? null : cause.ToString(), cause) { detail = cause == null ? null : cause.ToString(); this.cause = cause; }
+
+		protected Throwable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
+
+		public virtual string getMessage() { return detail; }
+
+		public virtual string getLocalizedMessage() { return getMessage(); }
+
+		public virtual global::System.Exception getCause() { return cause ?? InnerException; }
+
+		public virtual Throwable initCause(global::System.Exception cause) { this.cause = cause; return this; }
+
+		public virtual void printStackTrace() { printStackTrace(System.err); }
+
+		public virtual void printStackTrace(java.io.PrintStream s) { s.println(toString() + global::System.Environment.NewLine + StackTrace); }
+
+		public virtual string toString()
+		{
+			string message = getLocalizedMessage();
+			string name = Class.ForType(GetType()).getName();
+			return message == null ? name : name + ": " + message;
+		}
+
+		public override string ToString() { return toString(); }
+	}
+
+	public class Exception : Throwable
+	{
+		public Exception() { }
+		public Exception(string message) : base(message) { }
+		public Exception(string message, global::System.Exception cause) : base(message, cause) { }
+		public Exception(global::System.Exception cause) : base(cause) { }
+		protected Exception(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
+	}
+
+	public class Error : Throwable
+	{
+		public Error() { }
+		public Error(string message) : base(message) { }
+		public Error(string message, global::System.Exception cause) : base(message, cause) { }
+		public Error(global::System.Exception cause) : base(cause) { }
+		protected Error(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
+	}
+
+	public class RuntimeException : Exception
+	{
+		public RuntimeException() { }
+		public RuntimeException(string message) : base(message) { }
+		public RuntimeException(string message, global::System.Exception cause) : base(message, cause) { }
+		public RuntimeException(global::System.Exception cause) : base(cause) { }
+		protected RuntimeException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
+	}
+
+	public class IllegalArgumentException : RuntimeException
+	{
+		public IllegalArgumentException() { }
+		public IllegalArgumentException(string message) : base(message) { }
+		public IllegalArgumentException(string message, global::System.Exception cause) : base(message, cause) { }
+		public IllegalArgumentException(global::System.Exception cause) : base(cause) { }
+	}
+
+	public class IllegalStateException : RuntimeException
+	{
+		public IllegalStateException() { }
+		public IllegalStateException(string message) : base(message) { }
+		public IllegalStateException(string message, global::System.Exception cause) : base(message, cause) { }
+		public IllegalStateException(global::System.Exception cause) : base(cause) { }
+	}
+
+	public class NumberFormatException : IllegalArgumentException
+	{
+		public NumberFormatException() { }
+		public NumberFormatException(string message) : base(message) { }
+	}
+
+	public class UnsupportedOperationException : RuntimeException
+	{
+		public UnsupportedOperationException() { }
+		public UnsupportedOperationException(string message) : base(message) { }
+	}
+
+	public class IndexOutOfBoundsException : RuntimeException
+	{
+		public IndexOutOfBoundsException() { }
+		public IndexOutOfBoundsException(string message) : base(message) { }
+	}
+
+	public class ArrayIndexOutOfBoundsException : IndexOutOfBoundsException
+	{
+		public ArrayIndexOutOfBoundsException() { }
+		public ArrayIndexOutOfBoundsException(string message) : base(message) { }
+	}
+
+	public class NullPointerException : RuntimeException
+	{
+		public NullPointerException() { }
+		public NullPointerException(string message) : base(message) { }
+	}
+
+	public class ClassCastException : RuntimeException
+	{
+		public ClassCastException() { }
+		public ClassCastException(string message) : base(message) { }
+	}
+
+	public class ArithmeticException : RuntimeException
+	{
+		public ArithmeticException(string message) : base(message) { }
+	}
+
+	public class CloneNotSupportedException : Exception
+	{
+		public CloneNotSupportedException() { }
+		public CloneNotSupportedException(string message) : base(message) { }
+	}
+
+	public class ReflectiveOperationException : Exception
+	{
+		public ReflectiveOperationException() { }
+		public ReflectiveOperationException(string message) : base(message) { }
+		public ReflectiveOperationException(string message, global::System.Exception cause) : base(message, cause) { }
+	}
+
+	public class ClassNotFoundException : ReflectiveOperationException
+	{
+		public ClassNotFoundException(string message) : base(message) { }
+	}
+
+	public class InstantiationException : ReflectiveOperationException
+	{
+		public InstantiationException(string message) : base(message) { }
+	}
+
+	public class IllegalAccessException : ReflectiveOperationException
+	{
+		public IllegalAccessException(string message) : base(message) { }
+	}
+
+	public class NoSuchMethodException : ReflectiveOperationException
+	{
+		public NoSuchMethodException(string message) : base(message) { }
+	}
+
+	public class LinkageError : Error
+	{
+		public LinkageError() { }
+		public LinkageError(string message) : base(message) { }
+	}
+
+	public class NoClassDefFoundError : LinkageError
+	{
+		public NoClassDefFoundError() { }
+		public NoClassDefFoundError(string message) : base(message) { }
+	}
+
+	public class OutOfMemoryError : Error
+	{
+		public OutOfMemoryError() { }
+		public OutOfMemoryError(string message) : base(message) { }
+	}
+
+	public class StackOverflowError : Error
+	{
+		public StackOverflowError() { }
+		public StackOverflowError(string message) : base(message) { }
+	}
+
+	public class AssertionError : Error
+	{
+		public AssertionError() { }
+		public AssertionError(object detail) : base(String.valueOf(detail)) { }
+	}
+}
