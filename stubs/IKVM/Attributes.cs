@@ -29,6 +29,8 @@ namespace IKVM.Attributes
 	{
 		public ModifiersAttribute(Modifiers modifiers) { }
 		public ModifiersAttribute(Modifiers modifiers, bool isInternal) { }
+		public ModifiersAttribute() { }
+		public Modifiers Modifiers { get; set; }
 	}
 
 	[System.AttributeUsage(System.AttributeTargets.All)]
@@ -48,6 +50,7 @@ namespace IKVM.Attributes
 	public sealed class ThrowsAttribute : System.Attribute
 	{
 		public ThrowsAttribute(params string[] classes) { }
+		public ThrowsAttribute(params global::System.Type[] classes) { }
 	}
 
 	[System.AttributeUsage(System.AttributeTargets.All)]

@@ -179,6 +179,20 @@ namespace java.lang
 		/// <summary>A resource beside the class (relative name) or from the root ('/' first), from the class's assembly.</summary>
 		public java.io.InputStream getResourceAsStream(string name)
 		{
+			global::System.IO.Stream stream = type.Assembly.GetManifestResourceStream(ResourcePath(name));
+			return stream == null ? null : new ResourceStream(stream);
+		}
+
+		/// <summary>The URL of a resource found as getResourceAsStream finds it; null when absent.</summary>
+		public java.net.URL getResource(string name)
+		{
+			string path = ResourcePath(name);
+			if (type.Assembly.GetManifestResourceInfo(path) == null) return null;
+			return new java.net.URL("resource:/" + path, () => new ResourceStream(type.Assembly.GetManifestResourceStream(path)));
+		}
+
+		private string ResourcePath(string name)
+		{
 			string path;
 			if (name.StartsWith("/"))
 			{
@@ -189,8 +203,7 @@ namespace java.lang
 				string ns = type.Namespace;
 				path = string.IsNullOrEmpty(ns) ? name : ns.Replace('.', '/') + "/" + name;
 			}
-			global::System.IO.Stream stream = type.Assembly.GetManifestResourceStream(path);
-			return stream == null ? null : new ResourceStream(stream);
+			return path;
 		}
 
 		private sealed class ResourceStream : java.io.InputStream
