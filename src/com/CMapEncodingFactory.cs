@@ -114,7 +114,7 @@ namespace com
                             }
                             global::com.fenbebex.pdf.parser.ObjectParser parser = new global::com.fenbebex.pdf.parser.ObjectParser(null, "CMAP_PARSER", true);
                             parser.a(bais, null, true);
-                            parser.a().c(1);
+                            parser.a().SetLexicalState(1);
                             parser.a(new CMapFont(null, cmapData.Name, cmapData.Name, "PREDEF_CMAP", cmapData.Name, "PREDEF_CMAP"));
                             parser.b(!cmapData.IsVertical);
                             CMapFont font = parser.b();

@@ -30,7 +30,7 @@ namespace com
                 /// </returns>
                 [System.Runtime.CompilerServices.MethodImpl(
                     System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-                public static global::com.fenbebex.pdf.AcroForm buildInteractiveForm(
+                public static global::com.fenbebex.pdf.forms.AcroForm buildInteractiveForm(
                     global::java.util.Map m,
                     global::com.fenbebex.pdf.PDFTextStreamCallback pdftsc) {
 

@@ -190,6 +190,14 @@ public sealed class MarkableByteReader : java.lang.Object
         return this.position - this.tokenStart;
     }
     
+    /// <summary>
+    /// The token's text: the bytes from the token start up to the position, one char each.
+    /// </summary>
+    public string i()
+    {
+        return java.lang.String.newhelper(this.buffer, this.tokenStart, this.position - this.tokenStart);
+    }
+    
     public int GetTokenStart()
     {
         return this.tokenStart;

@@ -25,7 +25,7 @@ namespace com.fenbebex.pdf
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static ASCIIHexInputStream()
 		{
-			log = com.fenbebex.util.logging.LoggingRegistry.getLog(global::ikvm.@internal.ClassLiteral<global::HexStreamLogSource>.Value);
+			log = com.fenbebex.util.logging.LoggingRegistry.getLog(global::ikvm.@internal.ClassLiteral<ASCIIHexInputStream>.Value);
 			debugEnabled = log.isDebugEnabled();
 		}
 		

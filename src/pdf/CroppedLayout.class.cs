@@ -1,5 +1,3 @@
-using java = global::java;
-using ikvm = global::ikvm;
 using cli = global::System;
 using global::System.Globalization;
 using global::System.Reflection;

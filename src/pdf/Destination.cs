@@ -178,6 +178,14 @@ namespace com.fenbebex.pdf
       this.name = null;
     }
 
+    /// <summary>
+    /// The body is empty on purpose; calling it runs the static constructor first.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static void InitializeTypeData()
+    {
+    }
+
     public virtual float getBottomBound()
     {
       return this.bottomBound;

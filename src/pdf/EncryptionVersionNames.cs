@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using IKVM.Internal;
 using IKVM.Runtime;
 using IKVM.Attributes;
-using com.fenbebex.pdf.nodes;
 using com.fenbebex.util.logging;
 using java.io;
 using java.lang;

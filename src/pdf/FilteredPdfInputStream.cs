@@ -349,7 +349,7 @@ namespace com.fenbebex.pdf
 											this.inflatedData.reset();
 											if (this.objectParser != null && count == 1 && this.redirectionTarget == null)
 											{
-												MarkableByteReader reader = this.objectParser.a().d();
+												MarkableByteReader reader = this.objectParser.a().GetByteSource();
 												int pending = reader.CopyPendingTo(this.inflatedData);
 												this.InflateInto(this.inflater, this.inflatedData);
 												reader.SetBuffer(this.inflatedData.getBytes(), this.inflatedData.size(), pending, true);
@@ -535,8 +535,16 @@ namespace com.fenbebex.pdf
 				this.lastByte = this.DecodedStream.read();
 				if (this.lastByte == -1)
 				{
+					// A space closes each decoded stream, so no token of one content stream runs
+					// into the next one of the same page.
+					if (!this.separatorSent)
+					{
+						this.separatorSent = true;
+						return 32;
+					}
+					this.separatorSent = false;
 					this.DecodedStream = null;
-					if (this.pdf != null && this.pdf.LoadNextContentObject() && this.objectParser.a().d().IsAtEnd())
+					if (this.pdf != null && this.pdf.LoadNextContentObject() && this.objectParser.a().GetByteSource().IsAtEnd())
 					{
 						return -1;
 					}
@@ -760,6 +768,7 @@ namespace com.fenbebex.pdf
 		private int nextStreamLength;
 		private CryptFilter cryptFilter;
 		private int lastByte;
+		private bool separatorSent;
 		private byte[] copyBuffer;
 		private bool atEndOfInput;
 		private ObjectParser objectParser;

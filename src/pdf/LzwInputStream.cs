@@ -371,6 +371,10 @@ namespace com.fenbebex.pdf
         {
             159, 161, 111, 239, 78
         })]
+        public static void InitializeStatics()
+        {
+        }
+
         static LzwInputStream()
         {
             log = LoggingRegistry.getLog(ClassLiteral<LzwInputStream>.Value);

@@ -331,6 +331,10 @@ namespace com.fenbebex.pdf
             this.inheritConfig = false;
         }
 
+        public static void InitializeStatics()
+        {
+        }
+
         [LineNumberTable(67)]
         static OutputTarget()
         {

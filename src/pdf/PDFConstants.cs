@@ -691,6 +691,21 @@ namespace com.fenbebex.pdf
 
 		public static readonly char[] XREF;
 
+		static PDFConstants()
+		{
+			PRODUCT_NAME = "PDFTextStream";
+			START_XREF_TAG = System.Text.Encoding.ASCII.GetBytes("startxref");
+			TRAILER = "trailer".ToCharArray();
+			ENDOBJ_B_ARR = System.Text.Encoding.ASCII.GetBytes("endobj");
+			ENDSTREAM_B_ARR = System.Text.Encoding.ASCII.GetBytes("endstream");
+			ENDSTREAM_C_ARR = "endstream".ToCharArray();
+			STREAM_CRLF = System.Text.Encoding.ASCII.GetBytes("stream\r\n");
+			STREAM_LF = System.Text.Encoding.ASCII.GetBytes("stream\n");
+			STREAM_CR = System.Text.Encoding.ASCII.GetBytes("stream\r");
+			XREF = "xref".ToCharArray();
+			OBJ_TYPES_NONTEXT = new NontextTypesHashSet();
+		}
+
 		public const int CR = 13;
 
 		public const int LF = 10;

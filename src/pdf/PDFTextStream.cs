@@ -499,7 +499,7 @@ namespace com.fenbebex.pdf
 				{
 					followPrev = false;
 					RebuildXref();
-					PositionAt(fileSize - 2048L, false, true, parser);
+					PositionAt(Math.max(0L, fileSize - 2048L), false, true, parser);
 					if (!parser.a(PDFConstants.TRAILER))
 					{
 						throw new FaultyPDFException("Could not find final trailer entry (" + name + ')');
@@ -3187,6 +3187,10 @@ namespace com.fenbebex.pdf
 			{
 				throw new IllegalArgumentException("Illegal Page class specified [" + pageType.getName() + "; should be subclass of com.fenbebex.pdf.Page.");
 			}
+		}
+
+		internal static void Warmup()
+		{
 		}
 
 		internal static AbstractPage CreatePageFor(PDFTextStream stream, RegionPlacement placement)

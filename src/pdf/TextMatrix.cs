@@ -172,6 +172,10 @@ namespace com.fenbebex.pdf
 			return new StringBuilder().append(base.toString()).append(" [").append(Tma).append(',').append(Tmb).append(',').append(Tmc).append(',').append(Tmd).append(',').append(Xpos).append(',').append(Ypos).append(']').toString();
 		}
 
+		public static void InitStatics()
+		{
+		}
+
 		[LineNumberTable(new byte[] {
 			159, 164, 111
 		})]

@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using java = global::java;
-using ikvm = global::ikvm;
 using cli = global::System;
 using global::System.Globalization;
 using global::System.Reflection;

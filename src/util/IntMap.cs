@@ -244,6 +244,10 @@ namespace com.fenbebex.util
 			return map.el;
 		}
 
+		public static void InitStatics()
+		{
+		}
+
 		[LineNumberTable(new byte[] {
 			160, 132, 255, 160, 
 			145, 160, 92

@@ -20,7 +20,7 @@ namespace com.fenbebex.util
 
 		public object next()
 		{
-			return nextEntry().b;
+			return nextEntry().val;
 		}
 	}
 }

@@ -31,7 +31,13 @@ namespace ikvm.extensions
 
 		public static string getMessage(this System.Exception ex) { return ex is java.lang.Throwable t ? t.getMessage() : ex.Message; }
 
-		public static void printStackTrace(this System.Exception ex) { System.Console.Error.WriteLine(ex); }
+		public static void printStackTrace(this System.Exception ex) { printStackTrace(ex, java.lang.System.err); }
+
+		public static void printStackTrace(this System.Exception ex, java.io.PrintStream s)
+		{
+			if (ex is java.lang.Throwable t) t.printStackTrace(s);
+			else s.println(ex.ToString());
+		}
 	}
 }
 

@@ -5,7 +5,46 @@ namespace com.fenbebex.pdf.afm
 		/// <summary>
 		/// Token text indexed by kind, used in ParseException messages.
 		/// </summary>
-		public static readonly string[] tokenImage;
+		public static readonly string[] tokenImage = new string[]
+		{
+			"<EOF>",
+			"<START_CHAR_METRICS>",
+			"\"StartKernData\"",
+			"\"StartComposites\"",
+			"<NAME>",
+			"<DIGITS>",
+			"<C_ALL>",
+			"<END_COMPOSITES>",
+			"<K_ALL>",
+			"<END_KERNING>",
+			"\"W0X\"",
+			"\"W1X\"",
+			"\"WY\"",
+			"\"W0Y\"",
+			"\"W1Y\"",
+			"\"W\"",
+			"\"W0\"",
+			"\"W1\"",
+			"\"VV\"",
+			"\"B\"",
+			"\"L\"",
+			"\"C\"",
+			"\"CH\"",
+			"\"WX\"",
+			"\"N\"",
+			"\";\"",
+			"<C_EOL>",
+			"<END_CHAR_METRICS>",
+			"<C_WHITESPACE>",
+			"<NUMBER>",
+			"\"null\"",
+			"<EOL>",
+			"\"[\"",
+			"\"]\"",
+			"<WHITESPACE>",
+			"<BOOLEAN>",
+			"<STRING>",
+		};
 
 		/// <summary>
 		/// Token kinds run from 0 to 36, which matches the 37 flags in generateParseException.

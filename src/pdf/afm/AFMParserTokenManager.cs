@@ -149,6 +149,10 @@ namespace com.fenbebex.pdf.afm
 			};
 		}
 
+		public static void InitStaticNoOp()
+		{
+		}
+
 		public AFMParserTokenManager(SimpleCharStream scs)
 		{
 			this.debugStream = java.lang.System.@out;

@@ -107,7 +107,7 @@ namespace com.fenbebex.pdf.afm
 				parser.run();
 				return parser.getFontInfo();
 			}
-			catch (System.Exception error)
+			catch (global::System.Exception error)
 			{
 				java.lang.Exception mapped = Runtime.ByteCodeHelper.MapException<java.lang.Exception>(error, Runtime.ByteCodeHelper.MapFlags.None);
 				// Exceptions that do not map to java.lang.Exception are rethrown without logging.
@@ -244,7 +244,7 @@ namespace com.fenbebex.pdf.afm
 					}
 				}
 			}
-			catch (System.Exception error)
+			catch (global::System.Exception error)
 			{
 				java.lang.Exception mapped = Runtime.ByteCodeHelper.MapException<java.lang.Exception>(error, Runtime.ByteCodeHelper.MapFlags.None);
 				if (mapped == null)
@@ -263,7 +263,7 @@ namespace com.fenbebex.pdf.afm
 						inputStream.close();
 					}
 				}
-				catch (System.Exception closeError)
+				catch (global::System.Exception closeError)
 				{
 					java.lang.Exception mappedClose = Runtime.ByteCodeHelper.MapException<java.lang.Exception>(closeError, Runtime.ByteCodeHelper.MapFlags.None);
 					if (mappedClose == null)

@@ -23,6 +23,14 @@ namespace com.fenbebex.pdf.afm
             this.ErrorCode = i;
         }
 
+        /// <summary>
+        /// Lexical error at a position, with the text read so far and the character that fit no
+        /// token (or end of input).
+        /// </summary>
+        public TokenMgrError(bool eofSeen, int lexState, int errorLine, int errorColumn, string errorAfter, char curChar, int reason) : this(LexicalError(eofSeen, lexState, errorLine, errorColumn, errorAfter, curChar), reason)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(98)]
         protected internal static string LexicalError(bool eofSeen, int lexState, int errorLine, int errorColumn, string errorAfter, char curChar)

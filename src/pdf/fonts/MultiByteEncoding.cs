@@ -389,6 +389,15 @@ namespace com.fenbebex.pdf.fonts
 			{
 			}
 
+			/// <summary>
+			/// Identity-H (horizontal) or Identity-V: every two-byte code is read as the CID.
+			/// </summary>
+			public IdentityEncoding(bool horizontal) : base(horizontal ? "Identity-H" : "Identity-V")
+			{
+				this.setHorizontal(horizontal);
+				this.addCodespace(Codespace.WIDE_IDENTITY_CS);
+			}
+
 			internal IdentityEncoding(MultiByteEncoding.IdentityEncoding p) : base(p)
 			{
 			}

@@ -65,14 +65,14 @@ namespace com.fenbebex.pdf.forms{
 			}
 		}
 		
-		public static readonly object FIELD_TYPE_BUTTON;
+		public static readonly object FIELD_TYPE_BUTTON = "/Btn";
 		
-		public static readonly object FIELD_TYPE_CHOICE;
+		public static readonly object FIELD_TYPE_CHOICE = "/Ch";
 		
-		public static readonly object FIELD_TYPE_OTHER;
+		public static readonly object FIELD_TYPE_OTHER = "/Other";
 		
-		public static readonly object FIELD_TYPE_SIGNATURE;
+		public static readonly object FIELD_TYPE_SIGNATURE = "/Sig";
 		
-		public static readonly object FIELD_TYPE_TEXT;
+		public static readonly object FIELD_TYPE_TEXT = "/Tx";
 	}
 }

@@ -967,5 +967,245 @@ namespace com.fenbebex.pdf.forms
             fontSelectPattern = Pattern.compile("(/[^\\s\\n\\r]+)[\\s\\n\\r]+(\\d*\\.\\d+|\\d+)[\\s\\n\\r]+Tf");
             rectPattern = Pattern.compile("(\\d*\\.\\d+|\\d+)[\\s\\n\\r]+(\\d*\\.\\d+|\\d+)[\\s\\n\\r]+(\\d*\\.\\d+|\\d+)[\\s\\n\\r]+(\\d*\\.\\d+|\\d+)[\\s\\n\\r]+re");
 		}
+
+		/// <summary>
+		/// Walks the registered fields in load order. remove() is not supported.
+		/// </summary>
+		private sealed class FieldIterator : Object, Iterator
+		{
+			private readonly ArrayList fieldList;
+
+			private int index;
+
+			internal FieldIterator(AcroFormImpl form)
+			{
+				this.fieldList = GetFieldList(form);
+			}
+
+			public bool hasNext()
+			{
+				return this.index < this.fieldList.size();
+			}
+
+			public object next()
+			{
+				if (this.index >= this.fieldList.size())
+				{
+					throw new NoSuchElementException();
+				}
+				return this.fieldList.get(this.index++);
+			}
+		}
+
+		/// <summary>
+		/// Hands out the full names the fields are registered under.
+		/// </summary>
+		private sealed class FieldNameEnumeration : Object, Enumeration
+		{
+			private readonly Iterator names;
+
+			internal FieldNameEnumeration(AcroFormImpl form)
+			{
+				this.names = GetFieldsByName(form).keySet().iterator();
+			}
+
+			public bool hasMoreElements()
+			{
+				return this.names.hasNext();
+			}
+
+			public object nextElement()
+			{
+				return this.names.next();
+			}
+		}
+
+		/// <summary>
+		/// Writes the BT…ET block of a text field's appearance. The box is [x y width height];
+		/// text starts 2 points inside it and each line is placed left, centred or right by the
+		/// quadding (/Q 0, 1, 2). A single line is centred vertically; multiline text is wrapped at
+		/// spaces and runs down from the top, one font size per line. Characters are written as
+		/// the codes the font maps to them, and measured with the font's widths.
+		/// </summary>
+		private sealed class AppearanceWriter : Object
+		{
+			private const float Padding = 2f;
+
+			private readonly string text;
+
+			private readonly float[] box;
+
+			private readonly float fontSize;
+
+			private readonly bool multiline;
+
+			private readonly int quadding;
+
+			private readonly FontMapping font;
+
+			private HashMap codesByChar;
+
+			internal AppearanceWriter(string text, float[] box, float fontSize, bool multiline, int quadding, FontMapping font)
+			{
+				this.text = text == null ? "" : text;
+				this.box = box;
+				this.fontSize = fontSize;
+				this.multiline = multiline;
+				this.quadding = quadding;
+				this.font = font;
+			}
+
+			internal void a(StringBuffer output)
+			{
+				float available = this.box[2] - 2f * Padding;
+				ArrayList lines = new ArrayList();
+				if (this.multiline)
+				{
+					this.WrapLines(available, lines);
+				}
+				else
+				{
+					lines.add(this.text.Replace("\r\n", " ").Replace('\r', ' ').Replace('\n', ' '));
+				}
+				output.append("\nBT\n").append(this.GetFontName()).append(' ').append(Format(this.fontSize)).append(" Tf\n");
+				float y;
+				if (this.multiline)
+				{
+					y = this.box[1] + this.box[3] - Padding - this.fontSize;
+				}
+				else
+				{
+					y = this.box[1] + (this.box[3] - this.fontSize) / 2f + this.GetDescent();
+				}
+				for (int i = 0; i < lines.size(); i++)
+				{
+					string line = (string)lines.get(i);
+					float x = this.box[0] + Padding;
+					if (this.quadding == 1)
+					{
+						x += (available - this.Measure(line)) / 2f;
+					}
+					else if (this.quadding == 2)
+					{
+						x += available - this.Measure(line);
+					}
+					output.append("1 0 0 1 ").append(Format(x)).append(' ').append(Format(y)).append(" Tm\n(");
+					this.AppendCodes(line, output);
+					output.append(") Tj\n");
+					y -= this.fontSize;
+				}
+				output.append("ET\n");
+			}
+
+			/// <summary>
+			/// Each line break starts a new line; a line longer than the room breaks at the last
+			/// space that fits. A single word wider than the room keeps a line of its own.
+			/// </summary>
+			private void WrapLines(float available, ArrayList lines)
+			{
+				string[] paragraphs = this.text.Replace("\r\n", "\n").Replace('\r', '\n').Split('\n');
+				foreach (string paragraph in paragraphs)
+				{
+					string line = null;
+					foreach (string word in paragraph.Split(' '))
+					{
+						string candidate = line == null ? word : line + " " + word;
+						if (line != null && this.Measure(candidate) > available)
+						{
+							lines.add(line);
+							candidate = word;
+						}
+						line = candidate;
+					}
+					lines.add(line);
+				}
+			}
+
+			/// <summary>
+			/// The font's resource name, which leads its id ("/Helv @ obj(7,0)"); a PDF name holds
+			/// no space.
+			/// </summary>
+			private string GetFontName()
+			{
+				string id = this.font.getPdfFontId();
+				int space = id.IndexOf(' ');
+				return space < 0 ? id : id.Substring(0, space);
+			}
+
+			/// <summary>
+			/// How far the baseline sits above the bottom of the glyphs, in points.
+			/// </summary>
+			private float GetDescent()
+			{
+				return Math.abs(this.font.getDescent()) * this.fontSize;
+			}
+
+			private float Measure(string line)
+			{
+				float width = 0f;
+				for (int i = 0; i < line.Length; i++)
+				{
+					int code = this.GetCode(line[i]);
+					float charWidth = this.font.getCharWidth(code);
+					if (charWidth == -1f)
+					{
+						charWidth = this.font.getDefaultCharWidth();
+					}
+					width += charWidth;
+				}
+				return width * this.fontSize;
+			}
+
+			/// <summary>
+			/// Codes are looked up in the font's own code-to-text mapping; a character it lacks is
+			/// written as itself when it fits in a byte, else as '?'.
+			/// </summary>
+			private int GetCode(char c)
+			{
+				if (this.codesByChar == null)
+				{
+					this.codesByChar = new HashMap();
+					for (int code = 0; code < 256; code++)
+					{
+						CharacterSeq seq = this.font.getCharacterSeqForCode(code);
+						if (seq != null && seq.seqLength == 1 && !this.codesByChar.containsKey(Character.valueOf(seq.sequence[0])))
+						{
+							this.codesByChar.put(Character.valueOf(seq.sequence[0]), new Integer(code));
+						}
+					}
+				}
+				Integer found = (Integer)this.codesByChar.get(Character.valueOf(c));
+				if (found != null)
+				{
+					return found.intValue();
+				}
+				return c < 256 ? c : '?';
+			}
+
+			private void AppendCodes(string line, StringBuffer output)
+			{
+				for (int i = 0; i < line.Length; i++)
+				{
+					int code = this.GetCode(line[i]);
+					if (code == '(' || code == ')' || code == '\\')
+					{
+						output.append('\\').append((char)code);
+					}
+					else if (code < 32 || code > 126)
+					{
+						output.append('\\').append((char)('0' + (code >> 6 & 3))).append((char)('0' + (code >> 3 & 7))).append((char)('0' + (code & 7)));
+					}
+					else
+					{
+						output.append((char)code);
+					}
+				}
+			}
+
+			private static string Format(float value)
+			{
+				return ((double)value).ToString("0.###", System.Globalization.CultureInfo.InvariantCulture);
+			}
+		}
 	}
 }

@@ -1,6 +1,5 @@
 using com.fenbebex.util.logging;
 using System.Runtime.CompilerServices;
-using com.fenbebex.pdf.@internal;
 using java.util;
 using com.fenbebex.util;
 using ikvm.@internal;
@@ -735,6 +734,10 @@ namespace com.fenbebex.pdf.layout
 			109, 53, 
 			198, 140
 		})]
+		public static void DoNothing()
+		{
+		}
+
 		public static void printBlock(BaseBlockImpl bbi, int i, StringBuffer sb)
 		{
 			// Each output line is indented by i spaces and prefixed with '|'. Children are printed

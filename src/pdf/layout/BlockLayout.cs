@@ -2936,6 +2936,19 @@ namespace com.fenbebex.pdf.layout
                 this.rightThickness = (float)(this.rightThickness + bbi2.getAvgLineThickness());
             }
 
+            public ColumnGapRect(BlockLayout bl, BlockLayout.ColumnGapRect blcgr) : base(blcgr.x, blcgr.y, blcgr.x2, blcgr.y2)
+            {
+                layout = bl;
+                this.leftBlocks = new java.util.HashSet(blcgr.leftBlocks);
+                this.rightBlocks = new java.util.HashSet(blcgr.rightBlocks);
+                this.leftHeight = blcgr.leftHeight;
+                this.rightHeight = blcgr.rightHeight;
+                this.bottomPos = blcgr.bottomPos;
+                this.leftThickness = blcgr.leftThickness;
+                this.rightThickness = blcgr.rightThickness;
+                this.avgThickness = blcgr.avgThickness;
+            }
+
             public virtual bool extend(BlockLayout.ColumnGapRect blcgr)
             {
                 if (!SetBounds(xpos(), ypos(), width(), height(), blcgr.x, blcgr.y, blcgr.width(), blcgr.height()))

@@ -73,7 +73,7 @@ namespace com.fenbebex.pdf.layout
 		})]
 		public bool IsVerticallyAligned(TextUnitImpl unit, HorizontalLine line)
 		{
-			this.startPoint.set(unit.getBaseline().x1(), unit.getBaseline().y1());
+			this.startPoint.set(unit.getBaseline().StartX(), unit.getBaseline().StartY());
 			// The rotator takes page width and height truncated to int.
 			this.rotator.rotate(this.startPoint, ByteCodeHelper.f2i(BlockLayout.GetPageEnvelope(this.layout).width()), ByteCodeHelper.f2i(BlockLayout.GetPageAperture(this.layout).height()));
 			this.lineStart.set(line.xpos(), line.ypos());
@@ -121,7 +121,7 @@ namespace com.fenbebex.pdf.layout
 				// line height of 16 accepts thicknesses from 14 to 18.
 				if (BasePageImpl.isApproxEqual(unit.lineHeight(), line.thickness(), unit.lineHeight() * 0.125f))
 				{
-					this.startPoint.set(unit.getBaseline().x1(), unit.getBaseline().y1());
+					this.startPoint.set(unit.getBaseline().StartX(), unit.getBaseline().StartY());
 					this.rotator.rotate(this.startPoint, ByteCodeHelper.f2i(BlockLayout.GetPageBounds(this.layout).width()), ByteCodeHelper.f2i(BlockLayout.GetPageArea(this.layout).height()));
 					this.lineEnd.set(line.xpos(), line.endypos());
 					this.rotator.rotate(this.lineEnd, ByteCodeHelper.f2i(BlockLayout.GetPageExtent(this.layout).width()), ByteCodeHelper.f2i(BlockLayout.GetPageRegion(this.layout).height()));
@@ -135,7 +135,7 @@ namespace com.fenbebex.pdf.layout
 					{
 						// Otherwise the unit's baseline end must reach the line's start, or fall
 						// short of it by less than that same gap.
-						this.endPoint.set(unit.getBaseline().x1(), unit.getBaseline().y2());
+						this.endPoint.set(unit.getBaseline().StartX(), unit.getBaseline().EndY());
 						this.rotator.rotate(this.endPoint, ByteCodeHelper.f2i(BlockLayout.GetPageSize(this.layout).width()), ByteCodeHelper.f2i(BlockLayout.GetPageFrame(this.layout).height()));
 						this.lineStart.set(line.xpos(), line.ypos());
 						this.rotator.rotate(this.lineStart, ByteCodeHelper.f2i(BlockLayout.GetPageLimits(this.layout).width()), ByteCodeHelper.f2i(BlockLayout.GetPageOutline(this.layout).height()));

@@ -13,7 +13,7 @@ namespace com.fenbebex.pdf.layout
 	/// lines keep x1 ≤ x2 and vertical lines keep y1 ≥ y2. length, ypos and linesIntersect rely on
 	/// that order.
 	/// </summary>
-	[System.Serializable]
+	[global::System.Serializable]
 	public class GLine : Line2D.Float, Region
 	{
 		private static Log log = LoggingRegistry.getLog(typeof(GLine));

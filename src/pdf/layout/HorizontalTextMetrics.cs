@@ -31,31 +31,31 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(158)]
 		public float ypos(TextUnitImpl unit)
 		{
-			return (float) unit.baseline.of;
+			return (float) unit.baseline.originY;
 		}
 		
 		[LineNumberTable(142)]
 		public float width(TextUnitImpl unit)
 		{
-			return (float) (unit.baseline.oe - unit.baseline.od);
+			return (float) (unit.baseline.endX - unit.baseline.originX);
 		}
 		
 		[LineNumberTable(146)]
 		public float endypos(TextUnitImpl unit)
 		{
-			return (float) (unit.baseline.of + unit.ascent);
+			return (float) (unit.baseline.originY + unit.ascent);
 		}
 		
 		[LineNumberTable(150)]
 		public float xpos(TextUnitImpl unit)
 		{
-			return (float) unit.baseline.od;
+			return (float) unit.baseline.originX;
 		}
 		
 		[LineNumberTable(154)]
 		public float endxpos(TextUnitImpl unit)
 		{
-			return (float) unit.baseline.oe;
+			return (float) unit.baseline.endX;
 		}
 		
 		[LineNumberTable(162)]
@@ -74,11 +74,11 @@ namespace com.fenbebex.pdf.layout
 		public int baseline_cmp(TextUnitImpl unit, TextUnitImpl other)
 		{
 			// Descending by od: returns 1 when other starts further along.
-			if (other.baseline.od > unit.baseline.od)
+			if (other.baseline.originX > unit.baseline.originX)
 			{
 				return 1;
 			}
-			if (other.baseline.od < unit.baseline.od)
+			if (other.baseline.originX < unit.baseline.originX)
 			{
 				return -1;
 			}
@@ -90,13 +90,13 @@ namespace com.fenbebex.pdf.layout
 		{
 			// The gap from unit's end to other's start. oe 50 and od 53 give 3. Units that overlap
 			// give a negative value.
-			return (float) (other.baseline.od - unit.baseline.oe);
+			return (float) (other.baseline.originX - unit.baseline.endX);
 		}
 		
 		[LineNumberTable(184)]
 		public float calcBaselineOverlapPct(TextUnitImpl unit, TextUnitImpl other)
 		{
-			return AbstractPage.calcOverlapPct((float) unit.baseline.od, (float) unit.baseline.oe, (float) other.baseline.od, (float) other.baseline.oe);
+			return AbstractPage.calcOverlapPct((float) unit.baseline.originX, (float) unit.baseline.endX, (float) other.baseline.originX, (float) other.baseline.endX);
 		}
 		
 		[LineNumberTable(new byte[]

@@ -10,6 +10,11 @@ namespace com.fenbebex.pdf.layout
         [Modifiers(Modifiers.Final | Modifiers.Synthetic)]
         internal BlockLayout Layout;
 
+        internal LayoutBlock(BlockLayout layout) : base(layout.tUnitEndYposComparator)
+        {
+            this.Layout = layout;
+        }
+
         [SpecialName]
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void InitializeLayoutBlock()

@@ -39,7 +39,7 @@ namespace com.fenbebex.pdf.layout
             : base(layout)
         {
             OwnerLayout = layout;
-            BlockLayout.CollectBlocksBetweenGaps(startGap, endGap, parent, this, true);
+            BlockLayout.CollectBlocksBetween(startGap, endGap, parent, this, true);
         }
 
         [LineNumberTable(new byte[] { 163, 57, 150, 108, 98, 132, 116, 99, 110, 99, 103, 135, 165, 143, 119, 103, 185, 98, 136, 110, 238, 43, 235, 89, 107, 151 })]

@@ -81,7 +81,7 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(314)]
 		public float width(TextUnitImpl unit)
 		{
-			return TextRenderer.Distance((float) unit.baseline.od, (float) unit.baseline.of, (float) unit.baseline.oe, (float) unit.baseline.og);
+			return TextRenderer.Distance((float) unit.baseline.originX, (float) unit.baseline.originY, (float) unit.baseline.endX, (float) unit.baseline.endY);
 		}
 		
 		[LineNumberTable(334)]
@@ -93,7 +93,7 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(330)]
 		public float ypos(TextUnitImpl unit)
 		{
-			return Math.min(unit.baseline.of, unit.baseline.og);
+			return Math.min(unit.baseline.originY, unit.baseline.endY);
 		}
 		
 		public float getTheta(TextUnitImpl unit)
@@ -112,11 +112,11 @@ namespace com.fenbebex.pdf.layout
 				case 2:
 				case 3: 
 				{
-					if (other.baseline.od > unit.baseline.od)
+					if (other.baseline.originX > unit.baseline.originX)
 					{
 						return -1;
 					}
-					if (other.baseline.od < unit.baseline.od)
+					if (other.baseline.originX < unit.baseline.originX)
 					{
 						return 1;
 					}
@@ -127,11 +127,11 @@ namespace com.fenbebex.pdf.layout
 				case 4: 
 				default: 
 				{
-					if (other.baseline.od > unit.baseline.od)
+					if (other.baseline.originX > unit.baseline.originX)
 					{
 						return 1;
 					}
-					if (other.baseline.od < unit.baseline.od)
+					if (other.baseline.originX < unit.baseline.originX)
 					{
 						return -1;
 					}
@@ -144,7 +144,7 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(304)]
 		public float baseline_dist(TextUnitImpl unit, TextUnitImpl other)
 		{
-			return TextRenderer.Distance((float) unit.baseline.oe, (float) unit.baseline.og, (float) other.baseline.od, (float) other.baseline.of);
+			return TextRenderer.Distance((float) unit.baseline.endX, (float) unit.baseline.endY, (float) other.baseline.originX, (float) other.baseline.originY);
 		}
 		
 		[LineNumberTable(308)]
@@ -153,26 +153,26 @@ namespace com.fenbebex.pdf.layout
 			// The length of the overlap vector divided by the shorter width. Overlaps of 3 and 4
 			// give 5, and with widths 10 and 20 the result is 0.5. A zero width yields Infinity or
 			// NaN, not an exception.
-			return (float) ((float) Math.sqrt(Math.pow((double) AbstractPage.calcOverlap((float) unit.baseline.od, (float) unit.baseline.oe, (float) other.baseline.od, (float) other.baseline.oe), 2.0) + Math.pow((double) AbstractPage.calcOverlap((float) unit.baseline.of, (float) 
-				unit.baseline.og, (float) other.baseline.of, (float) other.baseline.og), 2.0)) / Math.min(width(unit), width(other)));
+			return (float) ((float) Math.sqrt(Math.pow((double) AbstractPage.calcOverlap((float) unit.baseline.originX, (float) unit.baseline.endX, (float) other.baseline.originX, (float) other.baseline.endX), 2.0) + Math.pow((double) AbstractPage.calcOverlap((float) unit.baseline.originY, (float) 
+				unit.baseline.endY, (float) other.baseline.originY, (float) other.baseline.endY), 2.0)) / Math.min(width(unit), width(other)));
 		}
 		
 		[LineNumberTable(318)]
 		public float endypos(TextUnitImpl unit)
 		{
-			return Math.max(unit.baseline.of, unit.baseline.og);
+			return Math.max(unit.baseline.originY, unit.baseline.endY);
 		}
 		
 		[LineNumberTable(322)]
 		public float xpos(TextUnitImpl unit)
 		{
-			return Math.min(unit.baseline.od, unit.baseline.oe);
+			return Math.min(unit.baseline.originX, unit.baseline.endX);
 		}
 		
 		[LineNumberTable(326)]
 		public float endxpos(TextUnitImpl unit)
 		{
-			return Math.max(unit.baseline.od, unit.baseline.oe);
+			return Math.max(unit.baseline.originX, unit.baseline.endX);
 		}
 		
 		public bool isUnderlined(TextUnitImpl unit, IntervalTree lines, IntervalTree rects, Set usedLines)

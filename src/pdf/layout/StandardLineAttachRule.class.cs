@@ -1,6 +1,4 @@
 using System;
-using java = global::java;
-using ikvm = global::ikvm;
 using cli = global::System;
 using global::System.Globalization;
 using global::System.Reflection;

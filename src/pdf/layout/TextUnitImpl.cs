@@ -324,6 +324,10 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 		return metrics.ypos(this);
 	}
 
+	public static void InitializeStatics()
+	{
+	}
+
 	static TextUnitImpl()
 	{
 		// The debug flag is read once when the class loads.

@@ -160,8 +160,11 @@ namespace java.io
 			}
 		}
 
+		// Java's FileOutputStream has no flush of its own: flushing a closed one does nothing.
 		public override void flush()
 		{
+			if (closed)
+				return;
 			try
 			{
 				open().Flush();

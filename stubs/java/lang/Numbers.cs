@@ -28,6 +28,14 @@ namespace java.lang
 			return (int)result;
 		}
 		public static string toString(int i) { return i.ToString(global::System.Globalization.CultureInfo.InvariantCulture); }
+		public static string toString(int i, int radix)
+		{
+			if (i == 0) return "0";
+			var digits = new global::System.Text.StringBuilder();
+			long n = global::System.Math.Abs((long)i);
+			for (; n > 0; n /= radix) digits.Insert(0, "0123456789abcdefghijklmnopqrstuvwxyz"[(int)(n % radix)]);
+			return (i < 0 ? "-" : "") + digits;
+		}
 		public static string toHexString(int i) { return ((uint)i).ToString("x"); }
 
 		public override int intValue() { return value; }

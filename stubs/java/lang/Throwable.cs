@@ -18,6 +18,8 @@ namespace java.lang
 
 		public virtual string getMessage() { return detail; }
 
+		public static string instancehelper_getMessage(global::System.Exception ex) { return ex is Throwable t ? t.getMessage() : ex.Message; }
+
 		public virtual string getLocalizedMessage() { return getMessage(); }
 
 		public virtual global::System.Exception getCause() { return cause ?? InnerException; }

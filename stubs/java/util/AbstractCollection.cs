@@ -143,6 +143,11 @@ namespace java.util
 		}
 	}
 
+	public class ConcurrentModificationException : java.lang.RuntimeException
+	{
+		public ConcurrentModificationException() { }
+	}
+
 	public class NoSuchElementException : java.lang.RuntimeException
 	{
 		public NoSuchElementException() { }

@@ -15,6 +15,9 @@ namespace java.awt.geom
 			public float x2;
 			public float y2;
 
+			/// <summary>A line from (0, 0) to (0, 0).</summary>
+			public Float() { }
+
 			public Float(float x1, float y1, float x2, float y2)
 			{
 				this.x1 = x1;

@@ -1,0 +1,81 @@
+#!/usr/bin/python3
+"""Makes the layout test PDFs: lines.pdf (a paragraph, a gap, another paragraph),
+columns.pdf (two text columns), table.pdf (a ruled 3x3 table under a heading, a footer drawn by a form XObject), rotated.pdf
+(page 1: upright and 90-degree text; page 2: a /Rotate 90 page whose text reads upright) and nocontent.pdf (one page
+without a /Contents entry)."""
+from reportlab.pdfgen import canvas
+
+
+def page(name, compress=1):
+    return canvas.Canvas(name, pagesize=(612, 792), invariant=1, pageCompression=compress)
+
+
+c = page("lines.pdf", compress=0)
+c.setFont("Helvetica", 12)
+for i, text in enumerate(["The quick brown fox", "jumps over the lazy dog.", "Third line of text."]):
+    c.drawString(72, 720 - 14 * i, text)
+c.drawString(72, 650, "A new paragraph starts here.")
+c.showPage()
+c.save()
+
+c = page("columns.pdf")
+c.setFont("Helvetica", 10)
+for i in range(8):
+    c.drawString(72, 700 - 13 * i, "Left column line %d has some words" % (i + 1))
+    c.drawString(330, 700 - 13 * i, "Right column line %d has more words" % (i + 1))
+c.showPage()
+c.save()
+
+c = page("table.pdf")
+c.setFont("Helvetica", 12)
+c.drawString(72, 730, "Price list")
+xs, ys = [72, 200, 328, 456], [700, 680, 660, 640]
+c.grid(xs, ys)
+rows = [["Name", "Qty", "Price"], ["Apple", "3", "1.20"], ["Pear", "5", "0.80"]]
+for r, row in enumerate(rows):
+    for k, cell in enumerate(row):
+        c.drawString(xs[k] + 6, ys[r] - 14, cell)
+c.beginForm("footer")
+c.setFont("Helvetica", 10)
+c.drawString(0, 0, "Footer drawn by a form")
+c.endForm()
+c.saveState()
+c.translate(72, 100)
+c.doForm("footer")
+c.restoreState()
+c.showPage()
+c.save()
+
+c = page("rotated.pdf")
+c.setFont("Helvetica", 12)
+c.drawString(72, 720, "Upright heading")
+c.saveState()
+c.translate(300, 300)
+c.rotate(90)
+c.drawString(0, 0, "Rotated text runs upward")
+c.restoreState()
+c.showPage()
+# reportlab makes this page 792x612; its text is drawn turned a quarter left, so it reads
+# upright once the viewer turns the page a quarter right.
+c.setPageRotation(90)
+c.setFont("Helvetica", 12)
+c.translate(72, 72)
+c.rotate(90)
+c.drawString(0, 0, "Page turned by its Rotate entry")
+c.showPage()
+c.save()
+
+# A hand-made page without /Contents.
+objs = [b"<< /Type /Catalog /Pages 2 0 R >>",
+        b"<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
+        b"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 200 200] /Resources << >> >>"]
+out, offsets = bytearray(b"%PDF-1.4\n"), []
+for n, body in enumerate(objs, 1):
+    offsets.append(len(out))
+    out += b"%d 0 obj\n" % n + body + b"\nendobj\n"
+xref = len(out)
+out += b"xref\n0 %d\n0000000000 65535 f \n" % (len(objs) + 1)
+for off in offsets:
+    out += b"%010d 00000 n \n" % off
+out += b"trailer\n<< /Size %d /Root 1 0 R >>\nstartxref\n%d\n%%%%EOF\n" % (len(objs) + 1, xref)
+open("nocontent.pdf", "wb").write(out)
