@@ -83,6 +83,12 @@ namespace Fenbebex.Tests
 		}
 
 		[Fact]
+		public void SymbolFontWithoutEncodingUsesItsOwnCodes()
+		{
+			Assert.Contains("αβγ", Text("fonts_standard.pdf"));
+		}
+
+		[Fact]
 		public void StandardFontMetricsAreFoundByName()
 		{
 			AfmInfo info = AfmInfoFactory.lookup("/Helvetica-Bold");

@@ -221,6 +221,27 @@ namespace Fenbebex.Tests
 		}
 
 		[Fact]
+		public void ContentSplitOverStreamsIsReadAsOne()
+		{
+			PDFTextStream pdf = Open("multi.pdf");
+			Page page = pdf.getPage(0);
+			java.util.ArrayList lines = new java.util.ArrayList();
+			BlockParent content = page.getTextContent();
+			for (int i = 0; i < content.getChildCnt(); i++)
+			{
+				((BaseBlockImpl)content.getChild(i)).getAllLines(lines);
+			}
+			pdf.close();
+			Assert.Equal(2, lines.size());
+			Assert.Equal("First stream", Text((BaseLineImpl)lines.get(0)));
+			// The Q opening the second stream undoes the turn made after q in the first.
+			BaseLineImpl second = (BaseLineImpl)lines.get(1);
+			Assert.Equal("Second stream", Text(second));
+			Assert.Equal(0f, second.head().getTheta());
+			Assert.Equal(230f, second.ypos(), 1);
+		}
+
+		[Fact]
 		public void RotatedTextComesOutWhole()
 		{
 			PDFTextStream pdf = Open("rotated.pdf");

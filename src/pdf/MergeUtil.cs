@@ -549,7 +549,7 @@ namespace com.fenbebex.pdf
 			// from 1, as Merge assigns them.
 			Collections.sort(arrayList, new ObjRefIdComparer());
 			MergeUtil.writeXrefSectionHeader(0, m.size() + 1, osw);
-			osw.write("0000000000 00000 n \n");
+			osw.write("0000000000 65535 f \n");
 			int i = 0;
 			int size = arrayList.size();
 			while (i < size)

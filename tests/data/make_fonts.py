@@ -1,6 +1,7 @@
 #!/usr/bin/python3
 """Makes the PDFs of FontTests. Written by hand: fonts_standard.pdf (Helvetica and Times-Roman in
-WinAnsiEncoding without /Widths, a Courier font whose /Differences rename codes),
+WinAnsiEncoding without /Widths, a Courier font whose /Differences rename codes, Symbol in its
+own encoding),
 fonts_type0.pdf (an Identity-H Type 0 font with text only in its /ToUnicode CMap),
 fonts_sjis.pdf (Japanese in Shift-JIS bytes through the predefined CMap 90ms-RKSJ-H) and
 fonts_type3.pdf (a Type 3 font with named glyphs and one whose glyph names tell no text).
@@ -49,11 +50,13 @@ def one_page(name, size, content, fonts, extra=None):
 one_page("fonts_standard.pdf", (300, 200),
          b"BT /F1 12 Tf 20 170 Td (Helvetica caf\xe9 \x80 text) Tj ET\n"
          b"BT /F2 12 Tf 20 140 Td (Times Roman line) Tj ET\n"
-         b"BT /F3 12 Tf 20 110 Td (ABCDEF) Tj ET",
+         b"BT /F3 12 Tf 20 110 Td (ABCDEF) Tj ET\n"
+         b"BT /F4 12 Tf 20 80 Td (abg) Tj ET",
          [b"<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica /Encoding /WinAnsiEncoding >>",
           b"<< /Type /Font /Subtype /Type1 /BaseFont /Times-Roman /Encoding /WinAnsiEncoding >>",
           b"<< /Type /Font /Subtype /Type1 /BaseFont /Courier /Encoding << /Type /Encoding"
-          b" /BaseEncoding /WinAnsiEncoding /Differences [65 /x /uni263A /nosuchglyph /f_i /a.sc /u1F600] >> >>"])
+          b" /BaseEncoding /WinAnsiEncoding /Differences [65 /x /uni263A /nosuchglyph /f_i /a.sc /u1F600] >> >>",
+          b"<< /Type /Font /Subtype /Type1 /BaseFont /Symbol >>"])
 
 # CIDs 1..4 -> "H", "é", "€", "fi" (one code, two characters).
 TOUNICODE = (b"/CIDInit /ProcSet findresource begin 12 dict begin begincmap\n"

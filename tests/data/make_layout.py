@@ -1,8 +1,8 @@
 #!/usr/bin/python3
 """Makes the layout test PDFs: lines.pdf (a paragraph, a gap, another paragraph),
 columns.pdf (two text columns), table.pdf (a ruled 3x3 table under a heading, a footer drawn by a form XObject), rotated.pdf
-(page 1: upright and 90-degree text; page 2: a /Rotate 90 page whose text reads upright) and nocontent.pdf (one page
-without a /Contents entry)."""
+(page 1: upright and 90-degree text; page 2: a /Rotate 90 page whose text reads upright), nocontent.pdf (one page
+without a /Contents entry) and multi.pdf (content in two streams, with faults)."""
 from reportlab.pdfgen import canvas
 
 
@@ -65,17 +65,34 @@ c.drawString(0, 0, "Page turned by its Rotate entry")
 c.showPage()
 c.save()
 
-# A hand-made page without /Contents.
-objs = [b"<< /Type /Catalog /Pages 2 0 R >>",
-        b"<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
-        b"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 200 200] /Resources << >> >>"]
-out, offsets = bytearray(b"%PDF-1.4\n"), []
-for n, body in enumerate(objs, 1):
-    offsets.append(len(out))
-    out += b"%d 0 obj\n" % n + body + b"\nendobj\n"
-xref = len(out)
-out += b"xref\n0 %d\n0000000000 65535 f \n" % (len(objs) + 1)
-for off in offsets:
-    out += b"%010d 00000 n \n" % off
-out += b"trailer\n<< /Size %d /Root 1 0 R >>\nstartxref\n%d\n%%%%EOF\n" % (len(objs) + 1, xref)
-open("nocontent.pdf", "wb").write(out)
+
+def handmade(name, objs):
+    """Writes objs (object bodies numbered from 1, the catalog first) with an xref table."""
+    out, offsets = bytearray(b"%PDF-1.4\n"), []
+    for n, body in enumerate(objs, 1):
+        offsets.append(len(out))
+        out += b"%d 0 obj\n" % n + body + b"\nendobj\n"
+    xref = len(out)
+    out += b"xref\n0 %d\n0000000000 65535 f \n" % (len(objs) + 1)
+    for off in offsets:
+        out += b"%010d 00000 n \n" % off
+    out += b"trailer\n<< /Size %d /Root 1 0 R >>\nstartxref\n%d\n%%%%EOF\n" % (len(objs) + 1, xref)
+    open(name, "wb").write(out)
+
+
+def stream(data):
+    return b"<< /Length %d >>\nstream\n" % len(data) + data + b"\nendstream"
+
+
+catalog, pages = b"<< /Type /Catalog /Pages 2 0 R >>", b"<< /Type /Pages /Kids [3 0 R] /Count 1 >>"
+# A page without /Contents.
+handmade("nocontent.pdf", [catalog, pages,
+    b"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 200 200] /Resources << >> >>"])
+# A page whose content is split over two streams (q in one, Q in the other), with a stray "]"
+# and an operator short of operands in the first.
+handmade("multi.pdf", [catalog, pages,
+    b"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 300 300] /Contents [4 0 R 5 0 R]"
+    b" /Resources << /Font << /F1 6 0 R >> >> >>",
+    stream(b"] 1 Td BT /F1 12 Tf 20 250 Td (First stream) Tj ET q 0 1 -1 0 300 0 cm"),
+    stream(b"Q BT /F1 12 Tf 20 230 Td [(Second) -250 (stream)] TJ ET"),
+    b"<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>"])

@@ -47,7 +47,10 @@ namespace com.fenbebex.pdf.parser
 		/// </summary>
 		private CMapFont cmapFont;
 
-		private bool horizontal;
+		/// <summary>
+		/// Whether a CMap read takes the character collection its /CIDSystemInfo names.
+		/// </summary>
+		private bool lookUpCollection;
 
 		/// <summary>
 		/// Set by the content side while a page's content is read.
@@ -62,7 +65,7 @@ namespace com.fenbebex.pdf.parser
 			this.name = name;
 			this.lexer = new PdfObjectParser(name);
 			this.reader = new MarkableByteReader();
-			this.horizontal = true;
+			this.lookUpCollection = true;
 		}
 
 		/// <summary>
@@ -114,11 +117,12 @@ namespace com.fenbebex.pdf.parser
 		}
 
 		/// <summary>
-		/// The writing mode a CMap has unless it says /WMode 1.
+		/// Whether a CMap read takes the character collection its /CIDSystemInfo names, so that
+		/// its CIDs map to text; false for the collections themselves.
 		/// </summary>
-		public void b(bool horizontal)
+		public void b(bool lookUpCollection)
 		{
-			this.horizontal = horizontal;
+			this.lookUpCollection = lookUpCollection;
 		}
 
 		/// <summary>
@@ -511,9 +515,9 @@ namespace com.fenbebex.pdf.parser
 		private void ReadCMap(CMapFont font)
 		{
 			fonts.MultiByteEncoding encoding = font.getMBEncoding();
-			encoding.setHorizontal(this.horizontal);
 			this.lexer.SetLexicalState(2);
 			string lastName = null;
+			string registry = null;
 			while (true)
 			{
 				ListNode token = this.lexer.NextToken();
@@ -530,6 +534,16 @@ namespace com.fenbebex.pdf.parser
 						{
 							Number mode = (Number)this.lexer.NextToken().GetValue();
 							encoding.setHorizontal(mode.intValue() != 1);
+						}
+						break;
+					case 13:
+						if ("/Registry".Equals(lastName))
+						{
+							registry = token.Name;
+						}
+						else if ("/Ordering".Equals(lastName) && registry != null && this.lookUpCollection)
+						{
+							encoding.setCharacterCollection(com.fenbebex.pdf.fonts.CMapEncodingFactory.instance().getCharacterCollection(registry + "-" + token.Name));
 						}
 						break;
 					case TokenMatcher.USECMAP:
