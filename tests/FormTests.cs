@@ -12,11 +12,25 @@ namespace Fenbebex.Tests
 	/// <summary>
 	/// Forms, annotations and outlines, on the PDFs made by data/make_forms.py.
 	/// </summary>
-	public class FormTests
+	public class FormTests : IDisposable
 	{
-		private static PDFTextStream Open(string name)
+		private readonly List<PDFTextStream> opened = new List<PDFTextStream>();
+
+		private PDFTextStream Open(string name)
 		{
-			return new PDFTextStream(new java.io.File(Path.Combine(AppContext.BaseDirectory, "data", name)));
+			return Track(new PDFTextStream(new java.io.File(Path.Combine(AppContext.BaseDirectory, "data", name))));
+		}
+
+		private PDFTextStream Track(PDFTextStream pdf)
+		{
+			opened.Add(pdf);
+			return pdf;
+		}
+
+		/// <summary>Closes what the test opened, so the single-thread rule sees no document left open.</summary>
+		public void Dispose()
+		{
+			opened.ForEach(pdf => pdf.close());
 		}
 
 		private static List<T> Items<T>(java.util.List list)
@@ -88,7 +102,7 @@ namespace Fenbebex.Tests
 			try
 			{
 				Assert.True(form.writeUpdatedDocument(new java.io.File(path)));
-				var again = Form(new PDFTextStream(new java.io.File(path)));
+				var again = Form(Track(new PDFTextStream(new java.io.File(path))));
 				Assert.Equal("Bob (B)", again.getField("person.name").getValue());
 				Assert.True(((AcroCheckboxField)again.getField("agree")).isChecked());
 				Assert.Equal("/blue", again.getField("color").getValue());

@@ -79,8 +79,6 @@ namespace com.fenbebex.pdf
 
 		private bool italic;
 
-		private AfmInfo afmInfo;
-
 		private TextMatrix fontMatrix;
 
 		private java.util.Map charProcs;
@@ -535,7 +533,6 @@ namespace com.fenbebex.pdf
 		/// </summary>
 		public virtual void a(AfmInfo info, bool builtFromEncoding, bool widthsMissing)
 		{
-			this.afmInfo = info;
 			this.bold = this.bold || info.isWeightBold();
 			this.italic = this.italic || info.isWeightItalic();
 			if (!this.heightMetricsSet)

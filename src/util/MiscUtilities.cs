@@ -8,10 +8,6 @@ namespace com.fenbebex.util
 	/// </summary>
 	public sealed class MiscUtilities : Object
 	{
-		private MiscUtilities()
-		{
-		}
-
 		/// <summary>
 		/// The system property of that name, or the default when it is not set.
 		/// </summary>

@@ -12,19 +12,13 @@ namespace IKVM.Runtime
 
 		public static int f2i(float f) { return java.lang.Float.valueOf(f).intValue(); }
 
-		public static long f2l(float f) { return java.lang.Float.valueOf(f).longValue(); }
-
 		public static int d2i(double d) { return java.lang.Double.valueOf(d).intValue(); }
-
-		public static long d2l(double d) { return java.lang.Double.valueOf(d).longValue(); }
 
 		public static void arraycopy(object src, int srcPos, object dest, int destPos, int length) { java.lang.System.arraycopy(src, srcPos, dest, destPos, length); }
 
 		public static void arraycopy_fast(System.Array src, int srcPos, System.Array dest, int destPos, int length) { java.lang.System.arraycopy(src, srcPos, dest, destPos, length); }
 
 		public static void arraycopy_primitive_1(System.Array src, int srcPos, System.Array dest, int destPos, int length) { java.lang.System.arraycopy(src, srcPos, dest, destPos, length); }
-
-		public static T DynamicCast<T>(object obj) { return (T)obj; }
 
 		/// <summary>A caught .NET exception in its Java form: runtime faults become their Java counterparts.</summary>
 		public static T MapException<T>(System.Exception ex, MapFlags flags) where T : System.Exception

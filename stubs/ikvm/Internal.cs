@@ -29,10 +29,6 @@ namespace ikvm.extensions
 	{
 		public static java.lang.Class getClass(this object obj) { return java.lang.Class.ForType(obj.GetType()); }
 
-		public static string getMessage(this System.Exception ex) { return ex is java.lang.Throwable t ? t.getMessage() : ex.Message; }
-
-		public static void printStackTrace(this System.Exception ex) { printStackTrace(ex, java.lang.System.err); }
-
 		public static void printStackTrace(this System.Exception ex, java.io.PrintStream s)
 		{
 			if (ex is java.lang.Throwable t) t.printStackTrace(s);

@@ -6,8 +6,6 @@ namespace java.io
 		private byte[] buffer;
 		private int position;
 		private int filled;
-		private int markPos = -1;
-		private int markLimit;
 
 		public BufferedInputStream(InputStream @in) : base(@in)
 		{
@@ -21,37 +19,11 @@ namespace java.io
 			return @in;
 		}
 
-		// Refills the buffer; keeps the marked bytes while the mark is within its limit.
+		// Refills the buffer from its start.
 		private void fill()
 		{
-			if (markPos < 0)
-			{
-				position = 0;
-				filled = 0;
-			}
-			else if (position >= buffer.Length)
-			{
-				if (markPos > 0)
-				{
-					int kept = position - markPos;
-					System.Array.Copy(buffer, markPos, buffer, 0, kept);
-					position = kept;
-					filled = kept;
-					markPos = 0;
-				}
-				else if (buffer.Length >= markLimit)
-				{
-					markPos = -1;
-					position = 0;
-					filled = 0;
-				}
-				else
-				{
-					byte[] bigger = new byte[System.Math.Min(buffer.Length * 2, markLimit)];
-					System.Array.Copy(buffer, bigger, position);
-					buffer = bigger;
-				}
-			}
+			position = 0;
+			filled = 0;
 			int got = source().read(buffer, position, buffer.Length - position);
 			if (got > 0)
 				filled = position + got;
@@ -80,7 +52,7 @@ namespace java.io
 				int avail = filled - position;
 				if (avail <= 0)
 				{
-					if (markPos < 0 && len - total >= buffer.Length)
+					if (len - total >= buffer.Length)
 					{
 						int direct = source().read(b, off + total, len - total);
 						if (direct <= 0)
@@ -108,47 +80,9 @@ namespace java.io
 			return total;
 		}
 
-		public override long skip(long n)
-		{
-			if (n <= 0)
-				return 0;
-			long avail = filled - position;
-			if (avail <= 0)
-			{
-				if (markPos < 0)
-					return source().skip(n);
-				fill();
-				avail = filled - position;
-				if (avail <= 0)
-					return 0;
-			}
-			long skipped = System.Math.Min(avail, n);
-			position += (int)skipped;
-			return skipped;
-		}
-
 		public override int available()
 		{
 			return (filled - position) + source().available();
-		}
-
-		public override void mark(int readlimit)
-		{
-			markLimit = readlimit;
-			markPos = position;
-		}
-
-		public override void reset()
-		{
-			source();
-			if (markPos < 0)
-				throw new IOException("Resetting to invalid mark");
-			position = markPos;
-		}
-
-		public override bool markSupported()
-		{
-			return true;
 		}
 
 		public override void close()

@@ -8,7 +8,6 @@ namespace java.io
 		public byte[] buf;
 		public int pos;
 		public int count;
-		protected int markPos;
 
 		public ByteArrayInputStream(byte[] buf)
 		{
@@ -22,7 +21,6 @@ namespace java.io
 			this.buf = buf;
 			this.pos = offset;
 			this.count = System.Math.Min(offset + length, buf.Length);
-			this.markPos = offset;
 		}
 
 		public override int read()
@@ -46,31 +44,9 @@ namespace java.io
 			return n;
 		}
 
-		public override long skip(long n)
-		{
-			long k = System.Math.Max(0, System.Math.Min(n, count - pos));
-			pos += (int)k;
-			return k;
-		}
-
 		public override int available()
 		{
 			return count - pos;
-		}
-
-		public override bool markSupported()
-		{
-			return true;
-		}
-
-		public override void mark(int readlimit)
-		{
-			markPos = pos;
-		}
-
-		public override void reset()
-		{
-			pos = markPos;
 		}
 
 		public override void close()

@@ -76,17 +76,6 @@ namespace java.io
 			}
 		}
 
-		public override long skip(long n)
-		{
-			System.IO.Stream s = open();
-			if (!s.CanSeek)
-				return base.skip(n);
-			if (n <= 0)
-				return 0;
-			s.Seek(n, System.IO.SeekOrigin.Current);
-			return n;
-		}
-
 		public override int available()
 		{
 			System.IO.Stream s = open();

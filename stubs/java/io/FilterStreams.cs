@@ -25,11 +25,6 @@ namespace java.io
 			return @in.read(b, off, len);
 		}
 
-		public override long skip(long n)
-		{
-			return @in.skip(n);
-		}
-
 		public override int available()
 		{
 			return @in.available();
@@ -38,21 +33,6 @@ namespace java.io
 		public override void close()
 		{
 			@in.close();
-		}
-
-		public override void mark(int readlimit)
-		{
-			@in.mark(readlimit);
-		}
-
-		public override void reset()
-		{
-			@in.reset();
-		}
-
-		public override bool markSupported()
-		{
-			return @in.markSupported();
 		}
 	}
 

@@ -41,22 +41,6 @@ namespace java.io
 			return i;
 		}
 
-		public virtual long skip(long n)
-		{
-			if (n <= 0)
-				return 0;
-			byte[] scratch = new byte[(int)System.Math.Min(2048, n)];
-			long remaining = n;
-			while (remaining > 0)
-			{
-				int got = read(scratch, 0, (int)System.Math.Min(scratch.Length, remaining));
-				if (got < 0)
-					break;
-				remaining -= got;
-			}
-			return n - remaining;
-		}
-
 		public virtual int available()
 		{
 			return 0;
@@ -64,20 +48,6 @@ namespace java.io
 
 		public virtual void close()
 		{
-		}
-
-		public virtual void mark(int readlimit)
-		{
-		}
-
-		public virtual void reset()
-		{
-			throw new IOException("mark/reset not supported");
-		}
-
-		public virtual bool markSupported()
-		{
-			return false;
 		}
 	}
 }

@@ -85,32 +85,6 @@ namespace java.io
 			return (buf.Length - pos) + @in.available();
 		}
 
-		public override long skip(long n)
-		{
-			ensureOpen();
-			if (n <= 0)
-				return 0;
-			long fromBuffer = System.Math.Min(buf.Length - pos, n);
-			pos += (int)fromBuffer;
-			if (fromBuffer < n)
-				fromBuffer += @in.skip(n - fromBuffer);
-			return fromBuffer;
-		}
-
-		public override bool markSupported()
-		{
-			return false;
-		}
-
-		public override void mark(int readlimit)
-		{
-		}
-
-		public override void reset()
-		{
-			throw new IOException("mark/reset not supported");
-		}
-
 		// Closing a stream built over null (or closed before) does nothing.
 		public override void close()
 		{

@@ -47,12 +47,6 @@ namespace java.io
 			return this;
 		}
 
-		public virtual Writer append(java.lang.CharSequence csq, int start, int end)
-		{
-			string s = csq.ToObject() == null ? "null" : csq.toString();
-			return append((java.lang.CharSequence)s.Substring(start, end - start));
-		}
-
 		public virtual Writer append(char c)
 		{
 			write(c);
@@ -67,11 +61,6 @@ namespace java.io
 		java.lang.Appendable java.lang.Appendable.append(java.lang.CharSequence csq)
 		{
 			return append(csq);
-		}
-
-		java.lang.Appendable java.lang.Appendable.append(java.lang.CharSequence csq, int start, int end)
-		{
-			return append(csq, start, end);
 		}
 
 		public abstract void flush();

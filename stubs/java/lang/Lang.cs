@@ -3,7 +3,6 @@ namespace java.lang
 {
 	public interface Comparable : global::System.IComparable
 	{
-		int compareTo(object obj);
 	}
 
 	public interface Runnable
@@ -11,22 +10,13 @@ namespace java.lang
 		void run();
 	}
 
-	public interface Cloneable
-	{
-	}
-
 	public static class Math
 	{
-		public const double PI = global::System.Math.PI;
-
 		public static int abs(int a) { return a < 0 ? -a : a; }
-		public static long abs(long a) { return a < 0 ? -a : a; }
 		public static float abs(float a) { return global::System.Math.Abs(a); }
 		public static double abs(double a) { return global::System.Math.Abs(a); }
 		public static int min(int a, int b) { return a < b ? a : b; }
-		public static long min(long a, long b) { return a < b ? a : b; }
 		public static float min(float a, float b) { return global::System.Math.Min(a, b); }
-		public static double min(double a, double b) { return global::System.Math.Min(a, b); }
 		public static int max(int a, int b) { return a > b ? a : b; }
 		public static long max(long a, long b) { return a > b ? a : b; }
 		public static float max(float a, float b) { return global::System.Math.Max(a, b); }
@@ -36,17 +26,11 @@ namespace java.lang
 		public static double floor(double a) { return global::System.Math.Floor(a); }
 		public static double ceil(double a) { return global::System.Math.Ceiling(a); }
 		public static int round(float a) { return float.IsNaN(a) ? 0 : Double.ToInt(global::System.Math.Floor(a + 0.5)); }
-		public static long round(double a) { return double.IsNaN(a) ? 0 : Double.ToLong(global::System.Math.Floor(a + 0.5)); }
 		public static double sin(double a) { return global::System.Math.Sin(a); }
 		public static double cos(double a) { return global::System.Math.Cos(a); }
-		public static double tan(double a) { return global::System.Math.Tan(a); }
 		public static double acos(double a) { return global::System.Math.Acos(a); }
-		public static double asin(double a) { return global::System.Math.Asin(a); }
-		public static double atan(double a) { return global::System.Math.Atan(a); }
-		public static double atan2(double y, double x) { return global::System.Math.Atan2(y, x); }
 		public static double toRadians(double deg) { return deg / 180.0 * global::System.Math.PI; }
 		public static double toDegrees(double rad) { return rad * 180.0 / global::System.Math.PI; }
-		public static double random() { return global::System.Random.Shared.NextDouble(); }
 	}
 
 	public static class System
@@ -65,14 +49,10 @@ namespace java.lang
 			global::System.Array.Copy(s, srcPos, d, destPos, length);
 		}
 
-		public static long currentTimeMillis() { return global::System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
-
-		public static long nanoTime() { return global::System.Diagnostics.Stopwatch.GetTimestamp() * (1000000000L / global::System.Diagnostics.Stopwatch.Frequency); }
-
-		/// <summary>System properties are read from the process environment; java.vm.name names this runtime.</summary>
+		/// <summary>System properties are read from the process environment; java.vm.name is the name by which the converted code knows it runs on .NET.</summary>
 		public static string getProperty(string name)
 		{
-			if (name == "java.vm.name") return ".NET";
+			if (name == "java.vm.name") return "IKVM.NET";
 			if (name == "line.separator") return global::System.Environment.NewLine;
 			if (name == "java.io.tmpdir") return global::System.IO.Path.GetTempPath();
 			return global::System.Environment.GetEnvironmentVariable(name);
@@ -110,8 +90,6 @@ namespace java.lang
 		protected virtual object initialValue() { return null; }
 
 		public virtual object get() { return slot.Value; }
-
-		public virtual void set(object value) { slot.Value = value; }
 	}
 
 	/// <summary>A Java class object over a .NET type; names use Java's form (nested types joined by '$').</summary>
@@ -124,17 +102,11 @@ namespace java.lang
 
 		public static Class ForType(global::System.Type type) { return classes.GetOrAdd(type, t => new Class(t)); }
 
-		public global::System.Type Type { get { return type; } }
-
 		public string getName() { return type.FullName.Replace('+', '$'); }
-
-		public string getSimpleName() { return type.Name; }
 
 		public override string toString() { return (type.IsInterface ? "interface " : "class ") + getName(); }
 
 		public bool isAssignableFrom(Class other) { return type.IsAssignableFrom(other.type); }
-
-		public bool isInstance(object obj) { return type.IsInstanceOfType(obj); }
 
 		public static Class forName(string name, ikvm.@internal.CallerID caller) { return forName(name); }
 

@@ -11,15 +11,9 @@ namespace java.lang
 
 	public sealed class Integer : Number, Comparable
 	{
-		public const int MAX_VALUE = int.MaxValue;
-		public const int MIN_VALUE = int.MinValue;
 		private readonly int value;
 
 		public Integer(int value) { this.value = value; }
-		public Integer(string s) : this(parseInt(s)) { }
-
-		public static Integer valueOf(int i) { return new Integer(i); }
-		public static Integer valueOf(string s) { return new Integer(parseInt(s)); }
 		public static int parseInt(string s) { return parseInt(s, 10); }
 		public static int parseInt(string s, int radix)
 		{
@@ -36,7 +30,6 @@ namespace java.lang
 			for (; n > 0; n /= radix) digits.Insert(0, "0123456789abcdefghijklmnopqrstuvwxyz"[(int)(n % radix)]);
 			return (i < 0 ? "-" : "") + digits;
 		}
-		public static string toHexString(int i) { return ((uint)i).ToString("x"); }
 
 		public override int intValue() { return value; }
 		public override long longValue() { return value; }
@@ -54,9 +47,6 @@ namespace java.lang
 		private readonly long value;
 
 		public Long(long value) { this.value = value; }
-
-		public static Long valueOf(long l) { return new Long(l); }
-		public static long parseLong(string s) { return parseLong(s, 10); }
 		public static long parseLong(string s, int radix)
 		{
 			if (s == null || s.Length == 0) throw new NumberFormatException(s == null ? "null" : "For input string: \"\"");
@@ -91,18 +81,15 @@ namespace java.lang
 
 	public sealed class Float : Number, Comparable
 	{
-		public const float MAX_VALUE = float.MaxValue;
 		private readonly float value;
 
 		public Float(float value) { this.value = value; }
-		public Float(double value) { this.value = (float)value; }
 		public Float(string s) : this(parseFloat(s)) { }
 
 		public static Float valueOf(float f) { return new Float(f); }
 		public static Float valueOf(string s) { return new Float(parseFloat(s)); }
 		public static float parseFloat(string s) { return (float)Double.parseDouble(s); }
 		public static int floatToIntBits(float f) { return float.IsNaN(f) ? 0x7fc00000 : global::System.BitConverter.SingleToInt32Bits(f); }
-		public static bool isNaN(float f) { return float.IsNaN(f); }
 		public static string toString(float f) { return Double.Format(f, f.ToString("R", global::System.Globalization.CultureInfo.InvariantCulture)); }
 
 		public override int intValue() { return Double.ToInt(value); }
@@ -208,8 +195,6 @@ namespace java.lang
 		private readonly bool value;
 
 		public Boolean(bool value) { this.value = value; }
-
-		public static Boolean valueOf(bool b) { return b ? TRUE : FALSE; }
 		public static string toString(bool b) { return b ? "true" : "false"; }
 		public bool booleanValue() { return value; }
 		public override bool equals(object obj) { return obj is Boolean other && other.value == value; }
@@ -224,11 +209,8 @@ namespace java.lang
 		public Character(char value) { this.value = value; }
 
 		public static Character valueOf(char c) { return new Character(c); }
-		public char charValue() { return value; }
 		public static bool isWhitespace(char c) { return c == ' ' || (c >= '\t' && c <= '\r') || (c >= '\u001c' && c <= '\u001f') || (c != '\u00a0' && c != '\u2007' && c != '\u202f' && char.IsSeparator(c)); }
 		public static bool isDigit(char c) { return char.IsDigit(c); }
-		public static bool isLetter(char c) { return char.IsLetter(c); }
-		public static bool isLetterOrDigit(char c) { return char.IsLetterOrDigit(c); }
 		public static string toString(char c) { return c.ToString(); }
 		public static int digit(char c, int radix)
 		{

@@ -13,8 +13,6 @@ namespace java.lang
 
 		public Class getClass() { return Class.ForType(GetType()); }
 
-		public virtual object clone() { return MemberwiseClone(); }
-
 		public override bool Equals(object obj) { return equals(obj); }
 
 		public override int GetHashCode() { return hashCode(); }

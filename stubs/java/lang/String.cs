@@ -18,11 +18,6 @@ namespace java.lang
 		public static string valueOf(char c) { return c.ToString(); }
 		public static string valueOf(int i) { return i.ToString(global::System.Globalization.CultureInfo.InvariantCulture); }
 		public static string valueOf(long l) { return l.ToString(global::System.Globalization.CultureInfo.InvariantCulture); }
-		public static string valueOf(float f) { return Float.toString(f); }
-		public static string valueOf(double d) { return Double.toString(d); }
-		public static string valueOf(bool b) { return b ? "true" : "false"; }
-		public static string valueOf(char[] chars) { return new string(chars); }
-		public static string valueOf(char[] chars, int offset, int count) { return new string(chars, offset, count); }
 
 		public static string format(string format, params object[] args)
 		{
@@ -67,8 +62,6 @@ namespace java.lang
 			return new string(chars);
 		}
 
-		public static string newhelper(byte[] bytes) { return newhelper(bytes, 0, bytes.Length); }
-
 		public static string newhelper(byte[] bytes, int offset, int length, string charsetName)
 		{
 			return Charsets.Get(charsetName).GetString(bytes, offset, length);
@@ -76,14 +69,9 @@ namespace java.lang
 
 		public static string newhelper(byte[] bytes, string charsetName) { return newhelper(bytes, 0, bytes.Length, charsetName); }
 
-		public static string newhelper(char[] chars) { return new string(chars); }
-
-		public static string newhelper(char[] chars, int offset, int count) { return new string(chars, offset, count); }
-
 		public static int instancehelper_length(string s) { return s.Length; }
 		public static char instancehelper_charAt(string s, int index) { return s[index]; }
 		public static bool instancehelper_equals(string s, object other) { return other is string o && string.Equals(s, o); }
-		public static bool instancehelper_equalsIgnoreCase(string s, string other) { return other != null && string.Equals(s, other, global::System.StringComparison.OrdinalIgnoreCase); }
 		public static int instancehelper_hashCode(string s)
 		{
 			int h = 0;
@@ -91,23 +79,14 @@ namespace java.lang
 			return h;
 		}
 		public static int instancehelper_indexOf(string s, int ch) { return s.IndexOf((char)ch); }
-		public static int instancehelper_indexOf(string s, int ch, int from) { return from >= s.Length ? -1 : s.IndexOf((char)ch, global::System.Math.Max(0, from)); }
 		public static int instancehelper_indexOf(string s, string str) { return s.IndexOf(str, global::System.StringComparison.Ordinal); }
-		public static int instancehelper_indexOf(string s, string str, int from) { return from > s.Length ? -1 : s.IndexOf(str, global::System.Math.Max(0, from), global::System.StringComparison.Ordinal); }
-		public static int instancehelper_lastIndexOf(string s, int ch) { return s.LastIndexOf((char)ch); }
-		public static int instancehelper_lastIndexOf(string s, string str) { return s.LastIndexOf(str, global::System.StringComparison.Ordinal); }
 		public static string instancehelper_substring(string s, int begin) { return s.Substring(begin); }
 		public static string instancehelper_substring(string s, int begin, int end) { return s.Substring(begin, end - begin); }
 		public static bool instancehelper_startsWith(string s, string prefix) { return s.StartsWith(prefix, global::System.StringComparison.Ordinal); }
 		public static bool instancehelper_endsWith(string s, string suffix) { return s.EndsWith(suffix, global::System.StringComparison.Ordinal); }
 		public static string instancehelper_toLowerCase(string s) { return s.ToLowerInvariant(); }
-		public static string instancehelper_toUpperCase(string s) { return s.ToUpperInvariant(); }
 		public static string instancehelper_trim(string s) { return s.Trim(TrimChars); }
-		public static string instancehelper_replace(string s, char from, char to) { return s.Replace(from, to); }
-		public static char[] instancehelper_toCharArray(string s) { return s.ToCharArray(); }
-		public static int instancehelper_compareTo(string s, string other) { return string.CompareOrdinal(s, other); }
 		public static byte[] instancehelper_getBytes(string s) { return Charsets.Get("ISO-8859-1").GetBytes(s); }
-		public static byte[] instancehelper_getBytes(string s, string charsetName) { return Charsets.Get(charsetName).GetBytes(s); }
 
 		// Java's trim drops every char at or below the space.
 		private static readonly char[] TrimChars = BuildTrimChars();
@@ -152,8 +131,6 @@ namespace java.lang
 
 		public static bool IsInstance(object obj) { return obj is string || obj is AbstractStringBuilder; }
 
-		public static implicit operator CharSequence(string s) { return new CharSequence(s); }
-
 		public object ToObject() { return value; }
 
 		public int length() { return value is string s ? s.Length : ((AbstractStringBuilder)value).length(); }
@@ -169,7 +146,6 @@ namespace java.lang
 	{
 		Appendable append(char c);
 		Appendable append(CharSequence cs);
-		Appendable append(CharSequence cs, int start, int end);
 	}
 
 	/// <summary>The shared body of StringBuilder and StringBuffer.</summary>
@@ -182,8 +158,6 @@ namespace java.lang
 		protected AbstractStringBuilder(string s) { sb = new global::System.Text.StringBuilder(s); }
 
 		public int length() { return sb.Length; }
-		public int capacity() { return sb.Capacity; }
-		public void ensureCapacity(int min) { sb.EnsureCapacity(min); }
 		public void setLength(int length)
 		{
 			if (length <= sb.Length) sb.Length = length;
@@ -194,12 +168,6 @@ namespace java.lang
 			if (index < 0 || index >= sb.Length) throw new StringIndexOutOfBoundsException("index " + index);
 			return sb[index];
 		}
-		public void setCharAt(int index, char c) { sb[index] = c; }
-		public int indexOf(string str) { return sb.ToString().IndexOf(str, global::System.StringComparison.Ordinal); }
-		public int indexOf(string str, int from) { return from > sb.Length ? -1 : sb.ToString().IndexOf(str, global::System.Math.Max(0, from), global::System.StringComparison.Ordinal); }
-		public int lastIndexOf(string str) { return sb.ToString().LastIndexOf(str, global::System.StringComparison.Ordinal); }
-		public string substring(int start) { return sb.ToString(start, sb.Length - start); }
-		public string substring(int start, int end) { return sb.ToString(start, end - start); }
 		public void getChars(int srcBegin, int srcEnd, char[] dst, int dstBegin) { sb.CopyTo(srcBegin, dst, dstBegin, srcEnd - srcBegin); }
 		public override string toString() { return sb.ToString(); }
 
@@ -210,13 +178,6 @@ namespace java.lang
 		}
 		protected void DoDelete(int start, int end) { sb.Remove(start, global::System.Math.Min(end, sb.Length) - start); }
 		protected void DoInsert(int offset, string s) { sb.Insert(offset, s); }
-		protected void DoReplace(int start, int end, string s) { DoDelete(start, end); sb.Insert(start, s); }
-		protected void DoReverse()
-		{
-			char[] chars = sb.ToString().ToCharArray();
-			global::System.Array.Reverse(chars);
-			sb.Clear().Append(chars);
-		}
 	}
 
 	public sealed class StringBuilder : AbstractStringBuilder, Appendable
@@ -224,30 +185,21 @@ namespace java.lang
 		public StringBuilder() { }
 		public StringBuilder(int capacity) : base(capacity) { }
 		public StringBuilder(string s) : base(s) { }
-		public StringBuilder(CharSequence cs) : base(cs.toString()) { }
 
 		public StringBuilder append(object obj) { DoAppend(obj); return this; }
 		public StringBuilder append(string s) { sb.Append(s ?? "null"); return this; }
 		public StringBuilder append(CharSequence cs) { DoAppend(cs.ToObject()); return this; }
-		public StringBuilder append(CharSequence cs, int start, int end) { sb.Append(cs.toString(), start, end - start); return this; }
 		public StringBuilder append(char c) { sb.Append(c); return this; }
 		public StringBuilder append(char[] chars) { sb.Append(chars); return this; }
 		public StringBuilder append(char[] chars, int offset, int len) { sb.Append(chars, offset, len); return this; }
 		public StringBuilder append(int i) { sb.Append(String.valueOf(i)); return this; }
 		public StringBuilder append(long l) { sb.Append(String.valueOf(l)); return this; }
 		public StringBuilder append(float f) { sb.Append(Float.toString(f)); return this; }
-		public StringBuilder append(double d) { sb.Append(Double.toString(d)); return this; }
 		public StringBuilder append(bool b) { sb.Append(b ? "true" : "false"); return this; }
-		public StringBuilder insert(int offset, string s) { DoInsert(offset, s); return this; }
-		public StringBuilder insert(int offset, char c) { DoInsert(offset, c.ToString()); return this; }
 		public StringBuilder delete(int start, int end) { DoDelete(start, end); return this; }
-		public StringBuilder deleteCharAt(int index) { DoDelete(index, index + 1); return this; }
-		public StringBuilder replace(int start, int end, string s) { DoReplace(start, end, s); return this; }
-		public StringBuilder reverse() { DoReverse(); return this; }
 
 		Appendable Appendable.append(char c) { return append(c); }
 		Appendable Appendable.append(CharSequence cs) { return append(cs); }
-		Appendable Appendable.append(CharSequence cs, int start, int end) { return append(cs, start, end); }
 	}
 
 	public sealed class StringBuffer : AbstractStringBuilder, Appendable
@@ -259,25 +211,16 @@ namespace java.lang
 		public StringBuffer append(object obj) { lock (sb) DoAppend(obj); return this; }
 		public StringBuffer append(string s) { lock (sb) sb.Append(s ?? "null"); return this; }
 		public StringBuffer append(CharSequence cs) { lock (sb) DoAppend(cs.ToObject()); return this; }
-		public StringBuffer append(CharSequence cs, int start, int end) { lock (sb) sb.Append(cs.toString(), start, end - start); return this; }
 		public StringBuffer append(char c) { lock (sb) sb.Append(c); return this; }
 		public StringBuffer append(char[] chars) { lock (sb) sb.Append(chars); return this; }
 		public StringBuffer append(char[] chars, int offset, int len) { lock (sb) sb.Append(chars, offset, len); return this; }
 		public StringBuffer append(int i) { lock (sb) sb.Append(String.valueOf(i)); return this; }
-		public StringBuffer append(long l) { lock (sb) sb.Append(String.valueOf(l)); return this; }
-		public StringBuffer append(float f) { lock (sb) sb.Append(Float.toString(f)); return this; }
-		public StringBuffer append(double d) { lock (sb) sb.Append(Double.toString(d)); return this; }
-		public StringBuffer append(bool b) { lock (sb) sb.Append(b ? "true" : "false"); return this; }
 		public StringBuffer insert(int offset, string s) { lock (sb) DoInsert(offset, s); return this; }
-		public StringBuffer insert(int offset, char c) { lock (sb) DoInsert(offset, c.ToString()); return this; }
 		public StringBuffer delete(int start, int end) { lock (sb) DoDelete(start, end); return this; }
 		public StringBuffer deleteCharAt(int index) { lock (sb) DoDelete(index, index + 1); return this; }
-		public StringBuffer replace(int start, int end, string s) { lock (sb) DoReplace(start, end, s); return this; }
-		public StringBuffer reverse() { lock (sb) DoReverse(); return this; }
 
 		Appendable Appendable.append(char c) { return append(c); }
 		Appendable Appendable.append(CharSequence cs) { return append(cs); }
-		Appendable Appendable.append(CharSequence cs, int start, int end) { return append(cs, start, end); }
 	}
 
 	public class StringIndexOutOfBoundsException : IndexOutOfBoundsException

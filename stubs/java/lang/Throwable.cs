@@ -3,16 +3,15 @@ namespace java.lang
 {
 	public class Throwable : global::System.Exception
 	{
-		private global::System.Exception cause;
 		private readonly string detail;
 
 		public Throwable() { }
 
 		public Throwable(string message) : base(message) { detail = message; }
 
-		public Throwable(string message, global::System.Exception cause) : base(message, cause) { detail = message; this.cause = cause; }
+		public Throwable(string message, global::System.Exception cause) : base(message, cause) { detail = message; }
 
-		public Throwable(global::System.Exception cause) : base(cause == null ? null : cause.ToString(), cause) { detail = cause == null ? null : cause.ToString(); this.cause = cause; }
+		public Throwable(global::System.Exception cause) : base(cause == null ? null : cause.ToString(), cause) { detail = cause == null ? null : cause.ToString(); }
 
 		protected Throwable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
 
@@ -21,12 +20,6 @@ namespace java.lang
 		public static string instancehelper_getMessage(global::System.Exception ex) { return ex is Throwable t ? t.getMessage() : ex.Message; }
 
 		public virtual string getLocalizedMessage() { return getMessage(); }
-
-		public virtual global::System.Exception getCause() { return cause ?? InnerException; }
-
-		public virtual Throwable initCause(global::System.Exception cause) { this.cause = cause; return this; }
-
-		public virtual void printStackTrace() { printStackTrace(System.err); }
 
 		public virtual void printStackTrace(java.io.PrintStream s) { s.println(toString() + global::System.Environment.NewLine + StackTrace); }
 
@@ -53,8 +46,6 @@ namespace java.lang
 	{
 		public Error() { }
 		public Error(string message) : base(message) { }
-		public Error(string message, global::System.Exception cause) : base(message, cause) { }
-		public Error(global::System.Exception cause) : base(cause) { }
 		protected Error(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
 	}
 
@@ -64,28 +55,23 @@ namespace java.lang
 		public RuntimeException(string message) : base(message) { }
 		public RuntimeException(string message, global::System.Exception cause) : base(message, cause) { }
 		public RuntimeException(global::System.Exception cause) : base(cause) { }
-		protected RuntimeException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
 	}
 
 	public class IllegalArgumentException : RuntimeException
 	{
 		public IllegalArgumentException() { }
 		public IllegalArgumentException(string message) : base(message) { }
-		public IllegalArgumentException(string message, global::System.Exception cause) : base(message, cause) { }
-		public IllegalArgumentException(global::System.Exception cause) : base(cause) { }
 	}
 
 	public class IllegalStateException : RuntimeException
 	{
 		public IllegalStateException() { }
 		public IllegalStateException(string message) : base(message) { }
-		public IllegalStateException(string message, global::System.Exception cause) : base(message, cause) { }
 		public IllegalStateException(global::System.Exception cause) : base(cause) { }
 	}
 
 	public class NumberFormatException : IllegalArgumentException
 	{
-		public NumberFormatException() { }
 		public NumberFormatException(string message) : base(message) { }
 	}
 
@@ -115,7 +101,6 @@ namespace java.lang
 
 	public class ClassCastException : RuntimeException
 	{
-		public ClassCastException() { }
 		public ClassCastException(string message) : base(message) { }
 	}
 
@@ -124,15 +109,8 @@ namespace java.lang
 		public ArithmeticException(string message) : base(message) { }
 	}
 
-	public class CloneNotSupportedException : Exception
-	{
-		public CloneNotSupportedException() { }
-		public CloneNotSupportedException(string message) : base(message) { }
-	}
-
 	public class ReflectiveOperationException : Exception
 	{
-		public ReflectiveOperationException() { }
 		public ReflectiveOperationException(string message) : base(message) { }
 		public ReflectiveOperationException(string message, global::System.Exception cause) : base(message, cause) { }
 	}
@@ -147,43 +125,13 @@ namespace java.lang
 		public InstantiationException(string message) : base(message) { }
 	}
 
-	public class IllegalAccessException : ReflectiveOperationException
-	{
-		public IllegalAccessException(string message) : base(message) { }
-	}
-
 	public class NoSuchMethodException : ReflectiveOperationException
 	{
 		public NoSuchMethodException(string message) : base(message) { }
 	}
 
-	public class LinkageError : Error
-	{
-		public LinkageError() { }
-		public LinkageError(string message) : base(message) { }
-	}
-
-	public class NoClassDefFoundError : LinkageError
-	{
-		public NoClassDefFoundError() { }
-		public NoClassDefFoundError(string message) : base(message) { }
-	}
-
 	public class OutOfMemoryError : Error
 	{
-		public OutOfMemoryError() { }
 		public OutOfMemoryError(string message) : base(message) { }
-	}
-
-	public class StackOverflowError : Error
-	{
-		public StackOverflowError() { }
-		public StackOverflowError(string message) : base(message) { }
-	}
-
-	public class AssertionError : Error
-	{
-		public AssertionError() { }
-		public AssertionError(object detail) : base(String.valueOf(detail)) { }
 	}
 }

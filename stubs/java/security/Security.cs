@@ -39,13 +39,11 @@ namespace java.security
 	// Accepts MD5, SHA-1, SHA-256, SHA-384 and SHA-512 (also written without the dash).
 	public class MessageDigest : java.lang.Object
 	{
-		private readonly string algorithm;
 		private readonly System.Security.Cryptography.HashAlgorithmName hashName;
 		private System.Security.Cryptography.IncrementalHash hash;
 
-		private MessageDigest(string algorithm, System.Security.Cryptography.HashAlgorithmName hashName)
+		private MessageDigest(System.Security.Cryptography.HashAlgorithmName hashName)
 		{
-			this.algorithm = algorithm;
 			this.hashName = hashName;
 			hash = System.Security.Cryptography.IncrementalHash.CreateHash(hashName);
 		}
@@ -82,7 +80,7 @@ namespace java.security
 			}
 			try
 			{
-				return new MessageDigest(algorithm, name);
+				return new MessageDigest(name);
 			}
 			catch (System.Security.Cryptography.CryptographicException ex)
 			{

@@ -151,7 +151,5 @@ namespace java.util
 	public class NoSuchElementException : java.lang.RuntimeException
 	{
 		public NoSuchElementException() { }
-
-		public NoSuchElementException(string message) : base(message) { }
 	}
 }

@@ -62,8 +62,6 @@ namespace java.util
 
 			public int size() { return map.size(); }
 
-			public bool isEmpty() { return map.isEmpty(); }
-
 			public object get(object key) { return map.get(key); }
 
 			public bool containsKey(object key) { return map.containsKey(key); }
@@ -72,13 +70,7 @@ namespace java.util
 
 			public object remove(object key) { throw new java.lang.UnsupportedOperationException(); }
 
-			public void putAll(Map m) { throw new java.lang.UnsupportedOperationException(); }
-
-			public void clear() { throw new java.lang.UnsupportedOperationException(); }
-
 			public Set keySet() { return new UnmodifiableSet(map.keySet()); }
-
-			public Collection values() { return new UnmodifiableSet(map.values()); }
 
 			public Set entrySet() { return new UnmodifiableSet(map.entrySet()); }
 

@@ -22,8 +22,6 @@ namespace java.util
 
 		public virtual int size() { return table.Count; }
 
-		public virtual bool isEmpty() { return table.Count == 0; }
-
 		public virtual object get(object key)
 		{
 			object v;

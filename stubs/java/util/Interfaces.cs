@@ -42,8 +42,6 @@ namespace java.util
 
 		bool addAll(Collection c);
 
-		void clear();
-
 		object[] toArray();
 
 		object[] toArray(object[] a);
@@ -69,15 +67,11 @@ namespace java.util
 	public interface SortedSet : Set
 	{
 		object first();
-
-		SortedSet tailSet(object fromElement);
 	}
 
 	public interface Map
 	{
 		int size();
-
-		bool isEmpty();
 
 		object get(object key);
 
@@ -87,13 +81,7 @@ namespace java.util
 
 		bool containsKey(object key);
 
-		void putAll(Map m);
-
-		void clear();
-
 		Set keySet();
-
-		Collection values();
 
 		Set entrySet();
 

@@ -77,14 +77,6 @@ namespace javax.crypto
 			return n;
 		}
 
-		public override long skip(long n)
-		{
-			int avail = output == null ? 0 : output.Length - outputPos;
-			long k = System.Math.Max(0, System.Math.Min(avail, n));
-			outputPos += (int)k;
-			return k;
-		}
-
 		public override int available()
 		{
 			return output == null ? 0 : output.Length - outputPos;
@@ -107,11 +99,6 @@ namespace javax.crypto
 				{
 				}
 			}
-		}
-
-		public override bool markSupported()
-		{
-			return false;
 		}
 	}
 }

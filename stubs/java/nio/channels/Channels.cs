@@ -12,10 +12,6 @@ namespace java.nio.channels
 
 	public sealed class Channels : java.lang.Object
 	{
-		private Channels()
-		{
-		}
-
 		public static WritableByteChannel newChannel(java.io.OutputStream @out)
 		{
 			if (@out == null)

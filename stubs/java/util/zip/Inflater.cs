@@ -3,8 +3,6 @@ namespace java.util.zip
 {
 	public class DataFormatException : java.lang.Exception
 	{
-		public DataFormatException() { }
-
 		public DataFormatException(string message) : base(message) { }
 	}
 

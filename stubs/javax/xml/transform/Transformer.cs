@@ -104,17 +104,9 @@ namespace javax.xml.transform
 					}
 				}
 				byte[] bytes = buffer.ToArray();
-				if (to.getOutputStream() != null)
-				{
-					to.getOutputStream().write(bytes, 0, bytes.Length);
-					to.getOutputStream().flush();
-				}
-				else
-				{
-					int preamble = encoding.GetPreamble().Length;
-					to.getWriter().write(encoding.GetString(bytes, preamble, bytes.Length - preamble));
-					to.getWriter().flush();
-				}
+				int preamble = encoding.GetPreamble().Length;
+				to.getWriter().write(encoding.GetString(bytes, preamble, bytes.Length - preamble));
+				to.getWriter().flush();
 			}
 			catch (System.Exception e) when (!(e is TransformerException))
 			{
