@@ -360,7 +360,7 @@ namespace com.fenbebex.util
 		public int compare(object first, object second)
 		{
 			// Keys must implement IComparable, or this cast throws.
-			return ((IComparable) first).CompareTo(second);
+			return java.lang.Comparable.__Helper.compareTo((IComparable) first, second);
 		}
 
 		bool Comparator.equals(object other)

@@ -73,7 +73,7 @@ namespace com.fenbebex.pdf.layout
 			{ 120, 120, 98, 120, 130})]
 		public int baseline_cmp(TextUnitImpl unit, TextUnitImpl other)
 		{
-			// Descending by od: returns 1 when other starts further along.
+			// Descending by originX: returns 1 when other starts further along.
 			if (other.baseline.originX > unit.baseline.originX)
 			{
 				return 1;
@@ -88,7 +88,7 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(180)]
 		public float baseline_dist(TextUnitImpl unit, TextUnitImpl other)
 		{
-			// The gap from unit's end to other's start. oe 50 and od 53 give 3. Units that overlap
+			// The gap from unit's end to other's start. endX 50 and originX 53 give 3. Units that overlap
 			// give a negative value.
 			return (float) (other.baseline.originX - unit.baseline.endX);
 		}

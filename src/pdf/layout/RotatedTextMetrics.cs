@@ -106,7 +106,7 @@ namespace com.fenbebex.pdf.layout
 		  226, 69, 120, 98, 120, 130})]
 		public int baseline_cmp(TextUnitImpl unit, TextUnitImpl other)
 		{
-			// Quadrants 2 and 3 order by od ascending, while 1 and 4 order by od descending.
+			// Quadrants 2 and 3 order by originX ascending, while 1 and 4 order by originX descending.
 			switch (this.quadrant)
 			{
 				case 2:

@@ -3,6 +3,11 @@ namespace java.lang
 {
 	public interface Comparable : global::System.IComparable
 	{
+		/// <summary>IKVM's helper for compareTo called on a value typed as Comparable.</summary>
+		public static class __Helper
+		{
+			public static int compareTo(global::System.IComparable self, object other) { return self.CompareTo(other); }
+		}
 	}
 
 	public interface Runnable
