@@ -130,6 +130,88 @@ namespace Fenbebex.Tests
 		}
 
 		[Fact]
+		public void MergedXrefHoldsNoInUseObjectAtOffsetZero()
+		{
+			string merged = Path.Combine(Path.GetTempPath(), "core_merged_" + Guid.NewGuid().ToString("N") + ".pdf");
+			try
+			{
+				// core_multi.pdf keeps a stream's /Length in an object of its own.
+				var inputs = new java.io.File[] { new java.io.File(Data("core_multi.pdf")), new java.io.File(Data("core_objstm.pdf")) };
+				MergeUtil.mergeDocuments(inputs, new java.io.FileOutputStream(new java.io.File(merged)));
+				Assert.DoesNotContain("0000000000 00000 n", File.ReadAllText(merged, System.Text.Encoding.Latin1));
+			}
+			finally
+			{
+				File.Delete(merged);
+			}
+		}
+
+		[Fact]
+		public void MergedEncryptedDocumentGetsTheLengthOfItsDecryptedStreams()
+		{
+			string merged = Path.Combine(Path.GetTempPath(), "core_merged_" + Guid.NewGuid().ToString("N") + ".pdf");
+			try
+			{
+				var inputs = new PDFTextStream[] { Open("core_strings_aes128.pdf", UserPassword) };
+				MergeUtil.mergeDocuments(inputs, null, new java.io.FileOutputStream(new java.io.File(merged)));
+				string text = File.ReadAllText(merged, System.Text.Encoding.Latin1);
+				var streams = System.Text.RegularExpressions.Regex.Matches(text, "/Length (\\d+)\n(?:[^\n]*\n)*?>>\nstream\n");
+				Assert.NotEmpty(streams);
+				foreach (System.Text.RegularExpressions.Match m in streams)
+				{
+					int end = m.Index + m.Length + int.Parse(m.Groups[1].Value);
+					Assert.Equal("\nendstream", text.Substring(end, 10));
+				}
+			}
+			finally
+			{
+				File.Delete(merged);
+			}
+		}
+
+		[Fact]
+		public void MergeKeepsCharactersBeyondOneByteInStrings()
+		{
+			string merged = Path.Combine(Path.GetTempPath(), "core_merged_" + Guid.NewGuid().ToString("N") + ".pdf");
+			try
+			{
+				// One document: its /Info is written too.
+				MergeUtil.mergeDocuments(new java.io.File[] { new java.io.File(Data("core_strings.pdf")) }, new java.io.FileOutputStream(new java.io.File(merged)));
+				using (var pdf = new PDFTextStream(merged))
+				{
+					Assert.True(string.Equals("Titre\u2019n\u00e9", (string)pdf.getAttribute(PDFTextStream.ATTR_TITLE), StringComparison.Ordinal));
+				}
+			}
+			finally
+			{
+				File.Delete(merged);
+			}
+		}
+
+		[Fact]
+		public void Utf16InfoStringLosesItsByteOrderMark()
+		{
+			using (var pdf = Open("core_strings.pdf"))
+			{
+				// Ordinal: a culture-aware compare passes over a leading U+FEFF.
+				Assert.True(string.Equals("Titre\u2019n\u00e9", (string)pdf.getAttribute(PDFTextStream.ATTR_TITLE), StringComparison.Ordinal));
+			}
+		}
+
+		[Fact]
+		public void AesStringsLoseTheirPaddingAndCMapStringsAreNotDecryptedAgain()
+		{
+			using (var pdf = Open("core_strings_aes128.pdf", UserPassword))
+			{
+				Assert.True(string.Equals("Titre\u2019n\u00e9", (string)pdf.getAttribute(PDFTextStream.ATTR_TITLE), StringComparison.Ordinal));
+				Assert.True(string.Equals("Ann Author", (string)pdf.getAttribute(PDFTextStream.ATTR_AUTHOR), StringComparison.Ordinal));
+				var text = new java.io.StringWriter();
+				pdf.pipe(new OutputTarget(text));
+				Assert.Contains("Strings page", text.toString());
+			}
+		}
+
+		[Fact]
 		public void NonPdfFileIsRejectedAsFaulty()
 		{
 			Assert.Throws<FaultyPDFException>(() => Open("notpdf.pdf"));

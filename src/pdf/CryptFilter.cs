@@ -48,9 +48,8 @@ namespace com.fenbebex.pdf
 				}
 				if (IsAes())
 				{
-					// With NoPadding, any padding bytes are left in the output for the caller to
-					// strip.
-					cipher = Cipher.getInstance("AES/CBC/NoPadding");
+					// PKCS5Padding: doFinal drops the padding at the end of the data.
+					cipher = Cipher.getInstance("AES/CBC/PKCS5Padding");
 					cipher.init(Cipher.DECRYPT_MODE, new SecretKeySpec(key, "AES"), new IvParameterSpec(barr, 0, 16));
 					return cipher;
 				}
@@ -137,14 +136,20 @@ namespace com.fenbebex.pdf
 		})]
 		public virtual byte[] decrypt(byte[] barr)
 		{
-			Cipher cipher = getCipher(barr);
 			if (IsAes())
 			{
-				// Skips the 16-byte IV at the start. Because update is used rather than doFinal, a
-				// trailing partial block stays inside the cipher and is not returned.
-				return cipher.update(barr, 16, barr.Length - 16);
+				// Read as a stream, as hex strings are: the 16-byte IV first, then the data; the
+				// padding, or a short or badly padded end, is dropped.
+				InputStream input = decrypt(new java.io.ByteArrayInputStream(barr));
+				java.io.ByteArrayOutputStream output = new java.io.ByteArrayOutputStream();
+				int b;
+				while ((b = input.read()) != -1)
+				{
+					output.write(b);
+				}
+				return output.toByteArray();
 			}
-			return cipher.update(barr);
+			return getCipher(barr).update(barr);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -364,10 +364,15 @@ namespace com.fenbebex.pdf
 		}
 
 		/// <summary>
-		/// Ascent and descent in glyph units (font descriptor or font bounding box).
+		/// Ascent and descent in glyph units (font descriptor or font bounding box). Both zero, as
+		/// some font descriptors give them, tells nothing: the defaults stay.
 		/// </summary>
 		public virtual void a(float ascent, float descent)
 		{
+			if (ascent == 0f && descent == 0f)
+			{
+				return;
+			}
 			this.ascent = ascent * this.glyphSpaceFactor;
 			this.descent = descent * this.glyphSpaceFactor;
 			this.heightMetricsSet = true;
@@ -579,6 +584,7 @@ namespace com.fenbebex.pdf
 		/// </summary>
 		public virtual void a(PDFTextStreamCallback callback)
 		{
+			this.ApplyBuiltInEncoding(callback);
 			if (this.fontMatrix == null || this.charProcs == null || callback == null)
 			{
 				return;
@@ -614,6 +620,60 @@ namespace com.fenbebex.pdf
 					{
 						FontMapping.log.debug("Could not read glyph procedure " + this.glyphNames[code] + " of font " + this.getPdfFontId() + " (" + this.docName + ')', ex);
 					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// A Type 1 font without /Encoding uses the encoding of its embedded font program, whose
+		/// clear-text part writes it as "dup 12 /fi put" entries. Those codes take the glyph
+		/// names given there.
+		/// </summary>
+		private void ApplyBuiltInEncoding(PDFTextStreamCallback callback)
+		{
+			if (callback == null || this.objRef == null || !(this.encoding is SingleByteEncoding) || !("/Type1".Equals(this.subtype) || "/MMType1".Equals(this.subtype)))
+			{
+				return;
+			}
+			try
+			{
+				PDFObj font = callback.getObj(this.objRef, false);
+				if (font == null || font.getDictEntry("/Encoding") != null)
+				{
+					return;
+				}
+				object descriptor = font.getDictEntry("/FontDescriptor");
+				if (descriptor is PDFObjRef)
+				{
+					PDFObj descriptorObj = callback.getObj((PDFObjRef)descriptor, false);
+					descriptor = descriptorObj == null ? null : descriptorObj.getDictionary();
+				}
+				object fontFile = descriptor is java.util.Map ? ((java.util.Map)descriptor).get("/FontFile") : null;
+				PDFObj program = fontFile is PDFObjRef ? callback.getObjStream((PDFObjRef)fontFile) : null;
+				object content = program == null ? null : program.getContent();
+				if (!(content is com.fenbebex.io.ExposedByteArrayOutputStream))
+				{
+					return;
+				}
+				com.fenbebex.io.ExposedByteArrayOutputStream data = (com.fenbebex.io.ExposedByteArrayOutputStream)content;
+				string text = System.Text.Encoding.Latin1.GetString(data.getBytes(), 0, data.size());
+				int start = text.IndexOf("/Encoding", System.StringComparison.Ordinal);
+				int end = text.IndexOf("eexec", System.StringComparison.Ordinal);
+				if (start < 0 || (end >= 0 && end < start))
+				{
+					return;
+				}
+				string clearText = end < 0 ? text.Substring(start) : text.Substring(start, end - start);
+				foreach (System.Text.RegularExpressions.Match match in System.Text.RegularExpressions.Regex.Matches(clearText, @"dup\s+(\d+)\s*/([^\s/\[\]{}()<>%]+)\s*put"))
+				{
+					this.ApplyDifference(int.Parse(match.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), '/' + match.Groups[2].Value);
+				}
+			}
+			catch (System.Exception ex) when (!(ex is java.lang.Error))
+			{
+				if (FontMapping.debugEnabled)
+				{
+					FontMapping.log.debug("Could not read the built-in encoding of font " + this.getPdfFontId() + " (" + this.docName + ')', ex);
 				}
 			}
 		}

@@ -144,9 +144,10 @@ namespace com.fenbebex.pdf
 							refIterator.remove();
 							continue;
 						}
-						// Objects without a dictionary and object streams are not copied; like
-						// unreadable objects, their ids get offset 0.
-						if (obj.getDictionary() != null && (obj.getDictEntry("/Type") == null || !"/ObjStm".Equals(obj.getDictEntry("/Type"))))
+						// Object streams are not copied; like unreadable objects, their ids get
+						// offset 0. Objects without a dictionary (a stream's indirect /Length, an
+						// array) are copied with their content.
+						if (obj.getDictEntry("/Type") == null || !"/ObjStm".Equals(obj.getDictEntry("/Type")))
 						{
 							MergeUtil.RemapReferences(obj, refMap);
 							PDFObjRef targetRef = (PDFObjRef)refMap.get(sourceRef);
@@ -409,8 +410,23 @@ namespace com.fenbebex.pdf
 		}
 		private static void WriteLiteralString(CharSequence value, OutputStream output, OutputStreamWriter writer)
 		{
-			writer.write(40);
 			int length = value.length();
+			// Text with a character beyond one byte goes out in hex as UTF-16 with its byte-order
+			// mark; one byte per character would lose it.
+			for (int i = 0; i < length; i++)
+			{
+				if (value.charAt(i) > 255)
+				{
+					writer.write("<FEFF");
+					for (int j = 0; j < length; j++)
+					{
+						writer.write(((int)value.charAt(j)).ToString("X4"));
+					}
+					writer.write(">");
+					return;
+				}
+			}
+			writer.write(40);
 			for (int i = 0; i < length; i++)
 			{
 				int ch = value.charAt(i);
@@ -477,6 +493,12 @@ namespace com.fenbebex.pdf
 			OutputStreamWriter outputStreamWriter = new OutputStreamWriter(os);
 			MergeUtil.WriteObjRef(pdfor, false, outputStreamWriter);
 			outputStreamWriter.write(10);
+			// The data held is the stream as read, decrypted when its source is encrypted, so
+			// /Length is its size.
+			if (pdfo.getContent() is ExposedByteArrayOutputStream)
+			{
+				pdfo.getDictionary().put("/Length", new Integer(((ExposedByteArrayOutputStream)pdfo.getContent()).size()));
+			}
 			if (pdfo.getDictionary() != null && pdfo.getDictionary().size() > 0)
 			{
 				MergeUtil.WriteDictionary(pdfo.getDictionary(), os, outputStreamWriter);
@@ -555,10 +577,12 @@ namespace com.fenbebex.pdf
 			while (i < size)
 			{
 				PDFObjRef objRef = (PDFObjRef)arrayList.get(i);
-				osw.write(df1.format(((Number)m.get(objRef)).longValue()));
+				long offset = ((Number)m.get(objRef)).longValue();
+				osw.write(df1.format(offset));
 				osw.write(" ");
 				osw.write(df2.format((long)objRef.getGenNum()));
-				osw.write(" n \n");
+				// Offset 0 marks an object that was not written: a free entry.
+				osw.write(offset == 0L ? " f \n" : " n \n");
 				i++;
 			}
 		}

@@ -542,8 +542,8 @@ namespace com.fenbebex.pdf
 				blocks.addChild((com.fenbebex.pdf.layout.Block)textBlock);
 				if (includingRotatedChars)
 				{
-					// The walk runs backwards so removals keep indices valid. Units that overlap
-					// no line are dropped from rotatedUnits.
+					// The walk runs backwards so removals keep indices valid. Units placed on an
+					// overlapping line leave rotatedUnits; the rest make lines of their own below.
 					int rotatedIndex = rotatedUnits.size() - 1;
 					while (true)
 					{
@@ -551,7 +551,7 @@ namespace com.fenbebex.pdf
 						{
 							break;
 						}
-						if (!AttachToOverlappingLine((com.fenbebex.pdf.layout.TextUnitImpl)(object)rotatedUnits.get(rotatedIndex), (com.fenbebex.pdf.layout.BaseBlockImpl)textBlock))
+						if (AttachToOverlappingLine((com.fenbebex.pdf.layout.TextUnitImpl)(object)rotatedUnits.get(rotatedIndex), (com.fenbebex.pdf.layout.BaseBlockImpl)textBlock))
 						{
 							rotatedUnits.remove(rotatedIndex);
 						}

@@ -83,9 +83,8 @@ public class HorizontalLine : BaseLineImpl {
 	/// <summary>
 	/// Returns the first distance that is at least double the previous distinct distance and whose
 	/// value times 5.75 exceeds the median width. Example: distances [1, 1.2, 4] with median width
-	/// 5 give 4, because 4/1.2 ≈ 3.3 and 4·5.75 = 23 &gt; 5. If no distance qualifies,
-	/// double.MaxValue means no gap counts as a word space. Dividing by at least double.Epsilon
-	/// avoids dividing by zero.
+	/// 5 give 4, because 4/1.2 ≈ 3.3 and 4·5.75 = 23 &gt; 5. If no distance qualifies, the
+	/// result is double.MaxValue. Dividing by at least double.Epsilon avoids dividing by zero.
 	/// </summary>
 	internal virtual double FindJump(double[] sorted, double medianWidth)
 	{
@@ -155,7 +154,10 @@ public class HorizontalLine : BaseLineImpl {
 		}
 		double[] distances = this.GetBaselineDistances();
 		java.util.Arrays.sort(distances);
-		return (float)this.FindJump(distances, this.Median(this.GetWidths()));
+		double jump = this.FindJump(distances, this.Median(this.GetWidths()));
+		// Gaps of one size only, as between labels set apart, show no jump: the head unit's own
+		// threshold then tells word spaces, as for a single unit.
+		return (float)(jump == double.MaxValue ? this.head().getSpaceThreshold() : jump);
 	}
 
 	/// <summary>

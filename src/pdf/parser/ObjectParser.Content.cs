@@ -523,6 +523,7 @@ namespace com.fenbebex.pdf.parser
 			{
 				this.formResources = xobject.getResources();
 			}
+			MarkableByteReader savedReader = this.lexer.GetByteSource();
 			MarkableByteReader formReader = new MarkableByteReader(new BackupByteArrayInputStream(content));
 			this.pendingNumber = null;
 			this.operandCount = 0;
@@ -535,8 +536,9 @@ namespace com.fenbebex.pdf.parser
 			finally
 			{
 				this.formDepth--;
-				// The page's reader is put back where it was: nothing of it was read ahead.
-				this.lexer.SetByteSource(this.reader);
+				// The reader of the page or of the enclosing form is put back where it was: nothing of
+				// it was read ahead.
+				this.lexer.SetByteSource(savedReader);
 				this.pendingNumber = savedPending;
 				this.operandCount = savedCount;
 				this.formResources = savedResources;

@@ -472,6 +472,8 @@ namespace com.fenbebex.pdf.parser
 			{
 				return;
 			}
+			// The decoder has decrypted the stream's data; strings inside it are not decrypted again.
+			this.lexer.SetDecryptFilter(null);
 			if (this.cmapFont != null)
 			{
 				this.ReadCMap(this.cmapFont);

@@ -701,9 +701,11 @@ namespace com.fenbebex.pdf.parser
 			// decryption or mapping.
 			if (this.lexicalState != 1 && !this.bypassEncoding)
 			{
-				if (this.cryptFilter != null)
+				if (this.cryptFilter != null && length > 0)
 				{
-					bytes = this.cryptFilter.decrypt(bytes);
+					// Only the string's own bytes: the buffer's array is longer.
+					bytes = this.cryptFilter.decrypt(this.byteBuffer.toByteArray());
+					length = bytes.Length;
 				}
 				// Otherwise the bytes are decrypted first. A leading FE FF selects UTF-16, and the
 				// rest go through PDFDocEncoding, with the raw byte used where no mapping exists.

@@ -64,7 +64,9 @@ namespace java.lang
 
 		public static string newhelper(byte[] bytes, int offset, int length, string charsetName)
 		{
-			return Charsets.Get(charsetName).GetString(bytes, offset, length);
+			string s = Charsets.Get(charsetName).GetString(bytes, offset, length);
+			// Java's UTF-16 decoder consumes a leading byte-order mark.
+			return charsetName.ToUpperInvariant() == "UTF-16" && s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
 		}
 
 		public static string newhelper(byte[] bytes, string charsetName) { return newhelper(bytes, 0, bytes.Length, charsetName); }
