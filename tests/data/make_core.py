@@ -5,15 +5,12 @@ AES-256 R5, user password "user"), plain.pdf (one page, by reportlab) and notpdf
 import subprocess
 import zlib
 from reportlab.pdfgen import canvas
+from pdfwrite import write_pdf, stream
 
 XMP = (b'<?xpacket begin="" id="W5M0MpCehiHzreSzNTczkc9d"?>'
        b'<x:xmpmeta xmlns:x="adobe:ns:meta/"><rdf:RDF xmlns:rdf="http://www.w3.org/1999/02/22-rdf-syntax-ns#">'
        b'<rdf:Description rdf:about="" xmlns:dc="http://purl.org/dc/elements/1.1/">'
        b'<dc:title>Core XMP</dc:title></rdf:Description></rdf:RDF></x:xmpmeta><?xpacket end="w"?>')
-
-
-def stream(data, extra=b""):
-    return b"<< /Length %d%s >>\nstream\n" % (len(data), extra) + data + b"\nendstream"
 
 
 page1 = zlib.compress(b"BT /F1 12 Tf 20 150 Td (Hello core page one) Tj ET")
@@ -32,18 +29,9 @@ objs = {
        b" /Keywords (one two) /Creator (make_core.py) /Producer (hand)"
        b" /CreationDate (D:20240315143000+02'00') >>",
 }
-out = bytearray(b"%PDF-1.4\n%\xe2\xe3\xcf\xd3\n")
-offsets = {}
-for n in sorted(objs):
-    offsets[n] = len(out)
-    out += b"%d 0 obj\n" % n + objs[n] + b"\nendobj\n"
-xref = len(out)
-out += b"xref\n0 %d\n0000000000 65535 f \n" % (len(objs) + 1)
-for n in sorted(objs):
-    out += b"%010d 00000 n \n" % offsets[n]
-out += (b"trailer\n<< /Size %d /Root 1 0 R /Info 9 0 R /ID [<0123456789abcdef0123456789abcdef>"
-        b" <0123456789abcdef0123456789abcdef>] >>\nstartxref\n%d\n%%%%EOF\n" % (len(objs) + 1, xref))
-open("core.pdf", "wb").write(out)
+out = write_pdf("core.pdf", objs, b"%PDF-1.4\n%\xe2\xe3\xcf\xd3\n",
+                b" /Info 9 0 R /ID [<0123456789abcdef0123456789abcdef> <0123456789abcdef0123456789abcdef>]")
+xref = int(out.split()[-2])  # the offset after startxref
 
 variants = {
     "core_objstm.pdf": ["--object-streams=generate"],
@@ -92,14 +80,4 @@ multi = {
     6: b"<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>",
     7: b"%d" % len(first),
 }
-out = bytearray(b"%PDF-1.4\n")
-offsets = {}
-for n in sorted(multi):
-    offsets[n] = len(out)
-    out += b"%d 0 obj\n" % n + multi[n] + b"\nendobj\n"
-xref = len(out)
-out += b"xref\n0 %d\n0000000000 65535 f \n" % (len(multi) + 1)
-for n in sorted(multi):
-    out += b"%010d 00000 n \n" % offsets[n]
-out += b"trailer\n<< /Size %d /Root 1 0 R >>\nstartxref\n%d\n%%%%EOF\n" % (len(multi) + 1, xref)
-open("core_multi.pdf", "wb").write(out)
+write_pdf("core_multi.pdf", multi)

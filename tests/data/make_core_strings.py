@@ -5,11 +5,7 @@ mark and a character beyond one byte) and core_strings_aes128.pdf, its qpdf AES-
 password "user") with /Author as a literal string."""
 import re
 import subprocess
-
-
-def stream(data):
-    return b"<< /Length %d >>\nstream\n" % len(data) + data + b"\nendstream"
-
+from pdfwrite import write_pdf, stream
 
 cmap = (b"/CIDInit /ProcSet findresource begin 12 dict begin begincmap"
         b" /CIDSystemInfo << /Registry (Adobe) /Ordering (UCS) /Supplement 0 >> def"
@@ -26,18 +22,8 @@ objs = {
     6: stream(cmap),
 }
 objs[7] = b"<< /Title <FEFF005400690074007200652019006E00E9> /Author (Ann Author) >>"
-out = bytearray(b"%PDF-1.4\n")
-offsets = {}
-for n in sorted(objs):
-    offsets[n] = len(out)
-    out += b"%d 0 obj\n" % n + objs[n] + b"\nendobj\n"
-xref = len(out)
-out += b"xref\n0 %d\n0000000000 65535 f \n" % (len(objs) + 1)
-for n in sorted(objs):
-    out += b"%010d 00000 n \n" % offsets[n]
-out += (b"trailer\n<< /Size %d /Root 1 0 R /Info 7 0 R /ID [<0123456789abcdef0123456789abcdef>"
-        b" <0123456789abcdef0123456789abcdef>] >>\nstartxref\n%d\n%%%%EOF\n" % (len(objs) + 1, xref))
-open("core_strings.pdf", "wb").write(out)
+write_pdf("core_strings.pdf", objs,
+          trailer=b" /Info 7 0 R /ID [<0123456789abcdef0123456789abcdef> <0123456789abcdef0123456789abcdef>]")
 subprocess.run(["qpdf", "--static-id", "--static-aes-iv", "--object-streams=disable", "--encrypt", "user", "owner", "128",
                 "--use-aes=y", "--", "core_strings.pdf", "core_strings_aes128.pdf"], check=True)
 

@@ -4,6 +4,7 @@ a link to a URI, a link to page 2, a text note, a signature field and a two-leve
 from reportlab.lib.colors import black
 from reportlab.pdfgen import canvas
 from reportlab.pdfbase.pdfdoc import PDFDictionary, PDFName, PDFArray, PDFString
+from pdfwrite import write_pdf, stream
 
 c = canvas.Canvas("forms.pdf", pagesize=(300, 300), invariant=1, pageCompression=1)
 c.setTitle("forms")
@@ -52,16 +53,5 @@ objs = {
 }
 streams = {5: b"BT /F1 12 Tf 20 170 Td (One) Tj ET", 6: b"BT /F1 12 Tf 20 170 Td (Two) Tj ET"}
 for n, data in streams.items():
-    objs[n] = b"<< /Length %d >>\nstream\n" % len(data) + data + b"\nendstream"
-out = bytearray(b"%PDF-1.4\n")
-offsets = {}
-for n in sorted(objs):
-    offsets[n] = len(out)
-    out += b"%d 0 obj\n" % n + objs[n] + b"\nendobj\n"
-xref = len(out)
-size = max(objs) + 1
-out += b"xref\n0 %d\n0000000000 65535 f \n" % size
-for n in range(1, size):
-    out += b"%010d 00000 n \n" % offsets[n] if n in offsets else b"0000000000 65535 f \n"
-out += b"trailer\n<< /Size %d /Root 1 0 R >>\nstartxref\n%d\n%%%%EOF\n" % (size, xref)
-open("forms_extra.pdf", "wb").write(out)
+    objs[n] = stream(data)
+write_pdf("forms_extra.pdf", objs)

@@ -4,6 +4,7 @@ columns.pdf (two text columns), table.pdf (a ruled 3x3 table under a heading, a 
 (page 1: upright and 90-degree text; page 2: a /Rotate 90 page whose text reads upright), nocontent.pdf (one page
 without a /Contents entry) and multi.pdf (content in two streams, with faults)."""
 from reportlab.pdfgen import canvas
+from pdfwrite import write_pdf, stream
 
 
 def page(name, compress=1):
@@ -67,21 +68,8 @@ c.save()
 
 
 def handmade(name, objs):
-    """Writes objs (object bodies numbered from 1, the catalog first) with an xref table."""
-    out, offsets = bytearray(b"%PDF-1.4\n"), []
-    for n, body in enumerate(objs, 1):
-        offsets.append(len(out))
-        out += b"%d 0 obj\n" % n + body + b"\nendobj\n"
-    xref = len(out)
-    out += b"xref\n0 %d\n0000000000 65535 f \n" % (len(objs) + 1)
-    for off in offsets:
-        out += b"%010d 00000 n \n" % off
-    out += b"trailer\n<< /Size %d /Root 1 0 R >>\nstartxref\n%d\n%%%%EOF\n" % (len(objs) + 1, xref)
-    open(name, "wb").write(out)
-
-
-def stream(data):
-    return b"<< /Length %d >>\nstream\n" % len(data) + data + b"\nendstream"
+    """Writes objs (object bodies numbered from 1, the catalog first)."""
+    write_pdf(name, dict(enumerate(objs, 1)))
 
 
 catalog, pages = b"<< /Type /Catalog /Pages 2 0 R >>", b"<< /Type /Pages /Kids [3 0 R] /Count 1 >>"

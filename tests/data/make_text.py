@@ -6,24 +6,7 @@ text_zeroascent.pdf (a font descriptor with /Ascent 0 and /Descent 0, as cm-supe
 text_nestedform.pdf (text after a form XObject that draws a nested form),
 text_rotated.pdf (text at 90 degrees beside a horizontal line and on its own) and
 text_labels.pdf (one-letter labels set apart at equal distances on one baseline)."""
-
-
-def write_pdf(name, objs):
-    out = bytearray(b"%PDF-1.4\n")
-    offsets = {}
-    for n in sorted(objs):
-        offsets[n] = len(out)
-        out += b"%d 0 obj\n" % n + objs[n] + b"\nendobj\n"
-    xref = len(out)
-    out += b"xref\n0 %d\n0000000000 65535 f \n" % (len(objs) + 1)
-    for n in sorted(objs):
-        out += b"%010d 00000 n \n" % offsets[n]
-    out += b"trailer\n<< /Size %d /Root 1 0 R >>\nstartxref\n%d\n%%%%EOF\n" % (len(objs) + 1, xref)
-    open(name, "wb").write(out)
-
-
-def stream(data, entries=b""):
-    return b"<< /Length %d %s>>\nstream\n" % (len(data), entries) + data + b"\nendstream"
+from pdfwrite import write_pdf, stream
 
 
 def one_page(name, content, resources, extra):
@@ -53,7 +36,7 @@ one_page("text_builtin.pdf", b"BT /F1 12 Tf 20 100 Td (\\\\A \\014elds) Tj ET",
           6: b"[" + b" ".join(b"500" for _ in range(12, 116)) + b"]",
           7: b"<< /Type /FontDescriptor /FontName /ABCDEF+CMR10 /Flags 4 /FontBBox [-40 -250 1009 750]"
              b" /ItalicAngle 0 /Ascent 694 /Descent -194 /StemV 69 /FontFile 8 0 R >>",
-          8: stream(PROGRAM, b"/Length1 %d /Length2 0 /Length3 0 " % len(PROGRAM))})
+          8: stream(PROGRAM, b" /Length1 %d /Length2 0 /Length3 0" % len(PROGRAM))})
 
 one_page("text_zeroascent.pdf", b"BT /F1 12 Tf 20 100 Td (Words on one line) Tj ET",
          b"<< /Font << /F1 5 0 R >> >>",
@@ -70,10 +53,10 @@ one_page("text_nestedform.pdf",
          b"<< /Font << /F1 5 0 R >> /XObject << /Fm1 6 0 R >> >>",
          {5: HELVETICA,
           6: stream(b"BT /F2 12 Tf 20 130 Td (Outer form) Tj ET /Fm2 Do BT /F2 12 Tf 20 90 Td (Outer form again) Tj ET",
-                    b"/Type /XObject /Subtype /Form /BBox [0 0 300 200] "
-                    b"/Resources << /Font << /F2 5 0 R >> /XObject << /Fm2 7 0 R >> >> "),
+                    b" /Type /XObject /Subtype /Form /BBox [0 0 300 200] "
+                    b"/Resources << /Font << /F2 5 0 R >> /XObject << /Fm2 7 0 R >> >>"),
           7: stream(b"BT /F2 12 Tf 20 110 Td (Inner form) Tj ET",
-                    b"/Type /XObject /Subtype /Form /BBox [0 0 300 200] /Resources << /Font << /F2 5 0 R >> >> ")})
+                    b" /Type /XObject /Subtype /Form /BBox [0 0 300 200] /Resources << /Font << /F2 5 0 R >> >>")})
 
 one_page("text_rotated.pdf",
          b"BT /F1 12 Tf 20 100 Td (Horizontal line) Tj ET\n"
