@@ -91,6 +91,27 @@ namespace Fenbebex.Tests
 		}
 
 		[Fact]
+		public void RadioButtonThatIsItsOwnWidgetLoadsAndIsWritten()
+		{
+			var form = Form(Open("forms_extra.pdf"));
+			var radio = (AcroRadioButtonGroupField)form.getField("size");
+			Assert.Equal("/M", radio.getValue());
+			Assert.True(radio.getPossibleValues().contains("/Off"));
+			Assert.True(radio.setValue("/Off"));
+			string path = Path.GetTempFileName();
+			try
+			{
+				Assert.True(form.writeUpdatedDocument(new java.io.File(path)));
+				Assert.Equal("/Off", Form(Track(new PDFTextStream(new java.io.File(path)))).getField("size").getValue());
+				Assert.Contains("/AS /Off", File.ReadAllText(path, System.Text.Encoding.Latin1));
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
+		[Fact]
 		public void ChangedValuesAreWrittenAndReadBack()
 		{
 			var form = Form(Open("forms.pdf"));

@@ -140,14 +140,7 @@ namespace com.fenbebex.pdf
 			{
 				// Read as a stream, as hex strings are: the 16-byte IV first, then the data; the
 				// padding, or a short or badly padded end, is dropped.
-				InputStream input = decrypt(new java.io.ByteArrayInputStream(barr));
-				java.io.ByteArrayOutputStream output = new java.io.ByteArrayOutputStream();
-				int b;
-				while ((b = input.read()) != -1)
-				{
-					output.write(b);
-				}
-				return output.toByteArray();
+				return com.fenbebex.io.CommonOps.readStream(decrypt(new java.io.ByteArrayInputStream(barr)));
 			}
 			return getCipher(barr).update(barr);
 		}

@@ -637,7 +637,9 @@ namespace com.fenbebex.pdf
 			}
 			try
 			{
-				PDFObj font = callback.getObj(this.objRef, false);
+				// The document's fonts are built from their object, which is kept as objRef; it is
+				// read again only when just its reference was given.
+				PDFObj font = this.objRef as PDFObj ?? callback.getObj(this.objRef, false);
 				if (font == null || font.getDictEntry("/Encoding") != null)
 				{
 					return;

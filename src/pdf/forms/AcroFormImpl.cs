@@ -307,7 +307,8 @@ namespace com.fenbebex.pdf.forms
                     List list = (List)this.callback.resolveObject(pDFObj.getDictEntry("/Kids"));
                     if (list == null || list.size() == 0)
                     {
-                        log.warn("Could not update appearance of radio button group [" + formField.getFullName() + "]; no /Kids found (" + this.callback.getName() + ")");
+                        // A group with no /Kids is its own widget, so its own /AS follows the value.
+                        pDFObj.setDictEntry("/AS", value);
                     }
                     else
                     {

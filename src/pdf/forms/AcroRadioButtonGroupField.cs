@@ -31,9 +31,12 @@ namespace com.fenbebex.pdf.forms{
 			possibleValues = new java.util.HashSet();
 			// Each /Kids entry is cast to PDFObjRef and resolved. possibleValues is the union of
 			// every kid's appearance state names, so a name shared by several buttons is held
-			// once.
-			java.util.Iterator iterator=((java.util.List) pdfCallback.resolveObject(fieldObj.getDictEntry("/Kids"))).iterator();
-			while (iterator.hasNext()){
+			// once. A group with no /Kids is its own widget and offers its own states.
+			java.util.List kids=(java.util.List) pdfCallback.resolveObject(fieldObj.getDictEntry("/Kids"));
+			if (kids == null)
+				possibleValues.addAll((java.util.Collection) AcroButtonField.GetAppearanceStates(fieldObj, pdfCallback));
+			java.util.Iterator iterator=kids == null ? null : kids.iterator();
+			while (iterator != null && iterator.hasNext()){
 				PDFObj pDFObj = pdfCallback.getObj((PDFObjRef) iterator.next(), false);
 				possibleValues.addAll((java.util.Collection) AcroButtonField.GetAppearanceStates(pDFObj, pdfCallback));
 			}

@@ -563,36 +563,26 @@ namespace com.fenbebex.pdf.parser
 						}
 						break;
 					case TokenMatcher.BEGIN_CODESPACE:
-						this.ReadCMapEntries(font, kind, TokenMatcher.END_CODESPACE);
-						break;
 					case TokenMatcher.BEGIN_CIDRANGE:
-						this.ReadCMapEntries(font, kind, TokenMatcher.END_CIDRANGE);
-						break;
 					case TokenMatcher.BEGIN_CIDCHAR:
-						this.ReadCMapEntries(font, kind, TokenMatcher.END_CIDCHAR);
-						break;
 					case TokenMatcher.BEGIN_BFRANGE:
-						this.ReadCMapEntries(font, kind, TokenMatcher.END_BFRANGE);
-						break;
 					case TokenMatcher.BEGIN_BFCHAR:
-						this.ReadCMapEntries(font, kind, TokenMatcher.END_BFCHAR);
-						break;
 					case TokenMatcher.BEGIN_NOTDEFRANGE:
-						this.ReadCMapEntries(font, kind, TokenMatcher.END_NOTDEFRANGE);
-						break;
 					case TokenMatcher.BEGIN_NOTDEFCHAR:
-						this.ReadCMapEntries(font, kind, TokenMatcher.END_NOTDEFCHAR);
+						this.ReadCMapEntries(font, kind);
 						break;
 				}
 			}
 		}
 
 		/// <summary>
-		/// Reads the entries of one begin...end section in the code-entry lexical state.
+		/// Reads the entries of one begin...end section in the code-entry lexical state, up to the
+		/// first token that is no entry value (the section's end keyword).
 		/// </summary>
-		private void ReadCMapEntries(CMapFont font, int section, int end)
+		private void ReadCMapEntries(CMapFont font, int section)
 		{
 			this.lexer.SetLexicalState(3);
+			int arity = (section == TokenMatcher.BEGIN_CODESPACE || section == TokenMatcher.BEGIN_CIDCHAR || section == TokenMatcher.BEGIN_BFCHAR || section == TokenMatcher.BEGIN_NOTDEFCHAR) ? 2 : 3;
 			try
 			{
 				ArrayList values = new ArrayList();
@@ -604,7 +594,6 @@ namespace com.fenbebex.pdf.parser
 						return;
 					}
 					values.add(value);
-					int arity = (section == TokenMatcher.BEGIN_CODESPACE || section == TokenMatcher.BEGIN_CIDCHAR || section == TokenMatcher.BEGIN_BFCHAR || section == TokenMatcher.BEGIN_NOTDEFCHAR) ? 2 : 3;
 					if (values.size() == arity)
 					{
 						this.ApplyCMapEntry(font, section, values);
