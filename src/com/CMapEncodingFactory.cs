@@ -41,7 +41,7 @@ namespace com
                     return this.getCMapEncoding(str, true);
                 }
 
-                [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+                [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 public virtual global::com.fenbebex.pdf.fonts.CharacterCollection getCharacterCollection(string str)
                 {
                     global::com.fenbebex.pdf.fonts.CharacterCollection collection = null;
@@ -84,7 +84,7 @@ namespace com
                     this.loadNoticeShown = false;
                 }
 
-                [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+                [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 private void LoadCMap(global::com.fenbebex.pdf.fonts.CMapDescriptor cmapData)
                 {
                     this.encodings.remove(cmapData.Name);
@@ -235,7 +235,7 @@ namespace com
                     }
                 }
 
-                [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+                [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 public virtual global::com.fenbebex.pdf.fonts.MultiByteEncoding getCMapEncoding(string str, bool b)
                 {
                     bool flag = b;
