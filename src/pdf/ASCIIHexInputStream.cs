@@ -145,7 +145,7 @@ namespace com.fenbebex.pdf
 				return - 1;
 			}
 			lowDigit = ReadNonWhitespace();
-			if (lowDigit == - 1)
+			if (lowDigit == - 1 || lowDigit == 62)
 			{
 				// An odd final digit is paired with the code HexValue maps to 0, so a lone digit 7
 				// yields 112.
