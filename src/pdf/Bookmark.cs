@@ -214,6 +214,10 @@ namespace com.fenbebex.pdf {
 				return null;
 			}
 			PDFObj obj = callback.getObj((PDFObjRef) root, false);
+			if (obj == null) {
+				log.error("Could not retrieve bookmarks, root outline object could not be resolved (" + callback.getName() + ')');
+				return null;
+			}
 			object type = callback.resolveObject(obj.getDictEntry("/Type"));
 			// A missing /Type is accepted. Only a /Type other than /Outlines rejects the root.
 			if (type != null && !"/Outlines".Equals(type)) {
