@@ -305,6 +305,20 @@ namespace com.fenbebex.pdf
 				{
 					this.rawData.write(cipher.update(new byte[] { (byte)this.PushbackInput.read() }));
 				}
+				if (this.nextStreamLength == -1 && !this.atEndOfInput)
+				{
+					try
+					{
+						this.rawData.write(cipher.doFinal());
+					}
+					catch (java.security.GeneralSecurityException ex)
+					{
+						if (debugEnabled)
+						{
+							log.debug("Could not finish decrypting stream data (" + this.streamDescription + ')', ex);
+						}
+					}
+				}
 			}
 			this.nextStreamLength = -1;
 			if (this.atEndOfInput)
