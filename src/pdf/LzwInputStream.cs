@@ -197,7 +197,7 @@ namespace com.fenbebex.pdf
             }
             // Input whose first two bytes are 0 and 1 is rejected with an IOException before any
             // decoding.
-            if (this.input[0] == 0 && this.input[1] == 1)
+            if (this.input.Length >= 2 && this.input[0] == 0 && this.input[1] == 1)
             {
                 var message = "Invalid LZW compression type -- probably TIFF";
                 throw new IOException(message);
