@@ -1221,6 +1221,14 @@ namespace com.fenbebex.pdf
 					{
 						ResetStreamData();
 						pDFObj = ReadObject((PDFObjRef)xobjectRef, true, streamData);
+						if (pDFObj == null)
+						{
+							if (debugEnabled)
+							{
+								log.debug("Could not load XObject named [" + next + "] from [" + xobjectRef + "] (" + name + ')');
+							}
+							continue;
+						}
 						if (streamData.size() > 0)
 						{
 							pDFObj.setContent(streamData.toByteArray());
