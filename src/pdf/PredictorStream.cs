@@ -50,7 +50,9 @@ namespace com.fenbebex.pdf
 			}
 
 			global::java.lang.Integer columnsValue = (global::java.lang.Integer)(object)parms.@get((object)"/Columns");
-			return new global::com.fenbebex.pdf.PredictorStream(input, predictorValue.intValue(), (object)columnsValue != null ? columnsValue.intValue() : 1, 1, 8);
+			global::java.lang.Integer colorsValue = (global::java.lang.Integer)(object)parms.@get((object)"/Colors");
+			global::java.lang.Integer bitsValue = (global::java.lang.Integer)(object)parms.@get((object)"/BitsPerComponent");
+			return new global::com.fenbebex.pdf.PredictorStream(input, predictorValue.intValue(), (object)columnsValue != null ? columnsValue.intValue() : 1, (object)colorsValue != null ? colorsValue.intValue() : 1, (object)bitsValue != null ? bitsValue.intValue() : 8);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -86,7 +88,7 @@ namespace com.fenbebex.pdf
 		[global::IKVM.Attributes.Throws(new string[] { "java.io.IOException" })]
 		internal bool FillBuffer() 
 		{
-			int[] previous = new int[4];
+			int[] previous = new int[global::System.Math.Max(this.bytesPerPixel, this.colors) + 1];
 			int rowPredictor;
 			if (this.predictor >= 10) {
 				// Each PNG-style row starts with a filter-type byte. Adding 10 maps types 0 to 4
@@ -104,13 +106,10 @@ namespace com.fenbebex.pdf
 			}
 
 			// row still holds the previous decoded row, so row[index] is the byte above until it
-			// is overwritten. previous[bytesPerPixel] is then the byte above-left, so
-			// bytesPerPixel must stay at most 3.
+			// is overwritten. previous[bytesPerPixel] is then the byte above-left.
 			for (int index = this.bytesPerPixel; index < this.rowLength; index++) 
 			{
-				previous[3] = previous[2];
-				previous[2] = previous[1];
-				previous[1] = previous[0];
+				global::System.Array.Copy(previous, 0, previous, 1, previous.Length - 1);
 				previous[0] = this.row[index];
 				int value;
 				// A row cut short is dropped, and read returns -1 instead of the partly decoded
@@ -198,7 +197,7 @@ namespace com.fenbebex.pdf
 				}
 				 else
 				{
-					previous[0] = previous[1] = previous[2] = previous[3] = 0;
+					global::System.Array.Clear(previous, 0, previous.Length);
 					int sampleMask = (1 << this.bitsPerComponent) - 1;
 					int inputBits = 0;
 					int outputBits = 0;
@@ -214,9 +213,7 @@ namespace com.fenbebex.pdf
 							inputBitCount += 8;
 						}
 
-						previous[3] = previous[2];
-						previous[2] = previous[1];
-						previous[1] = previous[0];
+						global::System.Array.Copy(previous, 0, previous, 1, previous.Length - 1);
 						previous[0] = previous[this.colors] + (inputBits >> inputBitCount - this.bitsPerComponent) & sampleMask;
 						outputBits = outputBits << this.bitsPerComponent | previous[0];
 						inputBitCount -= this.bitsPerComponent;
