@@ -178,7 +178,7 @@ namespace com.fenbebex.pdf
 				}
 			}
 			base.textUnit(tu);
-			if (tu.xpos() < endX || tu.endypos() < endY)
+			if (tu.xpos() < endX && tu.endypos() > endY)
 			{
 				num = Distance(endX, endY, Middle(tu.xpos(), tu.endxpos()), Middle(tu.ypos(), tu.endypos()));
 				// A unit whose box contains the end point takes over even when another centre is
