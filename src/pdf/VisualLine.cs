@@ -108,7 +108,7 @@ namespace com.fenbebex.pdf
 					bool flag = this.isStartNewWord(previousWord, word);
 					// If the first column or the one to its left is taken, record an overlap keyed
 					// by the first column instead of filling a gap.
-					if (wordLines.get(word.firstColumn) != null || (word.firstColumn > 0 && wordLines.get(word.firstColumn - 1) != null))
+					if (word.firstColumn < wordLines.size() && (wordLines.get(word.firstColumn) != null || (word.firstColumn > 0 && wordLines.get(word.firstColumn - 1) != null)))
 					{
 						possible.add(new SortedSpan(wordLines, word.firstColumn, word.GetStartX(), flag));
 					}
