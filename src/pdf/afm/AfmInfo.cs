@@ -185,7 +185,8 @@ namespace com.fenbebex.pdf.afm
                 // The font counts as italic if ItalicAngle rounds to a non-zero value or the
                 // weight contains "italic". For example, -0.4 rounds to 0 and does not count,
                 // while -12 does.
-                italic = (global::java.lang.Math.round(getNumber("ItalicAngle").floatValue()) == 0 && global::java.lang.String.instancehelper_indexOf(s, "italic") <= -1 ? 0 : 1) != 0;
+                number = getNumber("ItalicAngle");
+                italic = ((number == null || global::java.lang.Math.round(number.floatValue()) == 0) && global::java.lang.String.instancehelper_indexOf(s, "italic") <= -1 ? 0 : 1) != 0;
             }
         }
 
