@@ -24,9 +24,11 @@ namespace com.fenbebex.pdf.afm
         [LineNumberTable(58)]
         public int compare(object o1, object o2)
         {
-            // Returns 1 whenever the first name's text contains "standard" (case-sensitive) and -1
-            // otherwise. It never returns 0, and the second name is not inspected.
-            return (java.lang.String.instancehelper_indexOf(java.lang.Object.instancehelper_toString(o1), "standard") > -1) ? 1 : -1;
+            // Names whose text contains "standard" (case-sensitive) order after those that do not;
+            // two names on the same side of that test compare as equal.
+            bool s1 = java.lang.String.instancehelper_indexOf(java.lang.Object.instancehelper_toString(o1), "standard") > -1;
+            bool s2 = java.lang.String.instancehelper_indexOf(java.lang.Object.instancehelper_toString(o2), "standard") > -1;
+            return (s1 == s2) ? 0 : (s1 ? 1 : -1);
         }
 
         [HideFromJava]
