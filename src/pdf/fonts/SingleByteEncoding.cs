@@ -90,7 +90,7 @@ namespace com.fenbebex.pdf.fonts
 		public virtual void setDefaultCharWidth(float f)
 		{
 			this.defaultCharWidth = f;
-			java.util.Arrays.fill(this.charWidths, 0.55f);
+			java.util.Arrays.fill(this.charWidths, f);
 		}
 
 		public virtual void setCharWidth(int i, float f)
