@@ -887,12 +887,16 @@ namespace com.fenbebex.pdf.forms
 
 		public Set getXFAPacketNames()
 		{
+			if (this.xfaPackets == null)
+			{
+				return Collections.emptySet();
+			}
 			return this.xfaPackets.keySet();
 		}
 
 		public byte[] getXFAPacketContents(string packetName)
 		{
-			if (!this.xfaPackets.containsKey(packetName))
+			if (this.xfaPackets == null || !this.xfaPackets.containsKey(packetName))
 			{
 				return null;
 			}
@@ -916,6 +920,10 @@ namespace com.fenbebex.pdf.forms
 			while (listIterator.hasNext())
 			{
 				listIterator.next();
+				if (!listIterator.hasNext())
+				{
+					break;
+				}
 				object obj = listIterator.next();
 				if (obj is PDFObjRef)
 				{

@@ -24,6 +24,8 @@ namespace java.util
 
 		public static Set unmodifiableSet(Set s) { return new UnmodifiableSet(s); }
 
+		public static Set emptySet() { return new UnmodifiableSet(new HashSet()); }
+
 		public static Map unmodifiableMap(Map m) { return new UnmodifiableMap(m); }
 
 		private sealed class UnmodifiableSet : AbstractCollection, Set
