@@ -86,7 +86,7 @@ namespace com.fenbebex.pdf.forms
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool hasRichTextValue()
 		{
-			return AcroFormImpl.IsBitSet(flags, 28);
+			return AcroFormImpl.IsBitSet(flags, 26);
 		}
 	}
 }
