@@ -891,7 +891,16 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(318)]
 		public virtual Line removeLine(int i)
 		{
-			return this.lines.remove(i);
+			Line removed = this.lines.remove(i);
+			if ((object)removed == (object)this.firstLine)
+			{
+				this.firstLine = this.lines.size() > 0 ? this.lines.get(0) : null;
+			}
+			if ((object)removed == (object)this.lastLine)
+			{
+				this.lastLine = this.lines.size() > 0 ? this.lines.get(this.lines.size() - 1) : null;
+			}
+			return removed;
 		}
 
 		[LineNumberTable(new byte[]
