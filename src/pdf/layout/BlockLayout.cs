@@ -1629,7 +1629,8 @@ namespace com.fenbebex.pdf.layout
                     continue;
                 }
                 // Lines overlapping by more than 50% vertically form one row. Units are summed for
-                // a row only when the next row starts, and spacing is added between rows.
+                // a row when the next row starts or the lines run out, and spacing is added between
+                // rows.
                 if (!isOnSameLine(previous, current))
                 {
                     java.util.Collections.sort(rowBuffer, xPosComparator);
@@ -1643,6 +1644,10 @@ namespace com.fenbebex.pdf.layout
                     lineCount = (float)(lineCount + 1);
                 }
                 rowBuffer.add(current);
+            }
+            for (int j = 0; j < rowBuffer.size(); j++)
+            {
+                unitCount = (float)(unitCount + ((HorizontalLine)rowBuffer.get(j)).getTextUnitCnt());
             }
             return new FloatTriple(unitCount, spacingTotal, lineCount);
         }
@@ -1940,15 +1945,15 @@ namespace com.fenbebex.pdf.layout
         {
             for (int i = 0; i < this.columnPartitions.size(); i++)
             {
-                // Every partition must lie strictly inside the gap. For example, with a partition
-                // at 306 the gap 290..320 passes and 310..340 does not. With no partitions every
-                // gap passes.
-                if (!(region.xpos() < this.columnPartitions.get(i)) || !(this.columnPartitions.get(i) < region.endxpos()))
+                // At least one partition must lie strictly inside the gap. For example, with a
+                // partition at 306 the gap 290..320 passes and 310..340 does not. With no
+                // partitions every gap passes.
+                if (region.xpos() < this.columnPartitions.get(i) && this.columnPartitions.get(i) < region.endxpos())
                 {
-                    return false;
+                    return true;
                 }
             }
-            return true;
+            return this.columnPartitions.size() == 0;
         }
 
         private void MoveBlocksLeftOf(BlockLayout.ColumnGapRect gap, BlockParent parent, BlockParent target)
@@ -2296,7 +2301,10 @@ namespace com.fenbebex.pdf.layout
                         }
                         if (Math.Abs((float)(line.xpos() - other.xpos())) <= 2)
                         {
-                            line.sety1(other.y1());
+                            if (other.endypos() > line.endypos())
+                            {
+                                line.sety1(other.y1());
+                            }
                             glines_vert.remove(j);
                             count += -1;
                         }
