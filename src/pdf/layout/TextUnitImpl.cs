@@ -130,7 +130,7 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 		}
 		if (java.lang.Math.abs(theta % 90.0f) < 0.5f)
 		{
-			return 90 * (!(theta < 0.0f) ? 1 : -1);
+			return 90 * java.lang.Math.round(theta / 90.0f) % 360;
 		}
 		return theta;
 	}
