@@ -53,7 +53,11 @@ namespace com.fenbebex.pdf.parser {
                         }
                         // The exponent is read by a recursive call, which consumes its own sign
                         // and digits up to the following delimiter.
-                        exponent = Parse(reader).doubleValue();
+                        java.lang.Number exponentValue = Parse(reader);
+                        if (exponentValue == null) {
+                            return null;
+                        }
+                        exponent = exponentValue.doubleValue();
                     } else {
                         if (!PdfObjectParser.IsDelimiter(ch) && !PdfObjectParser.IsWhitespace(ch)) {
                             return null;
