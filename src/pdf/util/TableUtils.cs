@@ -17,6 +17,13 @@ namespace com.fenbebex.pdf.util
 			buffer.delete(0, buffer.length());
 			buffer.append('"');
 			block.pipe(outTarget);
+			for (int k = buffer.length() - 1; k >= 1; k--)
+			{
+				if (buffer.charAt(k) == '"')
+				{
+					buffer.insert(k, "\"");
+				}
+			}
 			buffer.append('"');
 			return buffer.toString();
 		}
