@@ -128,6 +128,7 @@ namespace com.fenbebex.pdf
 		})]
 		public VariableRotator() : base("VariableRotator instance")
 		{
+			ApplyTheta(0f);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining), LineNumberTable(new byte[]
