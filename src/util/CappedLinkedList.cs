@@ -44,9 +44,23 @@ namespace com.fenbebex.util
 			// Full: detach the tail (oldest) node and reuse it below.
 			if (this.count == this.cap)
 			{
-				cllNode = this.tail;
-				this.tail = cllNode.Previous;
-				this.tail.Next = null;
+				if (this.tail == null)
+				{
+					// Capacity zero keeps nothing.
+					if (this.head == null)
+					{
+						return;
+					}
+					// Only one node exists: it is both head and oldest.
+					cllNode = this.head;
+					this.head = null;
+				}
+				else
+				{
+					cllNode = this.tail;
+					this.tail = cllNode.Previous;
+					this.tail.Next = null;
+				}
 			}
 			else
 			{
