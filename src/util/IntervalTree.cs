@@ -703,10 +703,11 @@ namespace com.fenbebex.util
                 {
                     throw new java.lang.IllegalStateException("No previous node to remove");
                 }
-                // A node with two children stays in the tree holding its successor's data after
-                // remove, so the walk resumes from that same node. The loop then moves in the
-                // iterator's direction past entries outside the range, and may stop at null.
-                if (this.lastReturned.Left != null && this.lastReturned.Right != null)
+                // In ascending order, a node with two children stays in the tree holding its
+                // successor's data after remove, so the walk resumes from that same node. The loop
+                // then moves in the iterator's direction past entries outside the range, and may
+                // stop at null.
+                if (this.ascending && this.lastReturned.Left != null && this.lastReturned.Right != null)
                 {
                     this.upcoming = this.lastReturned;
                     this.Tree.@remove(this.lastReturned);
@@ -723,8 +724,8 @@ namespace com.fenbebex.util
                 }
                 else
                 {
-                    // With fewer than two children, only lastReturned is unlinked, and the saved
-                    // upcoming node remains in the tree.
+                    // With fewer than two children, or in descending order, the saved upcoming node
+                    // is not the one unlinked and remains in the tree.
                     this.Tree.@remove(this.lastReturned);
                 }
                 this.lastReturned = null;
