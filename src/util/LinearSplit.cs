@@ -43,7 +43,7 @@ namespace com.fenbebex.util
 					maxLowX = r.xpos();
 					maxLowXIndex = i;
 				}
-				else if (r.endxpos() < minHighX)
+				if (r.endxpos() < minHighX)
 				{
 					minHighX = r.endxpos();
 					minHighXIndex = i;
@@ -53,15 +53,38 @@ namespace com.fenbebex.util
 					maxLowY = r.ypos();
 					maxLowYIndex = i;
 				}
-				else
+				if (r.endypos() < minHighY)
 				{
-					if (r.endypos() < minHighY)
-					{
-						minHighY = r.endypos();
-						minHighYIndex = i;
-					}
+					minHighY = r.endypos();
+					minHighYIndex = i;
 				}
 				i++;
+			}
+			// One region can hold both extremes of an axis (identical or nested regions); the
+			// largest low among the other regions is then taken instead.
+			if (maxLowXIndex == minHighXIndex)
+			{
+				maxLowX = float.NegativeInfinity;
+				for (i = 0; i < size; i++)
+				{
+					if (i != minHighXIndex && rl.get(i).xpos() > maxLowX)
+					{
+						maxLowX = rl.get(i).xpos();
+						maxLowXIndex = i;
+					}
+				}
+			}
+			if (maxLowYIndex == minHighYIndex)
+			{
+				maxLowY = float.NegativeInfinity;
+				for (i = 0; i < size; i++)
+				{
+					if (i != minHighYIndex && rl.get(i).ypos() > maxLowY)
+					{
+						maxLowY = rl.get(i).ypos();
+						maxLowYIndex = i;
+					}
+				}
 			}
 			int lowIndex;
 			int highIndex;
