@@ -812,6 +812,10 @@ namespace com.fenbebex.util
 				// The removal uses the leaf and index captured when the region was returned.
 				// lastReturned is null before the first next() and after a removal, so either call
 				// throws.
+				if (this.lastNode == this.currentNode && this.lastIndex < this.currentIndex)
+				{
+					this.currentIndex--;
+				}
 				global::com.fenbebex.util.RTree.RemoveFromTree(this.tree, this.lastNode, this.lastIndex, this.lastReturned);
 				this.lastReturned = null;
 			}
@@ -842,7 +846,7 @@ namespace com.fenbebex.util
 				{
 					return global::com.fenbebex.util.RTree.intersects(this.region, r);
 				}
-				return global::com.fenbebex.util.RTree.fuzzyEquals(r, this.region, this.tolerance);
+				return global::com.fenbebex.util.RTree.equals(r, this.region) || global::com.fenbebex.util.RTree.fuzzyEquals(r, this.region, this.tolerance);
 			}
 		}
 
