@@ -86,7 +86,16 @@ namespace com.fenbebex.util
 		private void Remove(Entry entry)
 		{
 			if (entry.previous.forward.Length < entry.forward.Length)
+			{
 				ByteCodeHelper.arraycopy(entry.forward, 0, entry.previous.forward, 0, entry.previous.forward.Length);
+				for (int i = entry.previous.forward.Length; i < entry.forward.Length; i++)
+				{
+					Entry pred = this.head;
+					while (pred.GetNext(i) != entry)
+						pred = pred.GetNext(i);
+					pred.SetNext(i, entry.GetNext(i));
+				}
+			}
 			else
 				ByteCodeHelper.arraycopy(entry.forward, 0, entry.previous.forward, 0, entry.forward.Length);
 			entry.GetNext(0).previous = entry.previous;
