@@ -102,6 +102,18 @@ namespace Fenbebex.Tests
 			}
 		}
 
+		[Fact]
+		public void AesStreamsWithoutAUsableLengthAreDecryptedToTheirEnd()
+		{
+			using (var pdf = Open("core_aes128_nolength.pdf", UserPassword))
+			{
+				var text = new java.io.StringWriter();
+				pdf.pipe(new OutputTarget(text));
+				Assert.Contains("Hello core page one", text.toString());
+				Assert.Contains("Page two", text.toString());
+			}
+		}
+
 		[Theory]
 		[InlineData("core_rc4_128.pdf")]
 		[InlineData("core_aes256.pdf")]

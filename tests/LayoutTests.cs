@@ -83,6 +83,19 @@ namespace Fenbebex.Tests
 		}
 
 		[Fact]
+		public void ColumnPartitionsInQuartersSplitTheColumns()
+		{
+			PDFTextStream pdf = Open("columns.pdf");
+			Page page = pdf.getPage(0);
+			page.addColumnPartition(Page.COLUMN_POSITION_QUARTERS);
+			java.io.StringWriter writer = new java.io.StringWriter();
+			page.pipe(new OutputTarget(writer));
+			pdf.close();
+			string text = writer.toString();
+			Assert.True(text.LastIndexOf("Left column line 8") < text.IndexOf("Right column line 1"), text);
+		}
+
+		[Fact]
 		public void VisualOutputKeepsTheColumnsSideBySide()
 		{
 			PDFTextStream pdf = Open("columns.pdf");
@@ -126,6 +139,13 @@ namespace Fenbebex.Tests
 			Assert.StartsWith("jumps over the lazy dog.", text);
 			Assert.EndsWith("Third", text);
 			Assert.DoesNotContain("fox", text);
+
+			// An end point in the gap under "Third line" ends the selection on that line.
+			pdf = Open("lines.pdf");
+			buffer = new java.lang.StringBuffer();
+			pdf.pipe(new SelectionOutputTarget(buffer, 72, 710, 98, 672));
+			pdf.close();
+			Assert.EndsWith("Third", buffer.toString().Trim());
 		}
 
 		[Fact]

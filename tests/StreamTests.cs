@@ -18,5 +18,12 @@ namespace Fenbebex.Tests
 			java.io.InputStream input = RC4Engine.newRC4InputStream(key, new java.io.ByteArrayInputStream(encrypted.toByteArray()));
 			Assert.Equal("Plaintext", System.Text.Encoding.ASCII.GetString(com.fenbebex.io.CommonOps.readStream(input)));
 		}
+
+		[Fact]
+		public void AsciiHexWithAnOddDigitCountPadsTheLastDigit()
+		{
+			var input = new ASCIIHexInputStream(new java.io.ByteArrayInputStream(System.Text.Encoding.ASCII.GetBytes("414>")));
+			Assert.Equal(new byte[] { 0x41, 0x40 }, com.fenbebex.io.CommonOps.readStream(input));
+		}
 	}
 }

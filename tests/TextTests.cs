@@ -8,7 +8,8 @@ namespace Fenbebex.Tests
 	/// <summary>
 	/// Faults seen on TeX-made documents: a Type 1 font's built-in encoding, a font descriptor
 	/// without ascent and descent, nested form XObjects, spaces between labels set apart and rotated
-	/// text in the visual layout, on the PDFs made by data/make_text.py.
+	/// text in the visual layout, and missing or damaged parts that are skipped, on the PDFs made by
+	/// data/make_text.py.
 	/// </summary>
 	public class TextTests
 	{
@@ -57,6 +58,22 @@ namespace Fenbebex.Tests
 			Assert.Equal(1, text.Split('U').Length - 1);
 			Assert.Equal(1, text.Split('A').Length - 1);
 			Assert.Contains("Horizontal line", text);
+		}
+
+		[Fact]
+		public void MissingObjectsAndDamagedStreamsAreSkipped()
+		{
+			using (PDFTextStream pdf = new PDFTextStream(new java.io.File(Path.Combine(AppContext.BaseDirectory, "data", "text_skipped.pdf"))))
+			{
+				Assert.Null(pdf.getBookmarks());
+				string[] texts = { "After the missing form", "Number cut short", "After an empty stream" };
+				for (int i = 0; i < texts.Length; i++)
+				{
+					java.lang.StringBuilder buffer = new java.lang.StringBuilder();
+					pdf.getPage(i).pipe(new OutputTarget(buffer));
+					Assert.Contains(texts[i], buffer.toString());
+				}
+			}
 		}
 	}
 }

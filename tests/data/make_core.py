@@ -1,7 +1,8 @@
 #!/usr/bin/python3
 """Makes the PDFs of CoreTests: core.pdf (written by hand: two pages, an /Info dictionary, an XMP
 /Metadata stream, a Flate content stream), its qpdf variants (object streams, RC4 40/128, AES-128,
-AES-256 R5, user password "user"), plain.pdf (one page, by reportlab) and notpdf.pdf."""
+AES-256 R5, user password "user"), core_aes128_nolength.pdf (the AES-128 variant with content
+stream lengths too short to trust), plain.pdf (one page, by reportlab) and notpdf.pdf."""
 import subprocess
 import zlib
 from reportlab.pdfgen import canvas
@@ -42,6 +43,11 @@ variants = {
 }
 for name, args in variants.items():
     subprocess.run(["qpdf", "--static-id", "--allow-weak-crypto"] + args + ["core.pdf", name], check=True)
+
+# The two content streams' lengths become 1, under the 10 bytes taken as a length, so their end is
+# found by looking for endstream while they are decrypted.
+aes = open("core_aes128.pdf", "rb").read()
+open("core_aes128_nolength.pdf", "wb").write(aes.replace(b"/Length 80 ", b"/Length 1  ").replace(b"/Length 64 ", b"/Length 1  "))
 
 c = canvas.Canvas("plain.pdf", pagesize=(200, 200), invariant=1)
 c.setTitle("plain")

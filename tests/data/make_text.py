@@ -4,8 +4,10 @@ text_builtin.pdf (a Type 1 font without /Encoding whose embedded program's clear
 code 12 to /fi and 92 to /quotedblleft, as pdfTeX leaves Computer Modern fonts),
 text_zeroascent.pdf (a font descriptor with /Ascent 0 and /Descent 0, as cm-super fonts have),
 text_nestedform.pdf (text after a form XObject that draws a nested form),
-text_rotated.pdf (text at 90 degrees beside a horizontal line and on its own) and
-text_labels.pdf (one-letter labels set apart at equal distances on one baseline)."""
+text_rotated.pdf (text at 90 degrees beside a horizontal line and on its own),
+text_labels.pdf (one-letter labels set apart at equal distances on one baseline) and
+text_skipped.pdf (an outline root, an XObject that are missing, a number cut short after its exponent
+marker and an empty LZW stream, each on a page with text)."""
 from pdfwrite import write_pdf, stream
 
 
@@ -68,3 +70,18 @@ one_page("text_rotated.pdf",
 one_page("text_labels.pdf", b"BT /F1 12 Tf 20 100 Td (R) Tj 60 0 Td (R) Tj 60 0 Td (R) Tj ET",
          b"<< /Font << /F1 5 0 R >> >>",
          {5: HELVETICA})
+
+# Objects 9 and 11 are left out, so /Outlines and /X1 point at free entries.
+skipped = {
+    1: b"<< /Type /Catalog /Pages 2 0 R /Outlines 11 0 R >>",
+    2: b"<< /Type /Pages /Kids [3 0 R 4 0 R 5 0 R] /Count 3 /MediaBox [0 0 300 200] >>",
+    3: b"<< /Type /Page /Parent 2 0 R /Contents 6 0 R /Resources << /Font << /F1 12 0 R >> /XObject << /X1 9 0 R >> >> >>",
+    4: b"<< /Type /Page /Parent 2 0 R /Contents 7 0 R /Resources << /Font << /F1 12 0 R >> >> >>",
+    5: b"<< /Type /Page /Parent 2 0 R /Contents [8 0 R 10 0 R] /Resources << /Font << /F1 12 0 R >> >> >>",
+    6: stream(b"q /X1 Do Q BT /F1 12 Tf 20 100 Td (After the missing form) Tj ET"),
+    7: stream(b"BT /F1 12 Tf 20 100 Td 1e Tw (Number cut short) Tj ET"),
+    8: stream(b"", b" /Filter /LZWDecode"),
+    10: stream(b"BT /F1 12 Tf 20 100 Td (After an empty stream) Tj ET"),
+    12: HELVETICA,
+}
+write_pdf("text_skipped.pdf", skipped)
