@@ -92,7 +92,7 @@ namespace com.fenbebex.pdf
         })]
         static CMapFont()
         {
-            global::com.fenbebex.pdf.FontMapping.ew();
+            global::com.fenbebex.pdf.FontMapping.InitializeStatics();
             log = global::com.fenbebex.util.logging.LoggingRegistry.getLog(global::ikvm.@internal.ClassLiteral<global::com.fenbebex.pdf.CMapFont>.Value);
             // The debug flag is read once, when the class loads. Changing the log level later has
             // no effect on this class.

@@ -22,7 +22,7 @@ namespace com.fenbebex.pdf
 
 		static EmptyFontMapping()
 		{
-			FontMapping.ew();
+			FontMapping.InitializeStatics();
 		}
 	}
 }

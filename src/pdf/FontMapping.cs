@@ -106,7 +106,7 @@ namespace com.fenbebex.pdf
 			this.italic = lowerName.Contains("italic") || lowerName.Contains("oblique");
 		}
 
-		public static void ew()
+		public static void InitializeStatics()
 		{
 		}
 

@@ -23,7 +23,7 @@ namespace com.fenbebex.pdf
 
 		static NullFontMapping()
 		{
-			FontMapping.ew();
+			FontMapping.InitializeStatics();
 		}
 	}
 }

@@ -49,7 +49,7 @@ namespace com.fenbebex.pdf
 				for (int j = 0; j < this.objectCount; j++)
 				{
 					object content = parser.e();
-					PDFObj.dh();
+					PDFObj.InitializeStatics();
 					java.lang.Number objectNumber = (java.lang.Number)objectNumbers.get(j);
 					PDFObj obj = new PDFObj(objectNumber.intValue(), 0);
 					if (content is java.util.Map)

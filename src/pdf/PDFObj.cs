@@ -32,7 +32,7 @@ namespace com.fenbebex.pdf
 			}
 		}
 
-		public static void dh()
+		public static void InitializeStatics()
 		{
 		}
 

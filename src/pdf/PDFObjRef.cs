@@ -18,7 +18,7 @@ namespace com.fenbebex.pdf
 			this.genNum = genNum;
 		}
 
-		public static void df()
+		public static void InitializeStatics()
 		{
 		}
 

@@ -522,7 +522,7 @@ namespace com.fenbebex.pdf
 					}
 					mergeIndex += -1;
 				}
-				com.fenbebex.pdf.layout.HorizontalTextBlock.nv();
+				com.fenbebex.pdf.layout.HorizontalTextBlock.InitializeStatics();
 				// The ordering spec comes from the first original block. blocks.size() > 0
 				// guarantees that block exists.
 				com.fenbebex.pdf.layout.HorizontalTextBlock textBlock = new com.fenbebex.pdf.layout.HorizontalTextBlock(((com.fenbebex.pdf.layout.BaseBlockImpl)(object)blocks.getChild(0)).getOrderingSpec());

@@ -146,12 +146,12 @@ namespace com.fenbebex.util
 
         public virtual IntervalTree.NodeIterator nodeiterator()
         {
-            return new n(this, null);
+            return new CheckedNodeIterator(this, null);
         }
 
         public override java.util.Iterator iterator()
         {
-            return new n(this, null);
+            return new CheckedNodeIterator(this, null);
         }
 
         /// <summary>
@@ -623,7 +623,7 @@ namespace com.fenbebex.util
 
             static Conditional()
             {
-                IntervalTree.Conditional.Default = new h();
+                IntervalTree.Conditional.Default = new DefaultConditional();
             }
         }
 

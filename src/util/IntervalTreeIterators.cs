@@ -7,11 +7,11 @@ namespace com.fenbebex.util
 	/// the tree is changed other than through this iterator's own remove.
 	/// </summary>
 	[SourceFile("SourceFile")]
-	internal sealed class n : IntervalTree.NodeIterator
+	internal sealed class CheckedNodeIterator : IntervalTree.NodeIterator
 	{
 		private int expectedModCount;
 
-		internal n(IntervalTree tree, PrivateCtorTag tag) : base(tree)
+		internal CheckedNodeIterator(IntervalTree tree, PrivateCtorTag tag) : base(tree)
 		{
 			this.expectedModCount = tree.ModCount;
 		}
@@ -40,7 +40,7 @@ namespace com.fenbebex.util
 	/// The condition every value meets; IntervalTree.Conditional.Default.
 	/// </summary>
 	[SourceFile("SourceFile")]
-	internal sealed class h : IntervalTree.Conditional
+	internal sealed class DefaultConditional : IntervalTree.Conditional
 	{
 		public override bool isTrueFor(object @object)
 		{

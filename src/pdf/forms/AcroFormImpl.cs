@@ -468,7 +468,7 @@ namespace com.fenbebex.pdf.forms
 			// "" so the splice below keeps nothing old.
 			if (value == null)
 			{
-				PDFObj.dh();
+				PDFObj.InitializeStatics();
 				pDFObj2 = new PDFObj(idCounter.nextInt(), 0, true);
 				pDFObj2.setDictEntry("/Type", "/XObject");
 				pDFObj2.setDictEntry("/Subtype", "/Form");
@@ -516,7 +516,7 @@ namespace com.fenbebex.pdf.forms
                 List list = Arrays.asList(bbox);
                 pDFObj2.setDictEntry("/BBox", list);
                 HashMap hashMap = new HashMap();
-                PDFObjRef.df();
+                PDFObjRef.InitializeStatics();
                 hashMap.put("/N", new PDFObjRef(pDFObj2.getId(), pDFObj2.getGenNum()));
                 // /AP is replaced by a map holding only /N, so any existing /D or /R appearances
                 // are dropped.

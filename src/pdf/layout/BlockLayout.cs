@@ -721,14 +721,14 @@ namespace com.fenbebex.pdf.layout
                 }
                 if (found.Size() > 0)
                 {
-                    HorizontalTextBlock.nv();
+                    HorizontalTextBlock.InitializeStatics();
                     HorizontalTextBlock block = new HorizontalTextBlock(tUnitEndYposComparator, rect);
                     block.SetChildBlocks(BuildTextBlocks(found));
                     result.add(block);
                 }
                 else if (keepEmpty)
                 {
-                    HorizontalTextBlock.nv();
+                    HorizontalTextBlock.InitializeStatics();
                     HorizontalTextBlock block = new HorizontalTextBlock(tUnitEndYposComparator, rect);
                     result.add(block);
                 }
@@ -1369,7 +1369,7 @@ namespace com.fenbebex.pdf.layout
                 result = new BlockList(1);
                 if (theta == 0)
                 {
-                    HorizontalTextBlock.nv();
+                    HorizontalTextBlock.InitializeStatics();
                     block = new HorizontalTextBlock((Line)lines.get(0), tUnitEndYposComparator);
                 }
                 else
@@ -1432,7 +1432,7 @@ namespace com.fenbebex.pdf.layout
                 }
                 if (theta == 0)
                 {
-                    HorizontalTextBlock.nv();
+                    HorizontalTextBlock.InitializeStatics();
                     block = new HorizontalTextBlock((Line)line, tUnitEndYposComparator);
                 }
                 else
@@ -2046,11 +2046,11 @@ namespace com.fenbebex.pdf.layout
             }
             if (this.detectColumns())
             {
-                HorizontalTextBlock.nv();
+                HorizontalTextBlock.InitializeStatics();
                 // One-point strips along the left and right page edges act as sentinel blocks.
                 // FindColumns adds them to find gaps against the margins and removes them again.
                 leftEdge = new HorizontalTextBlock(tUnitEndYposComparator, new RectImpl(0, 0, 1, (int)mediaBox.height()));
-                HorizontalTextBlock.nv();
+                HorizontalTextBlock.InitializeStatics();
                 rightEdge = new HorizontalTextBlock(tUnitEndYposComparator, new RectImpl((float)(((int)mediaBox.width()) - 1), 0, (float)((int)mediaBox.width()), (float)((int)mediaBox.height())));
                 FindColumns((BlockParent)blocks, new RectImpl());
             }

@@ -270,7 +270,7 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(38)]
 		public virtual Iterator iterator(int i1, int i2)
 		{
-			return new I(this, i1, i2);
+			return new BlockRangeIterator(this, i1, i2);
 		}
 
 

@@ -10,7 +10,7 @@ namespace com.fenbebex.pdf.layout
 	[SourceFile("SourceFile")]
 	public class HorizontalTextBlock : BaseBlockImpl
 	{
-		public static void nv()
+		public static void InitializeStatics()
 		{
 		}
 

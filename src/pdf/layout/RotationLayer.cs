@@ -114,7 +114,7 @@ namespace com.fenbebex.pdf.layout
 		[HideFromJava]
 		static RotationLayer()
 		{
-			HorizontalTextBlock.nv();
+			HorizontalTextBlock.InitializeStatics();
 		}
 	}
 }

@@ -416,7 +416,7 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable((ushort)13)]
 		static TableImpl()
 		{
-			HorizontalTextBlock.nv();
+			HorizontalTextBlock.InitializeStatics();
 			TableImpl.defaultComparator = new HashCodeComparer();
 		}
 	}

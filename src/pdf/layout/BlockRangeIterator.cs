@@ -8,7 +8,7 @@ namespace com.fenbebex.pdf.layout
 	/// Walks the blocks of a BlockList from a start index up to, not including, an end index.
 	/// </summary>
 	[Implements(new string[] { "java.util.Iterator" })]
-	internal sealed class I : java.lang.Object, Iterator
+	internal sealed class BlockRangeIterator : java.lang.Object, Iterator
 	{
 		internal BlockList Blocks;
 
@@ -16,7 +16,7 @@ namespace com.fenbebex.pdf.layout
 
 		private int position;
 
-		internal I(BlockList blocks, int startIndex, int endIndex)
+		internal BlockRangeIterator(BlockList blocks, int startIndex, int endIndex)
 		{
 			this.Blocks = blocks;
 			this.EndIndex = endIndex;
