@@ -113,11 +113,11 @@ namespace com
                                 CMapEncodingFactory.log.debug("Loading cmap " + cmapData.Name);
                             }
                             global::com.fenbebex.pdf.parser.ObjectParser parser = new global::com.fenbebex.pdf.parser.ObjectParser(null, "CMAP_PARSER", true);
-                            parser.a(bais, null, true);
-                            parser.a().SetLexicalState(1);
-                            parser.a(new CMapFont(null, cmapData.Name, cmapData.Name, "PREDEF_CMAP", cmapData.Name, "PREDEF_CMAP"));
-                            parser.b(!cmapData.IsVertical);
-                            CMapFont font = parser.b();
+                            parser.SetInput(bais, null, true);
+                            parser.GetLexer().SetLexicalState(1);
+                            parser.SetCMapFont(new CMapFont(null, cmapData.Name, cmapData.Name, "PREDEF_CMAP", cmapData.Name, "PREDEF_CMAP"));
+                            parser.SetLookUpCollection(!cmapData.IsVertical);
+                            CMapFont font = parser.ReadCMap();
                             if (cmapData.IsVertical)
                             {
                                 this.collections.put(cmapData.BaseName, new global::com.fenbebex.pdf.fonts.CharacterCollection(((global::com.fenbebex.pdf.fonts.MultiByteEncoding)font.getEncoding()).getEncoding(), cmapData.BaseName));

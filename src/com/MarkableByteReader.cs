@@ -193,7 +193,7 @@ public sealed class MarkableByteReader : java.lang.Object
     /// <summary>
     /// The token's text: the bytes from the token start up to the position, one char each.
     /// </summary>
-    public string i()
+    public string GetTokenText()
     {
         return java.lang.String.newhelper(this.buffer, this.tokenStart, this.position - this.tokenStart);
     }

@@ -363,7 +363,7 @@ namespace com.fenbebex.pdf
 											this.inflatedData.reset();
 											if (this.objectParser != null && count == 1 && this.redirectionTarget == null)
 											{
-												MarkableByteReader reader = this.objectParser.a().GetByteSource();
+												MarkableByteReader reader = this.objectParser.GetLexer().GetByteSource();
 												int pending = reader.CopyPendingTo(this.inflatedData);
 												this.InflateInto(this.inflater, this.inflatedData);
 												reader.SetBuffer(this.inflatedData.getBytes(), this.inflatedData.size(), pending, true);
@@ -558,7 +558,7 @@ namespace com.fenbebex.pdf
 					}
 					this.separatorSent = false;
 					this.DecodedStream = null;
-					if (this.pdf != null && this.pdf.LoadNextContentObject() && this.objectParser.a().GetByteSource().IsAtEnd())
+					if (this.pdf != null && this.pdf.LoadNextContentObject() && this.objectParser.GetLexer().GetByteSource().IsAtEnd())
 					{
 						return -1;
 					}

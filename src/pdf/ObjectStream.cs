@@ -25,12 +25,12 @@ namespace com.fenbebex.pdf
 
 		public void ParseObjects(com.fenbebex.io.BackupInputStream input, com.fenbebex.pdf.parser.ObjectParser parser)
 		{
-			parser.a(input, (StreamDecoder)null, true);
-			parser.a((CryptFilter)null);
+			parser.SetInput(input, (StreamDecoder)null, true);
+			parser.SetDecryptFilter((CryptFilter)null);
 			java.util.ArrayList objectNumbers = new java.util.ArrayList();
 			for (int i = 0; i < this.objectCount; i++)
 			{
-				object value = parser.g();
+				object value = parser.ReadTokenValue();
 				if (value is java.lang.Number)
 				{
 					objectNumbers.add((java.lang.Number)value);
@@ -42,13 +42,13 @@ namespace com.fenbebex.pdf
 				}
 				// Only the first value of each pair is kept, in stream order. The second is read
 				// and discarded so the next iteration starts at the following pair.
-				parser.g();
+				parser.ReadTokenValue();
 			}
 			try
 			{
 				for (int j = 0; j < this.objectCount; j++)
 				{
-					object content = parser.e();
+					object content = parser.ReadNextObject();
 					PDFObj.InitializeStatics();
 					java.lang.Number objectNumber = (java.lang.Number)objectNumbers.get(j);
 					PDFObj obj = new PDFObj(objectNumber.intValue(), 0);

@@ -356,7 +356,7 @@ namespace com.fenbebex.pdf
 			PDFObj xrefObj;
 			try
 			{
-				xrefObj = parser.a(true, streamData);
+				xrefObj = parser.ReadIndirectObject(true, streamData);
 			}
 			catch (java.text.ParseException ex)
 			{
@@ -483,8 +483,8 @@ namespace com.fenbebex.pdf
 					followPrev = true;
 					try
 					{
-						parser.a((Map)objectLocators);
-						trailerDict = parser.f();
+						parser.ReadXrefTable((Map)objectLocators);
+						trailerDict = parser.ReadTrailer();
 					}
 					catch (System.Exception ex)
 					{
@@ -500,13 +500,13 @@ namespace com.fenbebex.pdf
 					followPrev = false;
 					RebuildXref();
 					PositionAt(Math.max(0L, fileSize - 2048L), false, true, parser);
-					if (!parser.a(PDFConstants.TRAILER))
+					if (!parser.SkipPastKeyword(PDFConstants.TRAILER))
 					{
 						throw new FaultyPDFException("Could not find final trailer entry (" + name + ')');
 					}
 					try
 					{
-						trailerDict = parser.f();
+						trailerDict = parser.ReadTrailer();
 					}
 					catch (System.Exception ex)
 					{
@@ -582,7 +582,7 @@ namespace com.fenbebex.pdf
 
 		private void LoadTrailer(Map trailerDict)
 		{
-			parser.a(true);
+			parser.SetBypassEncoding(true);
 			try
 			{
 				object id = ResolveObject(trailerDict.get("/ID"));
@@ -636,7 +636,7 @@ namespace com.fenbebex.pdf
 			}
 			finally
 			{
-				parser.a(false);
+				parser.SetBypassEncoding(false);
 			}
 		}
 
@@ -793,7 +793,7 @@ namespace com.fenbebex.pdf
 				{
 					log.debug("Reading PDF text from object " + ap.getPageObject().getKeyedString());
 				}
-				parser.a(ap);
+				parser.BeginPage(ap);
 				LoadResources(pageObject);
 				object contents = pageObject.getDictEntry("/Contents");
 				if (contents == null)
@@ -824,7 +824,7 @@ namespace com.fenbebex.pdf
 				{
 					throw new FaultyPDFException("Object in /Page node's /Contents entry is of invalid type [" + contents.getClass().getName() + "] (" + name + ')');
 				}
-				parser.b(ap);
+				parser.EndPage(ap);
 			}
 			catch (java.text.ParseException ex)
 			{
@@ -852,7 +852,7 @@ namespace com.fenbebex.pdf
 					log.warn("Object stream not built up, cannot read [" + objRef + "], text may be compromised (" + name + ')');
 					return null;
 				}
-				PDFObj obj = objects.GetObject(objRef.getId(), ((PdfIndirectRef)locator).GetGeneration());
+				PDFObj obj = objects.GetObject(objRef.getId(), ((PdfIndirectRef)locator).GetIndexInStream());
 				if (obj == null)
 				{
 					log.warn("PDF object [" + objRef + "], not found in object stream [" + objects + "], text may be compromised (" + name + ')');
@@ -865,7 +865,7 @@ namespace com.fenbebex.pdf
 			}
 			try
 			{
-				return objParser.a(withContent, rawOutput);
+				return objParser.ReadIndirectObject(withContent, rawOutput);
 			}
 			catch (java.text.ParseException ex)
 			{
@@ -936,21 +936,21 @@ namespace com.fenbebex.pdf
 					if (traceDumpEnabled)
 					{
 						TempTraceInputStream trace = new TempTraceInputStream(this, streamInput);
-						objParser.a((BackupInputStream)trace, (StreamDecoder)trace, decodeStreams);
+						objParser.SetInput((BackupInputStream)trace, (StreamDecoder)trace, decodeStreams);
 					}
 					else if (!readingContentArray)
 					{
-						objParser.a((BackupInputStream)streamInput, (StreamDecoder)streamInput, decodeStreams);
+						objParser.SetInput((BackupInputStream)streamInput, (StreamDecoder)streamInput, decodeStreams);
 					}
 				}
 				else
 				{
-					objParser.a((BackupInputStream)input, StreamDecoder.DUMMY, decodeStreams);
+					objParser.SetInput((BackupInputStream)input, StreamDecoder.DUMMY, decodeStreams);
 				}
 			}
 			else
 			{
-				objParser.a((BackupInputStream)input, (StreamDecoder)streamInput, decodeStreams);
+				objParser.SetInput((BackupInputStream)input, (StreamDecoder)streamInput, decodeStreams);
 			}
 			if (debugEnabled)
 			{
@@ -1285,9 +1285,9 @@ namespace com.fenbebex.pdf
 			{
 				log.debug("Loading cmap from [" + pdfobjref + "], referenced by font [" + cmapfont.getFontName() + "] (" + name + ')');
 			}
-			parser.a(cmapfont);
+			parser.SetCMapFont(cmapfont);
 			LoadObject(pdfobjref, true);
-			parser.a((CMapFont)null);
+			parser.SetCMapFont((CMapFont)null);
 			return cmapfont;
 		}
 
@@ -1716,7 +1716,7 @@ namespace com.fenbebex.pdf
 			{
 				log.debug("First xref/cross reference object offset [" + xrefOffset + "] (" + name + ')');
 			}
-			parser.a(true);
+			parser.SetBypassEncoding(true);
 			object[] array;
 			if (IsObjectAt(xrefOffset))
 			{
@@ -1739,7 +1739,7 @@ namespace com.fenbebex.pdf
 					array = LoadXrefTable(FindStartXref(), pageRefs, true);
 				}
 			}
-			parser.a(false);
+			parser.SetBypassEncoding(false);
 			TreeSet offsets = new TreeSet();
 			Iterator locators = objectLocators.values().iterator();
 			while (locators.hasNext())
@@ -2321,7 +2321,7 @@ namespace com.fenbebex.pdf
 		private void SetupDecryption(PDFObjRef objRef)
 		{
 			streamInput.SetCryptFilter((CryptFilter)PdfDecryptor.CreateObjectFilter(encryptionInfo.getStreamFilter(), objRef.getId(), objRef.getGenNum(), this));
-			parser.a((CryptFilter)PdfDecryptor.CreateObjectFilter(encryptionInfo.getStringFilter(), objRef.getId(), objRef.getGenNum(), this));
+			parser.SetDecryptFilter((CryptFilter)PdfDecryptor.CreateObjectFilter(encryptionInfo.getStringFilter(), objRef.getId(), objRef.getGenNum(), this));
 		}
 
 		private void RebuildXref()
@@ -2497,9 +2497,9 @@ namespace com.fenbebex.pdf
 				textOutput = new OutputTarget((Appendable)textBuffer);
 			}
 			textBuffer.delete(0, textBuffer.length());
-			if (pageIterator.a())
+			if (pageIterator.HasNext())
 			{
-				PipePage(pageIterator.b(), textOutput);
+				PipePage(pageIterator.NextPage(), textOutput);
 				return true;
 			}
 			return false;
@@ -2675,9 +2675,9 @@ namespace com.fenbebex.pdf
 		{
 			oh.startPDF(name, pdfFile);
 			PageIterator pages = new PageIterator(this, pages2);
-			while (pages.a())
+			while (pages.HasNext())
 			{
-				AbstractPage ap = pages.b();
+				AbstractPage ap = pages.NextPage();
 				if (debugEnabled)
 				{
 					log.debug("Piping page " + ap.getPageNumber() + " to OutputHandler [" + getName() + ']');
@@ -2921,7 +2921,7 @@ namespace com.fenbebex.pdf
 			{
 				while (true)
 				{
-					string text = ObjectParser.a((java.io.InputStream)input).Trim();
+					string text = ObjectParser.ReadLine((java.io.InputStream)input).Trim();
 					if (text.StartsWith("%PDF-", System.StringComparison.Ordinal))
 					{
 						return PDFVersion.ParseVersion(text.Substring(5));

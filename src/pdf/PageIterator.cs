@@ -22,7 +22,7 @@ namespace com.fenbebex.pdf
 		/// <summary>
 		/// True while pages remain.
 		/// </summary>
-		internal bool a()
+		internal bool HasNext()
 		{
 			return this.next < this.placements.size();
 		}
@@ -30,9 +30,9 @@ namespace com.fenbebex.pdf
 		/// <summary>
 		/// The next page, not yet read.
 		/// </summary>
-		internal AbstractPage b()
+		internal AbstractPage NextPage()
 		{
-			if (!this.a())
+			if (!this.HasNext())
 			{
 				throw new NoSuchElementException();
 			}

@@ -16,27 +16,27 @@ namespace com.fenbebex.pdf
 	internal sealed class PdfIndirectRef : PDFObjRef
 	{
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
-		private int streamNum;
+		private int indexInStream;
 
 		[LineNumberTable(new byte[] {
 			159, 150, 106, 103
 		})]
-		public PdfIndirectRef(int _objnum, int _streamNum)
-			: base(_objnum, 0)
+		public PdfIndirectRef(int streamObjNum, int index)
+			: base(streamObjNum, 0)
 		{
-			// Number of the object stream that holds this object, shown after " @" by toString.
-			streamNum = _streamNum;
+			// Index of this object within its object stream, shown after " @" by toString.
+			indexInStream = index;
 		}
 
-		public int GetGeneration()
+		public int GetIndexInStream()
 		{
-			return streamNum;
+			return indexInStream;
 		}
 
 		[LineNumberTable(21)]
 		public override string toString()
 		{
-			return new StringBuilder().append(base.toString()).append(" @").append(streamNum).toString();
+			return new StringBuilder().append(base.toString()).append(" @").append(indexInStream).toString();
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace com.fenbebex.pdf.fonts
 		/// <summary>
 		/// The text for a CID, or null when the collection has none for it.
 		/// </summary>
-		public virtual CharacterSeq a(int cid)
+		public virtual CharacterSeq GetCharsForCID(int cid)
 		{
 			return this.LookupSequence(cid);
 		}

@@ -76,7 +76,7 @@ namespace com.fenbebex.pdf.fonts
 		{
 			this.cidToCode.put(i2, i1);
 			this.codeToCid.put(i1, i2);
-			this.setCharsForCode(i1, this.charCollection.a(i2));
+			this.setCharsForCode(i1, this.charCollection.GetCharsForCID(i2));
 		}
 
 		public virtual void setCharsForCode(int i, CharacterSeq cs)
@@ -404,7 +404,7 @@ namespace com.fenbebex.pdf.fonts
 
 			public override CharacterSeq getCharsForCode(int i)
 			{
-				return this.charCollection.a(i);
+				return this.charCollection.GetCharsForCID(i);
 			}
 
 			public override float getCharWidth(int i)

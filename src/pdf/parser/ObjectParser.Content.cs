@@ -6,7 +6,7 @@ using java.util;
 namespace com.fenbebex.pdf.parser
 {
 	/// <summary>
-	/// The content-stream side of the parser. Between a(page) and b(page) every page content stream
+	/// The content-stream side of the parser. Between BeginPage and EndPage every page content stream
 	/// the parser meets is interpreted: operands are collected until their operator, which then
 	/// drives the page's GraphicsState and TextRenderer. Form XObjects named by Do are interpreted
 	/// in place with their own resources; inline images are skipped by the tokenizer.
@@ -44,13 +44,13 @@ namespace com.fenbebex.pdf.parser
 		private float subpathStartY;
 
 		/// <summary>
-		/// Starts a page: its content streams are interpreted from now until b(page).
+		/// Starts a page: its content streams are interpreted from now until EndPage.
 		/// </summary>
-		public void a(AbstractPage ap)
+		public void BeginPage(AbstractPage page)
 		{
-			this.page = ap;
+			this.page = page;
 			this.graphicsState = new GraphicsState(this.name);
-			this.graphicsState.GetPathPainter().SetPage(ap);
+			this.graphicsState.GetPathPainter().SetPage(page);
 			this.operands = new CappedLinkedList(16, this.name);
 			this.operandCount = 0;
 			this.formResources = null;
@@ -58,9 +58,9 @@ namespace com.fenbebex.pdf.parser
 		}
 
 		/// <summary>
-		/// Ends the page started with a(page).
+		/// Ends the page started with BeginPage.
 		/// </summary>
-		public void b(AbstractPage ap)
+		public void EndPage(AbstractPage page)
 		{
 			if (this.graphicsState != null)
 			{

@@ -9,7 +9,7 @@ namespace com.fenbebex.pdf.parser
 	/// <summary>
 	/// Reads PDF objects through the tokenizer it owns (lexer): indirect objects with their
 	/// streams, xref tables and trailers, object-stream entries and CMaps. The content-stream side
-	/// (a(AbstractPage)/b(AbstractPage)) lives in ObjectParser.Content.cs: while it has a page set
+	/// (BeginPage/EndPage) lives in ObjectParser.Content.cs: while it has a page set
 	/// it sets page, and a stream met then is handed to ReadPageContent (below); operands are read
 	/// with PeekKind() and ReadDirectObject(), operators with lexer.NextToken() (kind
 	/// TokenMatcher.OPERATOR, text in Name; the stream ends with kind TokenMatcher.ENDSTREAM).
@@ -71,7 +71,7 @@ namespace com.fenbebex.pdf.parser
 		/// <summary>
 		/// The tokenizer.
 		/// </summary>
-		public PdfObjectParser a()
+		public PdfObjectParser GetLexer()
 		{
 			return this.lexer;
 		}
@@ -80,7 +80,7 @@ namespace com.fenbebex.pdf.parser
 		/// Reads from input from now on; stream data is asked of decoder (null or
 		/// StreamDecoder.DUMMY when the input holds none).
 		/// </summary>
-		public void a(BackupInputStream input, StreamDecoder decoder, bool decodeStreams)
+		public void SetInput(BackupInputStream input, StreamDecoder decoder, bool decodeStreams)
 		{
 			this.input = input;
 			this.decoder = decoder;
@@ -95,7 +95,7 @@ namespace com.fenbebex.pdf.parser
 		/// Raw strings: while true, literal strings are neither decrypted nor mapped (for /ID, /O
 		/// and /U).
 		/// </summary>
-		public void a(bool raw)
+		public void SetBypassEncoding(bool raw)
 		{
 			this.lexer.SetBypassEncoding(raw);
 		}
@@ -103,7 +103,7 @@ namespace com.fenbebex.pdf.parser
 		/// <summary>
 		/// The string decryption filter of the object about to be read; null for none.
 		/// </summary>
-		public void a(CryptFilter filter)
+		public void SetDecryptFilter(CryptFilter filter)
 		{
 			this.lexer.SetDecryptFilter(filter);
 		}
@@ -111,7 +111,7 @@ namespace com.fenbebex.pdf.parser
 		/// <summary>
 		/// The font that the next stream read is loaded into as a CMap; null clears it.
 		/// </summary>
-		public void a(CMapFont font)
+		public void SetCMapFont(CMapFont font)
 		{
 			this.cmapFont = font;
 		}
@@ -120,15 +120,15 @@ namespace com.fenbebex.pdf.parser
 		/// Whether a CMap read takes the character collection its /CIDSystemInfo names, so that
 		/// its CIDs map to text; false for the collections themselves.
 		/// </summary>
-		public void b(bool lookUpCollection)
+		public void SetLookUpCollection(bool lookUpCollection)
 		{
 			this.lookUpCollection = lookUpCollection;
 		}
 
 		/// <summary>
-		/// Reads a whole CMap from the input into the font set with a(CMapFont), and returns it.
+		/// Reads a whole CMap from the input into the font set with SetCMapFont, and returns it.
 		/// </summary>
-		public CMapFont b()
+		public CMapFont ReadCMap()
 		{
 			this.ReadCMap(this.cmapFont);
 			return this.cmapFont;
@@ -138,7 +138,7 @@ namespace com.fenbebex.pdf.parser
 		/// The next direct object: Map, List, string (names keep their '/'), Number, PDFObjRef,
 		/// Boolean or null.
 		/// </summary>
-		public object e()
+		public object ReadNextObject()
 		{
 			return this.ReadDirectObject();
 		}
@@ -146,7 +146,7 @@ namespace com.fenbebex.pdf.parser
 		/// <summary>
 		/// The next single token's value (the numbers of an object stream's header).
 		/// </summary>
-		public object g()
+		public object ReadTokenValue()
 		{
 			if (this.pendingNumber != null)
 			{
@@ -161,7 +161,7 @@ namespace com.fenbebex.pdf.parser
 		/// <summary>
 		/// The trailer dictionary, with or without the "trailer" keyword before it.
 		/// </summary>
-		public Map f()
+		public Map ReadTrailer()
 		{
 			if (this.PeekKind() == TokenMatcher.TRAILER)
 			{
@@ -178,7 +178,7 @@ namespace com.fenbebex.pdf.parser
 		/// <summary>
 		/// Scans the input for the keyword and stops just past it; false when the input ends first.
 		/// </summary>
-		public bool a(char[] keyword)
+		public bool SkipPastKeyword(char[] keyword)
 		{
 			if (this.input == null)
 			{
@@ -216,12 +216,12 @@ namespace com.fenbebex.pdf.parser
 		/// Reads the subsections of an xref table (its "xref" already read) up to the trailer,
 		/// adding a ByteOffset for each object in use that has none yet.
 		/// </summary>
-		public void a(Map locators)
+		public void ReadXrefTable(Map locators)
 		{
 			while (this.PeekKind() == 2)
 			{
-				int first = ((Number)this.g()).intValue();
-				object count = this.g();
+				int first = ((Number)this.ReadTokenValue()).intValue();
+				object count = this.ReadTokenValue();
 				if (!(count is Number))
 				{
 					throw new java.text.ParseException("Invalid xref subsection header (" + this.name + ')', 0);
@@ -229,8 +229,8 @@ namespace com.fenbebex.pdf.parser
 				int entries = ((Number)count).intValue();
 				for (int i = 0; i < entries; i++)
 				{
-					object offset = this.g();
-					object generation = this.g();
+					object offset = this.ReadTokenValue();
+					object generation = this.ReadTokenValue();
 					ListNode type = this.lexer.NextToken();
 					if (!(offset is Number) || !(generation is Number) || (type.Index != TokenMatcher.XREF_IN_USE && type.Index != TokenMatcher.XREF_FREE))
 					{
@@ -253,7 +253,7 @@ namespace com.fenbebex.pdf.parser
 		/// withContent, a stream's data is read too: into rawOut when given, else into the CMap
 		/// font or page content being read; without, only the dictionary is read.
 		/// </summary>
-		public PDFObj a(bool withContent, PDFRedirectionOutputStream rawOut)
+		public PDFObj ReadIndirectObject(bool withContent, PDFRedirectionOutputStream rawOut)
 		{
 			this.pendingNumber = null;
 			this.lexer.SetLexicalState(0);
@@ -299,7 +299,7 @@ namespace com.fenbebex.pdf.parser
 		/// <summary>
 		/// One line of the input, without its end-of-line bytes.
 		/// </summary>
-		public static string a(java.io.InputStream input)
+		public static string ReadLine(java.io.InputStream input)
 		{
 			System.Text.StringBuilder line = new System.Text.StringBuilder();
 			int c = input.read();

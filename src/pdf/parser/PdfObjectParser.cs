@@ -101,7 +101,7 @@ namespace com.fenbebex.pdf.parser
 			// than served after the switch.
 			if (this.lookahead != null)
 			{
-				this.tokenBuffer.a(this.lookahead);
+				this.tokenBuffer.RecycleNodes(this.lookahead);
 			}
 			this.lookahead = null;
 		}
@@ -163,7 +163,7 @@ namespace com.fenbebex.pdf.parser
 				this.lookahead = this.ReadToken();
 			}
 			ListNode token = this.lookahead;
-			this.tokenBuffer.a(token);
+			this.tokenBuffer.RecycleNodes(token);
 			// Tokens read ahead are linked through Child. Advancing here serves them before
 			// anything new is read.
 			this.lookahead = this.lookahead.Child;
@@ -177,7 +177,7 @@ namespace com.fenbebex.pdf.parser
 			{
 				this.lookahead = this.ReadToken();
 			}
-			this.tokenBuffer.a(this.lookahead);
+			this.tokenBuffer.RecycleNodes(this.lookahead);
 			this.lookahead = this.lookahead.Child;
 		}
 
@@ -263,7 +263,7 @@ namespace com.fenbebex.pdf.parser
 		[LineNumberTable(new byte[] {160, 78, 108})]
 		private ListNode RecycleToken(ListNode token)
 		{
-			this.tokenBuffer.a(token);
+			this.tokenBuffer.RecycleNodes(token);
 			return nullToken;
 		}
 
@@ -280,7 +280,7 @@ namespace com.fenbebex.pdf.parser
 		[Throws(new string[] {"java.io.IOException", "java.io.EOFException"})]
 		private bool MatchKeyword(ListNode token)
 		{
-			if (TokenMatcher.a(this, token))
+			if (TokenMatcher.TryMatchKeyword(this, token))
 			{
 				return true;
 			}
@@ -337,7 +337,7 @@ namespace com.fenbebex.pdf.parser
 					this.source.Rewind(1);
 					if (this.source.GetTokenLength() > 0)
 					{
-						string text = this.source.i();
+						string text = this.source.GetTokenText();
 						token.SetValue(32, (object)text);
 						token.Name = text;
 						this.source.ReadByte();
@@ -418,7 +418,7 @@ namespace com.fenbebex.pdf.parser
 				while (!IsWhitespace(c) && !IsDelimiter(c));
 				// The terminating whitespace or delimiter belongs to the next token.
 				this.source.Rewind(1);
-				string text = this.source.i();
+				string text = this.source.GetTokenText();
 				token.SetValue(5, (object)text);
 				token.Name = text;
 				return true;
@@ -462,7 +462,7 @@ namespace com.fenbebex.pdf.parser
 		[LineNumberTable(new byte[] {98, 172, 102, 106, 139, 159, 1, 189, 189, 189, 186, 127, 38, 255, 19, 75, 229, 55, 98, 127, 19, 104, 129, 104, 98, 127, 19, 232, 70, 139})]
 		private ListNode ReadToken()
 		{
-			ListNode token = this.tokenBuffer.a();
+			ListNode token = this.tokenBuffer.ObtainNode();
 			try
 			{
 				// Whitespace and any number of comments are skipped before the token start is
@@ -786,7 +786,7 @@ namespace com.fenbebex.pdf.parser
 						{
 							throw;
 						}
-						string message = new StringBuilder().append("Error parsing hex string [").append(this.source.i()).append("] (").append(this.sourceName).append(')').toString();
+						string message = new StringBuilder().append("Error parsing hex string [").append(this.source.GetTokenText()).append("] (").append(this.sourceName).append(')').toString();
 						logger.error(message, error);
 						this.ThrowParseError(message);
 					}

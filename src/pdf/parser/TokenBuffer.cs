@@ -19,7 +19,7 @@ namespace com.fenbebex.pdf.parser
 		/// <summary>
 		/// A cleared node, recycled when one is free.
 		/// </summary>
-		internal ListNode a()
+		internal ListNode ObtainNode()
 		{
 			ListNode node = this.free;
 			if (node == null)
@@ -36,7 +36,7 @@ namespace com.fenbebex.pdf.parser
 		/// Takes back a node and the nodes chained to it through Next. The shared null token, and a
 		/// node already free, are left alone.
 		/// </summary>
-		internal void a(ListNode node)
+		internal void RecycleNodes(ListNode node)
 		{
 			while (node != null && this.freeCount < MaxFree)
 			{

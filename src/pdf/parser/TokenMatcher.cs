@@ -63,12 +63,12 @@ namespace com.fenbebex.pdf.parser
 			this.operatorWords = operatorWords;
 		}
 
-		internal static bool a()
+		internal static bool IsDebugEnabled()
 		{
 			return debugEnabled;
 		}
 
-		internal static Log b()
+		internal static Log GetLogger()
 		{
 			return log;
 		}
@@ -78,7 +78,7 @@ namespace com.fenbebex.pdf.parser
 		/// token is filled and the position is just past the keyword; otherwise false, and the
 		/// parser rewinds to the token start.
 		/// </summary>
-		internal static bool a(PdfObjectParser parser, ListNode token)
+		internal static bool TryMatchKeyword(PdfObjectParser parser, ListNode token)
 		{
 			int state = parser.GetLexicalState();
 			if (state < 0 || state >= matchers.Length)

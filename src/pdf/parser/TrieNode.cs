@@ -56,8 +56,8 @@ namespace com.fenbebex.pdf.parser {
             // Indexes of 128 or more yield null here, with an optional debug message, whereas
             // SetChild throws for them.
             if (index >= 128) {
-                if (TokenMatcher.a()) {
-                    TokenMatcher.b()
+                if (TokenMatcher.IsDebugEnabled()) {
+                    TokenMatcher.GetLogger()
                         .debug("Invalid child character index " + index);
                 }
 
