@@ -29,7 +29,7 @@ namespace com.fenbebex.pdf
 			catch (System.Exception caught)
 			{
 				System.Exception ex = ByteCodeHelper.MapException<System.Exception>(caught, ByteCodeHelper.MapFlags.None);
-				PDFTextStreamConfig.a.warn("Boolean PDFTextStreamConfig property " + name + " cannot be set to `true': " + String.valueOf(Throwable.instancehelper_getMessage(ex)), ex);
+				PDFTextStreamConfig.log.warn("Boolean PDFTextStreamConfig property " + name + " cannot be set to `true': " + String.valueOf(Throwable.instancehelper_getMessage(ex)), ex);
 				this.available = false;
 			}
 			// The value is parsed even when unavailable, so it can be read back later without

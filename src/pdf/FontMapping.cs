@@ -19,12 +19,12 @@ namespace com.fenbebex.pdf
 		/// <summary>
 		/// The mapping used when a text operator names a font the page does not have.
 		/// </summary>
-		public static FontMapping es;
+		public static FontMapping DEFAULT_FONT;
 
 		/// <summary>
 		/// The mapping of Type 3 fonts whose glyphs carry no recoverable text: glyphs only advance.
 		/// </summary>
-		public static FontMapping et;
+		public static FontMapping GRAPH_FONT;
 
 		public static CharacterSeq EMPTY_CHAR_SEQ;
 
@@ -48,7 +48,7 @@ namespace com.fenbebex.pdf
 		/// <summary>
 		/// The codes that /Differences gave a glyph name with known characters, code to sequence.
 		/// </summary>
-		public com.fenbebex.util.IntMap eu;
+		public com.fenbebex.util.IntMap differenceSequences;
 
 		private Encoding encoding;
 
@@ -96,7 +96,7 @@ namespace com.fenbebex.pdf
 			this.baseFont = baseFont;
 			this.subtype = subtype;
 			this.docName = docName;
-			this.eu = new com.fenbebex.util.IntMap(16);
+			this.differenceSequences = new com.fenbebex.util.IntMap(16);
 			this.glyphNames = new string[256];
 			this.glyphSpaceFactor = 0.001f;
 			this.ascent = 0.75f;
@@ -114,9 +114,9 @@ namespace com.fenbebex.pdf
 		/// Builds a simple font on a base encoding. An unknown encoding name gives
 		/// StandardEncoding.
 		/// </summary>
-		public static FontMapping a(string encodingName, string localName, PDFObjRef objRef, string resourceName, string baseFont, string subtype, string docName)
+		public static FontMapping BuildSimpleFont(string encodingName, string localName, PDFObjRef objRef, string resourceName, string baseFont, string subtype, string docName)
 		{
-			string key = FontMapping.a(encodingName) ? encodingName : "/StandardEncoding";
+			string key = FontMapping.IsBaseEncoding(encodingName) ? encodingName : "/StandardEncoding";
 			SingleByteEncoding singleByteEncoding = new SingleByteEncoding((CharacterSeq[])FontMapping.baseSequences.get(key), encodingName, localName, baseFont, docName);
 			FontMapping fontMapping = new FontMapping(singleByteEncoding, objRef, resourceName, baseFont, subtype, docName);
 			fontMapping.glyphNames = (string[])((string[])FontMapping.baseGlyphNames.get(key)).Clone();
@@ -127,7 +127,7 @@ namespace com.fenbebex.pdf
 		/// Builds a two-byte font whose codes are CIDs (Identity-H), for Type 0 fonts without a
 		/// usable CMap.
 		/// </summary>
-		public static FontMapping a(PDFObjRef objRef, string resourceName, string baseFont, string subtype, string docName)
+		public static FontMapping BuildIdentityFont(PDFObjRef objRef, string resourceName, string baseFont, string subtype, string docName)
 		{
 			return new FontMapping(new MultiByteEncoding.IdentityEncoding(true), objRef, resourceName, baseFont, subtype, docName);
 		}
@@ -135,14 +135,14 @@ namespace com.fenbebex.pdf
 		/// <summary>
 		/// True when encodingName ("/WinAnsiEncoding") is a base encoding this class holds.
 		/// </summary>
-		public static bool a(string encodingName)
+		public static bool IsBaseEncoding(string encodingName)
 		{
 			return encodingName != null && FontMapping.baseSequences.containsKey(encodingName);
 		}
 
 		public static FontMapping buildFallbackMapping(PDFObj font, string resourceName, string baseFont, string docName)
 		{
-			return FontMapping.a("/StandardEncoding", "/StandardEncoding", font, resourceName, baseFont, java.lang.String.valueOf(font.getDictEntry("/Subtype")), docName);
+			return FontMapping.BuildSimpleFont("/StandardEncoding", "/StandardEncoding", font, resourceName, baseFont, java.lang.String.valueOf(font.getDictEntry("/Subtype")), docName);
 		}
 
 		/// <summary>
@@ -151,11 +151,11 @@ namespace com.fenbebex.pdf
 		/// </summary>
 		public static FontMapping buildStandardFont(string baseFont, string docName)
 		{
-			FontMapping fontMapping = FontMapping.a("/StandardEncoding", "/StandardEncoding", null, baseFont, baseFont, "/Type1", docName);
+			FontMapping fontMapping = FontMapping.BuildSimpleFont("/StandardEncoding", "/StandardEncoding", null, baseFont, baseFont, "/Type1", docName);
 			AfmInfo info = AfmInfoFactory.lookup(baseFont);
 			if (info != null)
 			{
-				fontMapping.a(info, true, true);
+				fontMapping.ApplyAfmMetrics(info, true, true);
 			}
 			else
 			{
@@ -358,7 +358,7 @@ namespace com.fenbebex.pdf
 		/// <summary>
 		/// Sets the ascent, already in text space units.
 		/// </summary>
-		public virtual void c(float ascent)
+		public virtual void SetAscent(float ascent)
 		{
 			this.ascent = ascent;
 		}
@@ -367,7 +367,7 @@ namespace com.fenbebex.pdf
 		/// Ascent and descent in glyph units (font descriptor or font bounding box). Both zero, as
 		/// some font descriptors give them, tells nothing: the defaults stay.
 		/// </summary>
-		public virtual void a(float ascent, float descent)
+		public virtual void SetHeightMetrics(float ascent, float descent)
 		{
 			if (ascent == 0f && descent == 0f)
 			{
@@ -382,7 +382,7 @@ namespace com.fenbebex.pdf
 		/// Sets the glyph space factor that widths and heights given in glyph units are multiplied
 		/// by: 1 for Type 3 fonts, whose font matrix does the scaling.
 		/// </summary>
-		public virtual void a(float glyphSpaceFactor)
+		public virtual void SetGlyphSpaceFactor(float glyphSpaceFactor)
 		{
 			this.glyphSpaceFactor = glyphSpaceFactor;
 		}
@@ -390,7 +390,7 @@ namespace com.fenbebex.pdf
 		/// <summary>
 		/// Sets the width of codes without their own width, in text space units.
 		/// </summary>
-		public virtual void b(float defaultWidth)
+		public virtual void SetDefaultCharWidth(float defaultWidth)
 		{
 			this.encoding.setDefaultCharWidth(defaultWidth);
 		}
@@ -398,7 +398,7 @@ namespace com.fenbebex.pdf
 		/// <summary>
 		/// Sets one width in text space units (by CID for CID fonts).
 		/// </summary>
-		public virtual void a(int code, float width)
+		public virtual void SetCharWidth(int code, float width)
 		{
 			this.encoding.setCharWidth(code, width);
 		}
@@ -406,7 +406,7 @@ namespace com.fenbebex.pdf
 		/// <summary>
 		/// Applies a /Widths array, in glyph units, starting at firstChar.
 		/// </summary>
-		public virtual void a(int firstChar, java.util.List widths)
+		public virtual void ApplyWidths(int firstChar, java.util.List widths)
 		{
 			int count = widths.size();
 			for (int i = 0; i < count; i++)
@@ -426,17 +426,17 @@ namespace com.fenbebex.pdf
 		/// <summary>
 		/// True for a Type 3 font, which has a font matrix.
 		/// </summary>
-		public virtual bool a()
+		public virtual bool HasFontMatrix()
 		{
 			return this.fontMatrix != null;
 		}
 
-		public virtual TextMatrix b()
+		public virtual TextMatrix GetFontMatrix()
 		{
 			return this.fontMatrix;
 		}
 
-		public virtual void a(TextMatrix fontMatrix)
+		public virtual void SetFontMatrix(TextMatrix fontMatrix)
 		{
 			this.fontMatrix = fontMatrix;
 		}
@@ -444,7 +444,7 @@ namespace com.fenbebex.pdf
 		/// <summary>
 		/// True when the font's /CharProcs hold a glyph procedure for the code's glyph name.
 		/// </summary>
-		public virtual bool a(int code)
+		public virtual bool HasCharProc(int code)
 		{
 			if (this.charProcs == null || code < 0 || code >= this.glyphNames.Length || this.glyphNames[code] == null)
 			{
@@ -457,7 +457,7 @@ namespace com.fenbebex.pdf
 		/// The height of a Type 3 glyph from its procedure's d1 box, or the font's ascent when the
 		/// procedure gives none.
 		/// </summary>
-		public virtual float b(int code)
+		public virtual float GetGlyphHeight(int code)
 		{
 			if (this.glyphHeights != null)
 			{
@@ -475,7 +475,7 @@ namespace com.fenbebex.pdf
 		/// the Type 3 glyph procedures. A name whose characters are unknown leaves its code
 		/// unmapped. An encoding that maps codes itself (a /ToUnicode CMap) keeps its own text.
 		/// </summary>
-		public virtual void a(java.util.List differences, java.util.Map charProcs)
+		public virtual void ApplyDifferences(java.util.List differences, java.util.Map charProcs)
 		{
 			if (charProcs != null)
 			{
@@ -518,7 +518,7 @@ namespace com.fenbebex.pdf
 			CharacterSeq seq = chars == null ? null : new CharacterSeq(chars);
 			if (seq != null)
 			{
-				this.eu.put(code, seq);
+				this.differenceSequences.put(code, seq);
 			}
 			if (this.encoding is SingleByteEncoding)
 			{
@@ -536,7 +536,7 @@ namespace com.fenbebex.pdf
 		/// /Widths, and for a symbolic font (Symbol, ZapfDingbats) built from an encoding name, the
 		/// font's own encoding.
 		/// </summary>
-		public virtual void a(AfmInfo info, bool builtFromEncoding, bool widthsMissing)
+		public virtual void ApplyAfmMetrics(AfmInfo info, bool builtFromEncoding, bool widthsMissing)
 		{
 			this.bold = this.bold || info.isWeightBold();
 			this.italic = this.italic || info.isWeightItalic();
@@ -552,7 +552,7 @@ namespace com.fenbebex.pdf
 				builtIn = true;
 				((SingleByteEncoding)this.encoding).setEncoding(info.getCharacterMap());
 				this.glyphNames = new string[this.glyphNames.Length];
-				this.eu = new com.fenbebex.util.IntMap(16);
+				this.differenceSequences = new com.fenbebex.util.IntMap(16);
 			}
 			if (!widthsMissing)
 			{
@@ -579,10 +579,11 @@ namespace com.fenbebex.pdf
 		}
 
 		/// <summary>
-		/// Reads the glyph box of each Type 3 glyph procedure ("wx wy llx lly urx ury d1") so each
-		/// glyph can report its own height.
+		/// Applies the embedded font program's built-in encoding, then reads the glyph box of each
+		/// Type 3 glyph procedure ("wx wy llx lly urx ury d1") so each glyph can report its own
+		/// height.
 		/// </summary>
-		public virtual void a(PDFTextStreamCallback callback)
+		public virtual void ReadFontStreams(PDFTextStreamCallback callback)
 		{
 			this.ApplyBuiltInEncoding(callback);
 			if (this.fontMatrix == null || this.charProcs == null || callback == null)
@@ -591,7 +592,7 @@ namespace com.fenbebex.pdf
 			}
 			for (int code = 0; code < this.glyphNames.Length; code++)
 			{
-				if (!this.a(code))
+				if (!this.HasCharProc(code))
 				{
 					continue;
 				}
@@ -855,8 +856,8 @@ namespace com.fenbebex.pdf
 			}
 			CharacterSeq[] pdfDoc = (CharacterSeq[])FontMapping.baseSequences.get("/PDFDocEncoding");
 			FontMapping.pdfDocEncoding = new SingleByteEncoding(pdfDoc != null ? pdfDoc : new CharacterSeq[256], "/PDFDocEncoding", "/PDFDocEncoding", "PDFDocEncoding", "PDFDocEncoding");
-			FontMapping.es = FontMapping.a("/StandardEncoding", "/StandardEncoding", null, "DEFAULT_FONT", "DEFAULT_FONT", "/Type1", "DEFAULT_FONT");
-			FontMapping.et = new NullFontMapping(new SingleByteEncoding(new CharacterSeq[256], "GRAPH_FONT", "GRAPH_FONT", "GRAPH_FONT", "GRAPH_FONT"), null, "GRAPH_FONT", "GRAPH_FONT", "/Type3", "GRAPH_FONT");
+			FontMapping.DEFAULT_FONT = FontMapping.BuildSimpleFont("/StandardEncoding", "/StandardEncoding", null, "DEFAULT_FONT", "DEFAULT_FONT", "/Type1", "DEFAULT_FONT");
+			FontMapping.GRAPH_FONT = new NullFontMapping(new SingleByteEncoding(new CharacterSeq[256], "GRAPH_FONT", "GRAPH_FONT", "GRAPH_FONT", "GRAPH_FONT"), null, "GRAPH_FONT", "GRAPH_FONT", "/Type3", "GRAPH_FONT");
 		}
 	}
 }

@@ -73,7 +73,7 @@ namespace com.fenbebex.pdf
 		/// <summary>
 		/// True when the dictionary holds the key.
 		/// </summary>
-		public virtual bool a(string key)
+		public virtual bool HasDictEntry(string key)
 		{
 			return dictionary != null && dictionary.containsKey(key);
 		}
@@ -82,7 +82,7 @@ namespace com.fenbebex.pdf
 		/// The entry for key here, else the nearest one up the parent chain (inheritable page
 		/// attributes such as /Resources and /MediaBox).
 		/// </summary>
-		public virtual object a(object key)
+		public virtual object GetInheritedDictEntry(object key)
 		{
 			for (PDFObj obj = this; obj != null; obj = obj.parent)
 			{

@@ -672,7 +672,7 @@ namespace com.fenbebex.pdf
 					{
 						log.debug("Adding page tree node [" + kid.getKeyedString() + "] to parent [" + pageTreeNode.getKeyedString() + ']');
 					}
-					if (kid.a("/Kids"))
+					if (kid.HasDictEntry("/Kids"))
 					{
 						BuildPageTree(kid, kidRef, pagesFound);
 					}
@@ -1071,7 +1071,7 @@ namespace com.fenbebex.pdf
 
 		internal virtual void LoadResources(PDFObj pg)
 		{
-			object obj = pg.a((object)"/Resources");
+			object obj = pg.GetInheritedDictEntry((object)"/Resources");
 			if (obj == null)
 			{
 				if (debugEnabled)
@@ -1115,7 +1115,7 @@ namespace com.fenbebex.pdf
 			RectImpl mediaBox;
 			try
 			{
-				mediaBox = ToRect((List)ResolveObject(pageTreeNode.a((object)"/MediaBox")));
+				mediaBox = ToRect((List)ResolveObject(pageTreeNode.GetInheritedDictEntry((object)"/MediaBox")));
 			}
 			catch (System.Exception ex) when (!(ex is Error))
 			{
@@ -1125,7 +1125,7 @@ namespace com.fenbebex.pdf
 				}
 				mediaBox = new RectImpl(0f, 0f, 612f, 792f);
 			}
-			RectImpl cropBox = ToRect((List)ResolveObject(pageTreeNode.a((object)"/CropBox")));
+			RectImpl cropBox = ToRect((List)ResolveObject(pageTreeNode.GetInheritedDictEntry((object)"/CropBox")));
 			if (cropBox == null)
 			{
 				cropBox = mediaBox;
@@ -1373,7 +1373,7 @@ namespace com.fenbebex.pdf
 				{
 					if (missingWidth is Number)
 					{
-						fontMapping.b(((Number)missingWidth).floatValue() / 1000f);
+						fontMapping.SetDefaultCharWidth(((Number)missingWidth).floatValue() / 1000f);
 					}
 					else if (debugEnabled)
 					{
@@ -1384,7 +1384,7 @@ namespace com.fenbebex.pdf
 				{
 					Number ascent = (Number)descriptor.get("/Ascent");
 					Number descent = (Number)descriptor.get("/Descent");
-					fontMapping.a((ascent != null) ? ascent.floatValue() : 750f, (descent != null) ? descent.floatValue() : 250f);
+					fontMapping.SetHeightMetrics((ascent != null) ? ascent.floatValue() : 750f, (descent != null) ? descent.floatValue() : 250f);
 				}
 				catch (System.Exception ex) when (!(ex is Error))
 				{
@@ -1420,8 +1420,8 @@ namespace com.fenbebex.pdf
 					log.debug("No /Differences array available for font [" + resourceName + "] rooted at [" + font.getKeyedString() + "] (" + name + ')');
 				}
 			}
-			FontMapping fontMapping = FontMapping.a(encodingName, encodingName, (PDFObjRef)font, resourceName, baseFontName, String.valueOf((object)subtype), name);
-			fontMapping.a(differences, (Map)array[2]);
+			FontMapping fontMapping = FontMapping.BuildSimpleFont(encodingName, encodingName, (PDFObjRef)font, resourceName, baseFontName, String.valueOf((object)subtype), name);
+			fontMapping.ApplyDifferences(differences, (Map)array[2]);
 			return fontMapping;
 		}
 
@@ -1434,7 +1434,7 @@ namespace com.fenbebex.pdf
 				{
 					log.debug("Type 0 font " + baseFontName + " cannot be build using cmap, will use default identity encoding. (" + name + ')');
 				}
-				fontMapping = FontMapping.a((PDFObjRef)font, baseFontName, baseFontName, "/Type0", name);
+				fontMapping = FontMapping.BuildIdentityFont((PDFObjRef)font, baseFontName, baseFontName, "/Type0", name);
 			}
 			object descendants = font.getDictEntry("/DescendantFonts");
 			descendants = ResolveObject(descendants);
@@ -1525,18 +1525,18 @@ namespace com.fenbebex.pdf
 			object value = cidFont.get("/DW");
 			if (value == null)
 			{
-				fontMapping.b(1f);
+				fontMapping.SetDefaultCharWidth(1f);
 			}
 			else
 			{
 				value = ResolveObject(value);
 				if (value is Number)
 				{
-					fontMapping.b(((Number)value).floatValue() / 1000f);
+					fontMapping.SetDefaultCharWidth(((Number)value).floatValue() / 1000f);
 				}
 				else
 				{
-					fontMapping.b(1f);
+					fontMapping.SetDefaultCharWidth(1f);
 					if (debugEnabled)
 					{
 						log.debug("Unexpected object type encountered for /DW entry on CID font [" + resourceName + "]: " + value + " (" + name + ')');
@@ -1575,7 +1575,7 @@ namespace com.fenbebex.pdf
 								int count = values.size();
 								while (j < count)
 								{
-									fontMapping.a(cid++, ((Number)values.get(j)).floatValue() / 1000f);
+									fontMapping.SetCharWidth(cid++, ((Number)values.get(j)).floatValue() / 1000f);
 									j++;
 								}
 								first = null;
@@ -1589,7 +1589,7 @@ namespace com.fenbebex.pdf
 								float width = ((Number)widths.get(i)).floatValue() / 1000f;
 								for (int cid = first.intValue(); cid <= last.intValue(); cid++)
 								{
-									fontMapping.a(cid, width);
+									fontMapping.SetCharWidth(cid, width);
 								}
 								last = null;
 								first = null;
@@ -1970,7 +1970,7 @@ namespace com.fenbebex.pdf
 				LoadAttributes(pageRefs);
 			}
 			attributes.put(ATTR_USES_GRAPH_FONTS, Boolean.TRUE);
-			return FontMapping.et;
+			return FontMapping.GRAPH_FONT;
 		}
 
 		private object[] GetEncodingInfo(PDFObj font)
@@ -2008,11 +2008,11 @@ namespace com.fenbebex.pdf
 			}
 			List differences = (List)ResolveObject(encodingDict.get("/Differences"));
 			string baseEncoding = encodingName;
-			if (baseEncoding == null || !FontMapping.a(baseEncoding))
+			if (baseEncoding == null || !FontMapping.IsBaseEncoding(baseEncoding))
 			{
 				baseEncoding = (string)ResolveObject(encodingDict.get("/BaseEncoding"));
 			}
-			if (baseEncoding == null || !FontMapping.a(baseEncoding))
+			if (baseEncoding == null || !FontMapping.IsBaseEncoding(baseEncoding))
 			{
 				baseEncoding = "/StandardEncoding";
 			}
@@ -2134,7 +2134,7 @@ namespace com.fenbebex.pdf
 				if (mapping == null)
 				{
 					mapping = BuildSimpleEncodingFont(font, fontName, baseFont, String.valueOf(subtype), true);
-					if (mapping == null || mapping.eu == null || mapping.eu.size() == 0)
+					if (mapping == null || mapping.differenceSequences == null || mapping.differenceSequences.size() == 0)
 					{
 						return UseGraphFont(fontName);
 					}
@@ -2142,10 +2142,10 @@ namespace com.fenbebex.pdf
 				List matrix = (List)ResolveObject(font.getDictEntry("/FontMatrix"));
 				if (matrix != null && matrix.size() == 6)
 				{
-					mapping.a(1f);
+					mapping.SetGlyphSpaceFactor(1f);
 					try
 					{
-						mapping.a(new TextMatrix(((Number)matrix.get(0)).floatValue(), ((Number)matrix.get(1)).floatValue(), ((Number)matrix.get(2)).floatValue(), ((Number)matrix.get(3)).floatValue(), ((Number)matrix.get(4)).floatValue(), ((Number)matrix.get(5)).floatValue()));
+						mapping.SetFontMatrix(new TextMatrix(((Number)matrix.get(0)).floatValue(), ((Number)matrix.get(1)).floatValue(), ((Number)matrix.get(2)).floatValue(), ((Number)matrix.get(3)).floatValue(), ((Number)matrix.get(4)).floatValue(), ((Number)matrix.get(5)).floatValue()));
 					}
 					catch (System.Exception ex) when (ex is System.InvalidCastException || ex is ClassCastException)
 					{
@@ -2170,7 +2170,7 @@ namespace com.fenbebex.pdf
 					{
 						float ascent = ((Number)top).floatValue();
 						float descent = ((Number)bottom).floatValue();
-						mapping.a((ascent != 0f) ? ascent : descent, (descent != 0f) ? descent : ascent);
+						mapping.SetHeightMetrics((ascent != 0f) ? ascent : descent, (descent != 0f) ? descent : ascent);
 					}
 					else
 					{
@@ -2219,7 +2219,7 @@ namespace com.fenbebex.pdf
 			List widths = (List)ResolveObject(font.getDictEntry("/Widths"));
 			if (widths != null && firstChar != null)
 			{
-				mapping.a(firstChar.intValue(), widths);
+				mapping.ApplyWidths(firstChar.intValue(), widths);
 			}
 			else
 			{
@@ -2241,12 +2241,12 @@ namespace com.fenbebex.pdf
 				}
 				else
 				{
-					mapping.a(afmInfo, builtFromEncoding, widthsMissing);
+					mapping.ApplyAfmMetrics(afmInfo, builtFromEncoding, widthsMissing);
 				}
 			}
 			object[] encodingInfo = GetEncodingInfo(font);
-			mapping.a((List)encodingInfo[1], (Map)encodingInfo[2]);
-			mapping.a(callback);
+			mapping.ApplyDifferences((List)encodingInfo[1], (Map)encodingInfo[2]);
+			mapping.ReadFontStreams(callback);
 			return mapping;
 		}
 

@@ -8,7 +8,7 @@ namespace com.fenbebex.pdf
 	/// </summary>
 	public class PDFTextStreamConfig : java.lang.Object
 	{
-		public static Log a;
+		public static Log log;
 
 		private static PDFTextStreamConfig defaultConfig;
 
@@ -61,7 +61,7 @@ namespace com.fenbebex.pdf
 
 		static PDFTextStreamConfig()
 		{
-			a = LoggingRegistry.getLog(ikvm.@internal.ClassLiteral<PDFTextStreamConfig>.Value);
+			log = LoggingRegistry.getLog(ikvm.@internal.ClassLiteral<PDFTextStreamConfig>.Value);
 			cjkSupport = new BooleanConfigProperty("pdfts.cjkSupport", true, null);
 		}
 	}

@@ -92,20 +92,21 @@ namespace com.fenbebex.pdf {
 				int code = this.charIterator.nextChar();
 				// Hidden text still moves the pen horizontally by width and character spacing, so
 				// glyphs that follow in the string keep their places.
-				if (font == FontMapping.et || !this.IsTextVisible()) {
+				if (font == FontMapping.GRAPH_FONT || !this.IsTextVisible()) {
 					this.Advance((this.GetCharWidth(code) * fontSize + charSpacing) * horizontalScale, 0.0f);
 					continue;
 				}
 
 				CharacterSeq seq = font.getCharacterSeqForCode(code);
-				if (font.a()) {
-					if (font.a(code)) {
+				if (font.HasFontMatrix()) {
+					if (font.HasCharProc(code)) {
 						float ascent = font.getAscent();
-						// The ascent read above is passed back to font.c after the glyph. Whatever
-						// font.c(font.b(code)) changes therefore holds only for this one glyph.
-						font.c(font.b(code));
+						// The ascent read above is passed back to font.SetAscent after the glyph.
+						// Whatever font.SetAscent(font.GetGlyphHeight(code)) changes therefore holds
+						// only for this one glyph.
+						font.SetAscent(font.GetGlyphHeight(code));
 						this.ShowGlyph(code, seq, this.charIterator.getCodeLength() == 1);
-						font.c(ascent);
+						font.SetAscent(ascent);
 					}
 					else {
 						this.ShowGlyph(code, seq, this.charIterator.getCodeLength() == 1);
@@ -228,9 +229,9 @@ namespace com.fenbebex.pdf {
 
 		private void TransformByTextSpace(Point point, TextMatrix matrix, bool useFontTextMatrix) {
 			TextMatrix baseMatrix;
-			if (font.a()) {
+			if (font.HasFontMatrix()) {
 				matrix.reset();
-				baseMatrix = useFontTextMatrix ? this.fontTextMatrix : font.b();
+				baseMatrix = useFontTextMatrix ? this.fontTextMatrix : font.GetFontMatrix();
 			}
 			else {
 				matrix.set(textMatrix);
@@ -352,7 +353,7 @@ namespace com.fenbebex.pdf {
 		}
 
 		public virtual void ResetState() {
-			font = FontMapping.es;
+			font = FontMapping.DEFAULT_FONT;
 			charIterator = null;
 			this.ResetTextMatrix();
 			charSpacing = 0.0f;
@@ -391,7 +392,7 @@ namespace com.fenbebex.pdf {
 				width = font.getDefaultCharWidth();
 			}
 
-			if (font.a()) {
+			if (font.HasFontMatrix()) {
 				firstPoint.set(width, 0.0f);
 				TransformByTextSpace(firstPoint, workMatrix, false);
 				return firstPoint.xpos();
@@ -440,12 +441,12 @@ namespace com.fenbebex.pdf {
 		/// It is created only the first time it is needed.
 		/// </summary>
 		private void UpdateFontTextMatrix() {
-			if (font.a()) {
+			if (font.HasFontMatrix()) {
 				if (fontTextMatrix == null) {
 					fontTextMatrix = new TextMatrix();
 				}
 
-				fontTextMatrix.setFromProductOf(font.b(), textMatrix);
+				fontTextMatrix.setFromProductOf(font.GetFontMatrix(), textMatrix);
 			}
 		}
 
@@ -631,7 +632,7 @@ namespace com.fenbebex.pdf {
 			font = mapping;
 			if (font == null) {
 				log.warn((object)new java.lang.StringBuilder().append("No character mapping found for font name: '").append(fontName).append("', reverting to default mapping.").toString());
-				font = FontMapping.es;
+				font = FontMapping.DEFAULT_FONT;
 			}
 		}
 

@@ -610,7 +610,7 @@ namespace com.fenbebex.pdf.forms
 				num3 = ((Number)dictEntry3).intValue();
 			}
 			StringBuffer stringBuffer = new StringBuffer(String.instancehelper_length(value) * 2);
-			(new AppearanceWriter(text, array2, num, field.isMultiline(), num3, fontMapping)).a(stringBuffer);
+			(new AppearanceWriter(text, array2, num, field.isMultiline(), num3, fontMapping)).WriteTo(stringBuffer);
 			// The new text replaces everything from the start of the first BT/ET match to the end
 			// of the last one. With no BT or ET in the old content, the whole old content is kept
 			// in front of the new block.
@@ -1064,7 +1064,7 @@ namespace com.fenbebex.pdf.forms
 				this.font = font;
 			}
 
-			internal void a(StringBuffer output)
+			internal void WriteTo(StringBuffer output)
 			{
 				float available = this.box[2] - 2f * Padding;
 				ArrayList lines = new ArrayList();

@@ -2013,7 +2013,7 @@ namespace com.fenbebex.pdf.layout
             // Duplicates are removed before and after adding the merged rects, because RectMerger
             // can produce rects equal to existing ones.
             rectStore = RemoveDuplicateRects(rectStore);
-            rectStore.AddAll(new RectMerger(this).a());
+            rectStore.AddAll(new RectMerger(this).BuildRects());
             rectStore = RemoveDuplicateRects(rectStore);
             // ExtractBoundedBlocks walks rectStore in this area order and removes each unit from
             // the pool once a rect claims it. The order therefore decides which rect owns a unit
@@ -2536,7 +2536,7 @@ namespace com.fenbebex.pdf.layout
             // type is dropped as diagonal. Both kinds must also pass the line bucketer.
             if (type == 0)
             {
-                if (lineBucketer.a(gl, this))
+                if (lineBucketer.Admit(gl, this))
                 {
                     glines_horiz.add(gl);
                     return;
@@ -2549,7 +2549,7 @@ namespace com.fenbebex.pdf.layout
             }
             if (type == 1)
             {
-                if (lineBucketer.a(gl, this))
+                if (lineBucketer.Admit(gl, this))
                 {
                     glines_vert.add(gl);
                     return;
@@ -2684,7 +2684,7 @@ namespace com.fenbebex.pdf.layout
                 rectStore.Add(ri);
                 return;
             }
-            if (lineBucketer.a((Rectangle)ri, this))
+            if (lineBucketer.Admit((Rectangle)ri, this))
             {
                 // Consecutive rects are folded into the last stored one when expandOn accepts, so
                 // a run of adjacent fills becomes one rect.

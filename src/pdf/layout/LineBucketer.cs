@@ -31,7 +31,7 @@ namespace com.fenbebex.pdf.layout
 			rectBuckets = new IntMap(64);
 		}
 
-		public virtual bool a(GLine gl, BlockLayout bl)
+		public virtual bool Admit(GLine gl, BlockLayout bl)
 		{
 			IntMap buckets;
 			int key;
@@ -48,7 +48,7 @@ namespace com.fenbebex.pdf.layout
 			return Admit(buckets, key, gl);
 		}
 
-		public virtual bool a(Rectangle r, BlockLayout bl)
+		public virtual bool Admit(Rectangle r, BlockLayout bl)
 		{
 			return Admit(rectBuckets, java.lang.Math.round(r.ypos()), r);
 		}

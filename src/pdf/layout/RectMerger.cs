@@ -23,7 +23,7 @@ namespace com.fenbebex.pdf.layout
 		/// Builds the rectangles from the layout's current rule lists. They come back normalized,
 		/// so y is the lower edge.
 		/// </summary>
-		public RectList a()
+		public RectList BuildRects()
 		{
 			RectList result = new RectList();
 			if (layout.glines_horiz.size() < 2 || layout.glines_vert.size() < 2)

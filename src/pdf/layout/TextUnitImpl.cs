@@ -19,13 +19,13 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 
 	private static Log LOG = LoggingRegistry.getLog(ClassLiteral<TextUnitImpl>.Value);
 
-	private static bool dbgm;
+	private static bool debugEnabled;
 
-	private AbstractPage _ap;
+	private AbstractPage page;
 
 	public CharacterSeq charSeq;
 
-	private bool isPrimaryXSegmentSet_x;
+	private bool primaryXSegmentSet;
 
 	protected internal float descent;
 
@@ -45,10 +45,10 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 
 	public TextUnitImpl(AbstractPage ap, int charCode, CharacterSeq charSeq, FontMapping fontMapping, float fontSize, float angle, TextUnitImpl.Baseline baseline)
 	{
-		isPrimaryXSegmentSet_x = false;
+		primaryXSegmentSet = false;
 		this.charCode = charCode;
 		this.charSeq = charSeq;
-		this._ap = ap;
+		this.page = ap;
 		this.fontSize = fontSize;
 		this.fontMapping = fontMapping;
 		this.baseline = baseline;
@@ -180,7 +180,7 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 		// then kept, so later changes on the page are not reflected.
 		if (underlined == null)
 		{
-			underlined = !_ap.isUnderlined(this) ? java.lang.Boolean.FALSE : java.lang.Boolean.TRUE;
+			underlined = !page.isUnderlined(this) ? java.lang.Boolean.FALSE : java.lang.Boolean.TRUE;
 		}
 		return underlined.booleanValue();
 	}
@@ -218,7 +218,7 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 		// Cached on first call, the same way as isUnderlined.
 		if (struckThrough == null)
 		{
-			struckThrough = !_ap.isStruckThrough(this) ? java.lang.Boolean.FALSE : java.lang.Boolean.TRUE;
+			struckThrough = !page.isStruckThrough(this) ? java.lang.Boolean.FALSE : java.lang.Boolean.TRUE;
 		}
 		return struckThrough.booleanValue();
 	}
@@ -331,7 +331,7 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 	static TextUnitImpl()
 	{
 		// The debug flag is read once when the class loads.
-		dbgm = LOG.isDebugEnabled();
+		debugEnabled = LOG.isDebugEnabled();
 	}
 
 	public float getFontSize()
@@ -479,7 +479,7 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 	/// </summary>
 	public class ExtentBaselinePoint : java.lang.Object, Point
 	{ 
-		private TextUnitImpl a;
+		private TextUnitImpl unit;
 
 		public ExtentBaselinePoint()
 		{
@@ -487,33 +487,33 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 
 		public virtual void setOutput(TextUnitImpl tui)
 		{
-			a = tui;
+			unit = tui;
 		}
 
 		public virtual void set(float x, float y)
 		{
-			a.baseline.endX = x;
-			a.baseline.endY = y;
+			unit.baseline.endX = x;
+			unit.baseline.endY = y;
 		}
 
 		public virtual void setxpos(float xpos)
 		{
-			a.baseline.endX = xpos;
+			unit.baseline.endX = xpos;
 		}
 
 		public virtual void setypos(float ypos)
 		{
-			a.baseline.endY = ypos;
+			unit.baseline.endY = ypos;
 		}
 
 		public virtual float xpos()
  { 
-			return a.baseline.endX;
+			return unit.baseline.endX;
 		}
 
 		public virtual float ypos()
  { 
-			return a.baseline.endY;
+			return unit.baseline.endY;
 		}
 	}
 
@@ -523,7 +523,7 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 	/// </summary>
 	public class OriginBaselinePoint : java.lang.Object, Point
 	{ 
-		private TextUnitImpl a;
+		private TextUnitImpl unit;
 
 		public OriginBaselinePoint()
 		{
@@ -531,33 +531,33 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 
 		public virtual void setOutput(TextUnitImpl tui)
 		{
-			a = tui;
+			unit = tui;
 		}
 
 		public virtual void set(float x, float y)
 		{
-			a.baseline.originX = x;
-			a.baseline.originY = y;
+			unit.baseline.originX = x;
+			unit.baseline.originY = y;
 		}
 
 		public virtual void setxpos(float xpos)
 		{
-			a.baseline.originX = xpos;
+			unit.baseline.originX = xpos;
 		}
 
 		public virtual void setypos(float ypos)
 		{
-			a.baseline.originY = ypos;
+			unit.baseline.originY = ypos;
 		}
 
 		public virtual float xpos()
  { 
-			return a.baseline.originX;
+			return unit.baseline.originX;
 		}
 
 		public virtual float ypos()
  { 
-			return a.baseline.originY;
+			return unit.baseline.originY;
 		}
 	}
 
@@ -578,7 +578,7 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 
 		private float real_y2;
 
-		private bool isNormalized_x;
+		private bool normalized;
 
 		private bool inOXspace;
 
@@ -586,19 +586,19 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 
 		public RotatedBaseline(float x1, float y1, float x2, float y2) : base(x1, y1, x2, y2)
 		{
-			isNormalized_x = false;
+			normalized = false;
 		}
 
 		public override bool isNormalized()
 	 { 
-			return isNormalized_x;
+			return normalized;
 		}
 
 		public override void normalize(TextUnitImpl tui, int maxX, int maxY)
 	 { 
 			// This repeats nothing: a unit that is already normalized, or whose theta is 0, keeps
 			// its coordinates and metrics.
-			if (isNormalized_x || (double)tui.getTheta() == 0.0)
+			if (normalized || (double)tui.getTheta() == 0.0)
 			{
 				return;
 			}
@@ -621,14 +621,14 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 			varRot.rotate(this, maxX, maxY);
 			inOXspace = false;
 			varRot.rotate(this, maxX, maxY);
-			isNormalized_x = true;
+			normalized = true;
 		}
 
 		public override void denormalize(TextUnitImpl tui)
 	 { 
 			// This only undoes a normalize that actually swapped the metrics; otherwise nothing
 			// changes.
-			if (!isNormalized_x || realMetrics == null || (double)realMetrics.getTheta(tui) == 0.0)
+			if (!normalized || realMetrics == null || (double)realMetrics.getTheta(tui) == 0.0)
 			{
 				return;
 			}
@@ -636,7 +636,7 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 			originY = real_y1;
 			endX = real_x2;
 			endY = real_y2;
-			isNormalized_x = false;
+			normalized = false;
 			tui.metrics = realMetrics;
 		}
 

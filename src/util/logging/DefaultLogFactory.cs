@@ -11,13 +11,13 @@ namespace com.fenbebex.util.logging
 	/// </summary>
 	public class DefaultLogFactory : java.lang.Object, LogFactory
 	{
-		private commons_logging.LogFactory a;
+		private commons_logging.LogFactory factory;
 		
 		public DefaultLogFactory() : base()
 		{
 			// The underlying factory is fetched once, when this factory is built, and both getLog
 			// methods reuse it.
-			this.a = commons_logging.LogFactory.getFactory();
+			this.factory = commons_logging.LogFactory.getFactory();
 		}
 		
 		/// <summary>
@@ -25,12 +25,12 @@ namespace com.fenbebex.util.logging
 		/// </summary>
 		public virtual Log getLog(Class @class)
 		{
-			return new DefaultLogImpl(this.a.getInstance(@class));
+			return new DefaultLogImpl(this.factory.getInstance(@class));
 		}
 		
 		public virtual Log getLog(string str)
 		{
-			return new DefaultLogImpl(this.a.getInstance(str));
+			return new DefaultLogImpl(this.factory.getInstance(str));
 		}
 
 	}
