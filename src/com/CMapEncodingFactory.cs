@@ -11,7 +11,7 @@ namespace com
             using ClassLiteral = ikvm.@internal.ClassLiteral<com.fenbebex.pdf.CMapFont>;
 
             /// <summary>
-            /// PDFStreamText factory class to handle the management and reading of 
+            /// PDFTextStream factory class to handle the management and reading of 
             /// pre-defined cmaps
             /// </summary>
             public class CMapEncodingFactory : global::java.lang.Object
@@ -95,7 +95,7 @@ namespace com
                         global::com.fenbebex.pdf.fonts.CMapEncodingFactory.log.info("Loading predefined cmaps for CJK support; Please refer to documentation for com.fenbebex.pdf.PDFTextStreamConfig for information on how to change this setting.");
                     }
                     global::java.io.InputStream @is = ClassLiteral.Value.getResourceAsStream(cmapData.Registry);
-                    global::com.fenbebex.io.ExposedPushbackInputStream bais = new global::com.fenbebex.io.ExposedPushbackInputStream(@is, 10);
+                    global::com.fenbebex.io.ExposedPushbackInputStream input = new global::com.fenbebex.io.ExposedPushbackInputStream(@is, 10);
                     try
                     {
                         if (@is == null)
@@ -113,7 +113,7 @@ namespace com
                                 CMapEncodingFactory.log.debug("Loading cmap " + cmapData.Name);
                             }
                             global::com.fenbebex.pdf.parser.ObjectParser parser = new global::com.fenbebex.pdf.parser.ObjectParser(null, "CMAP_PARSER", true);
-                            parser.SetInput(bais, null, true);
+                            parser.SetInput(input, null, true);
                             parser.GetLexer().SetLexicalState(1);
                             parser.SetCMapFont(new CMapFont(null, cmapData.Name, cmapData.Name, "PREDEF_CMAP", cmapData.Name, "PREDEF_CMAP"));
                             parser.SetLookUpCollection(!cmapData.IsVertical);
@@ -141,7 +141,7 @@ namespace com
                     {
                         try
                         {
-                            bais.close();
+                            input.close();
                         }
                         catch (global::java.io.IOException ioe)
                         {
@@ -236,9 +236,9 @@ namespace com
                 }
 
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-                public virtual global::com.fenbebex.pdf.fonts.MultiByteEncoding getCMapEncoding(string str, bool b)
+                public virtual global::com.fenbebex.pdf.fonts.MultiByteEncoding getCMapEncoding(string str, bool copy)
                 {
-                    bool flag = b;
+                    bool flag = copy;
                     global::com.fenbebex.pdf.fonts.MultiByteEncoding encoding = null;
                     if (str != null && str.Length > 0)
                     {

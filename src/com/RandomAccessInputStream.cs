@@ -32,7 +32,7 @@ namespace com
 				{
 					"java.io.IOException"
 				})]
-				public abstract void seek(global::System.Int64 A_1);
+				public abstract void seek(global::System.Int64 position);
 
 				[Throws(new string[]
 				{
@@ -44,16 +44,16 @@ namespace com
 				{
 					"java.io.IOException"
 				})]
-				public abstract global::System.Int64 copyTo(global::java.io.OutputStream A_1);
+				public abstract global::System.Int64 copyTo(global::java.io.OutputStream target);
 
 				[HideFromReflection]
-				public abstract void unread(global::System.Byte[] p0);
+				public abstract void unread(global::System.Byte[] bytes);
 
 				[HideFromReflection]
-				public abstract void unread(global::System.Byte[] p0, global::System.Int32 p1, global::System.Int32 p2);
+				public abstract void unread(global::System.Byte[] bytes, global::System.Int32 offset, global::System.Int32 length);
 
 				[HideFromReflection]
-				public abstract void unread(global::System.Int32 p0);
+				public abstract void unread(global::System.Int32 b);
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				[LineNumberTable(7)]

@@ -10,33 +10,33 @@ namespace com.fenbebex.io
     /// </summary>
     public class RandomAccessByteArrayInputStream : RandomAccessInputStream
     {
-        private byte[] thebyteArr;
+        private byte[] bytes;
         private int pos;
-        private int thelength;
+        private int dataLength;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RandomAccessByteArrayInputStream(byte[] barr)
         {
             this.pos = 0;
-            this.thebyteArr = barr;
-            this.thelength = barr.Length;
+            this.bytes = barr;
+            this.dataLength = barr.Length;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override long copyTo(OutputStream os)
         {
             // Writes the whole array whatever the cursor is, and leaves the cursor where it was.
-            os.write(this.thebyteArr);
-            return (long) this.thelength;
+            os.write(this.bytes);
+            return (long) this.dataLength;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void seek(long l)
         {
             // The end position itself is rejected, so an empty array accepts no seek at all.
-            if ((l < 0L) || (l >= this.thelength))
+            if ((l < 0L) || (l >= this.dataLength))
             {
-                StringBuilder message = new StringBuilder().append("Invalid position (").append(l).append("), data has length ").append(this.thelength);
+                StringBuilder message = new StringBuilder().append("Invalid position (").append(l).append("), data has length ").append(this.dataLength);
                 throw new IOException(message.toString());
             }
             this.pos = (int) l;
@@ -49,27 +49,27 @@ namespace com.fenbebex.io
 
         public override long length()
         {
-            return (long) this.thelength;
+            return (long) this.dataLength;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override int read(byte[] barr, int i1, int i2)
         {
-            if (this.pos >= this.thelength)
+            if (this.pos >= this.dataLength)
                 return -1;
             // Near the end this returns fewer bytes than asked for. For example, with length 10,
             // cursor 7 and a request of 5, it copies 3.
-            int num = java.lang.Math.min(i2, this.thelength - this.pos);
-            java.lang.System.arraycopy(this.thebyteArr, this.pos, barr, i1, num);
+            int num = java.lang.Math.min(i2, this.dataLength - this.pos);
+            java.lang.System.arraycopy(this.bytes, this.pos, barr, i1, num);
             this.pos += num;
             return num;
         }
 
         public override int read()
         {
-            if (this.pos >= this.thelength)
+            if (this.pos >= this.dataLength)
                 return -1;
-            sbyte a = (sbyte) thebyteArr[pos++];
+            sbyte a = (sbyte) bytes[pos++];
             // The mask gives 0..255, which keeps -1 free to mean end of data.
             return a & 0xff;
         }

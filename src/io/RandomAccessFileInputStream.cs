@@ -17,7 +17,7 @@ namespace com.fenbebex.io
         private static Log logger;
         private static bool isDebugEnabled;
         private RandomAccessFile file;
-        private FileChannel fc;
+        private FileChannel channel;
         private long fileLength;
         private ByteBuffer buffer;
         private int last_length;
@@ -37,7 +37,7 @@ namespace com.fenbebex.io
             try
             {
                 // The channel returns -1 only at end of file.
-                return (this.fc.read(this.buffer) > -1);
+                return (this.channel.read(this.buffer) > -1);
             }
             finally
             {
@@ -48,8 +48,8 @@ namespace com.fenbebex.io
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void close()
         {
-            if (this.fc != null)
-                this.fc.close();
+            if (this.channel != null)
+                this.channel.close();
             if (this.file != null)
                 this.file.close();
         }
@@ -71,7 +71,7 @@ namespace com.fenbebex.io
         {
             this.buffer = ByteBuffer.allocate(0x800);
             this.file = raf;
-            this.fc = raf.getChannel();
+            this.channel = raf.getChannel();
             this.fileLength = raf.length();
             // An empty buffer makes the first read trigger a fill.
             this.buffer.limit(0);
@@ -83,7 +83,7 @@ namespace com.fenbebex.io
         {
             // Copies the whole file from offset 0 without moving the channel position or touching
             // the buffer, so the read cursor is unaffected. A short count is treated as failure.
-            long num = this.fc.transferTo(0L, this.fileLength, Channels.newChannel(os));
+            long num = this.channel.transferTo(0L, this.fileLength, Channels.newChannel(os));
             if (this.fileLength != num)
             {
                 StringBuilder message = new StringBuilder().append("Could not transfer data to new OutputStream; byte count mismatch. Actually transferred ").append(num).append(" bytes.");
@@ -116,7 +116,7 @@ namespace com.fenbebex.io
         public override long position()
         {
             // For example, a channel at 4096 with 300 buffered bytes unread gives position 3796.
-            return (this.fc.position() - this.buffer.remaining());
+            return (this.channel.position() - this.buffer.remaining());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -127,7 +127,7 @@ namespace com.fenbebex.io
                 StringBuilder message = new StringBuilder().append("Invalid position (").append(l).append("), data has length ").append(this.fileLength);
                 throw new IOException(message.toString());
             }
-            this.fc.position(l);
+            this.channel.position(l);
             // Discards buffered bytes so the next read refills from the new position. Unread
             // cannot reach back past this point.
             this.buffer.limit(0);

@@ -61,11 +61,11 @@ namespace com.fenbebex.pdf
         {
             159, 176, 115
         })]
-        public virtual void mapCodeToChars(int i1, char[] charr, int i2)
+        public virtual void mapCodeToChars(int i1, char[] charr, int length)
         {
-            // Only the first i2 chars of charr count. CharacterSeq keeps a reference to charr
+            // Only the first length chars of charr count. CharacterSeq keeps a reference to charr
             // rather than a copy, so later writes to the array show up in the mapping.
-            encoding.setCharsForCode(i1, new global::com.fenbebex.pdf.CharacterSeq(charr, i2));
+            encoding.setCharsForCode(i1, new global::com.fenbebex.pdf.CharacterSeq(charr, length));
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -73,9 +73,9 @@ namespace com.fenbebex.pdf
         {
             159, 180, 109
         })]
-        public virtual void mapCodeToCID(int i1, int i2)
+        public virtual void mapCodeToCID(int code, int cid)
         {
-            encoding.setCIDForCode(i1, i2);
+            encoding.setCIDForCode(code, cid);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -92,8 +92,8 @@ namespace com.fenbebex.pdf
         /// from getErrorType.
         /// </summary>
         [HideFromJava]
-        protected EncryptedPDFException(SerializationInfo ap, StreamingContext @as)
-            :base(ap, @as)
+        protected EncryptedPDFException(SerializationInfo info, StreamingContext context)
+            :base(info, context)
         {
         }
 

@@ -41,8 +41,8 @@ namespace com.fenbebex.pdf
         /// Used only to rebuild an instance from serialized data.
         /// </summary>
         [HideFromJava]
-        protected FaultyPDFException(SerializationInfo ap, StreamingContext @as)
-            : base(ap, @as)
+        protected FaultyPDFException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
     }

@@ -582,13 +582,13 @@ namespace com.fenbebex.pdf
 			this.redirectionTarget = target;
 		}
 
-		public virtual void setNextStreamLength(long ap)
+		public virtual void setNextStreamLength(long length)
 		{
-			if (ap < 10L)
+			if (length < 10L)
 			{
 				if (debugEnabled)
 				{
-					log.debug("Attempted to set stream length to " + ap + " bytes; switching to manually finding end of stream data to prevent stream data extent underrun (" + this.streamDescription + ")");
+					log.debug("Attempted to set stream length to " + length + " bytes; switching to manually finding end of stream data to prevent stream data extent underrun (" + this.streamDescription + ")");
 				}
 				return;
 			}
@@ -598,12 +598,12 @@ namespace com.fenbebex.pdf
 				Long left = this.FindNextObjectOffset(new Long(num));
 				if (left != null)
 				{
-					Long left2 = this.FindNextObjectOffset(new Long(num + ap));
+					Long left2 = this.FindNextObjectOffset(new Long(num + length));
 					if (left2 == null || !left.equals(left2))
 					{
 						if (debugEnabled)
 						{
-							log.debug("Attempted to set stream length to " + ap + " bytes; exceeds length of current object (" + this.streamDescription + ")");
+							log.debug("Attempted to set stream length to " + length + " bytes; exceeds length of current object (" + this.streamDescription + ")");
 						}
 						return;
 					}
@@ -617,7 +617,7 @@ namespace com.fenbebex.pdf
 				}
 				return;
 			}
-			this.nextStreamLength = (int)ap;
+			this.nextStreamLength = (int)length;
 		}
 
 		public virtual void setNextStreamFilters(List filters)
@@ -648,42 +648,42 @@ namespace com.fenbebex.pdf
 		{
 			"java.io.IOException"
 		})]
-		public virtual void unread(byte[] ap)
+		public virtual void unread(byte[] bytes)
 		{
 			if (this.DecodedStream != null)
 			{
 				string text = "Cannot back up PDFInputStream while it's reading out of a decoded stream.";
 				throw new IOException(text);
 			}
-			this.PushbackInput.unread(ap);
+			this.PushbackInput.unread(bytes);
 		}
 
 		[Throws(new string[]
 		{
 			"java.io.IOException"
 		})]
-		public virtual void unread(byte[] ap, int @as, int bb)
+		public virtual void unread(byte[] bytes, int offset, int length)
 		{
 			if (this.DecodedStream != null)
 			{
 				string text = "Cannot back up PDFInputStream while it's reading out of a decoded stream.";
 				throw new IOException(text);
 			}
-			this.PushbackInput.unread(ap, @as, bb);
+			this.PushbackInput.unread(bytes, offset, length);
 		}
 
 		[Throws(new string[]
 		{
 			"java.io.IOException"
 		})]
-		public virtual void unread(int ap)
+		public virtual void unread(int b)
 		{
 			if (this.DecodedStream != null)
 			{
 				string text = "Cannot back up PDFInputStream while it's reading out of a decoded stream.";
 				throw new IOException(text);
 			}
-			this.PushbackInput.unread(ap);
+			this.PushbackInput.unread(b);
 		}
 
 		internal static bool SetAtEndOfInput(FilteredPdfInputStream stream, bool value)
@@ -753,13 +753,13 @@ namespace com.fenbebex.pdf
 			NonTextFilterId = new Integer(16);
 		}
 
-		private static Pattern CompileAlternatives(string[] ap)
+		private static Pattern CompileAlternatives(string[] alternatives)
 		{
 			StringBuffer stringBuffer = new StringBuffer(64);
 			int i = 0;
-			while (i < ap.Length)
+			while (i < alternatives.Length)
 			{
-				stringBuffer.append(ap[i]);
+				stringBuffer.append(alternatives[i]);
 				stringBuffer.append('|');
 				i++;
 			}

@@ -113,9 +113,9 @@ namespace com.fenbebex.pdf
 							nextId++;
 						}
 					}
-					if (documents.Length == 1 && document.pageRefs.size() > 0)
+					if (documents.Length == 1 && document.infoRefs.size() > 0)
 					{
-						infoRef = (PDFObjRef)refMap.get(document.pageRefs.get(0));
+						infoRef = (PDFObjRef)refMap.get(document.infoRefs.get(0));
 					}
 					HashSet refsToWrite = new HashSet(refMap.size() + extraRefs.size() + 1);
 					refsToWrite.addAll(refMap.keySet());
@@ -532,20 +532,20 @@ namespace com.fenbebex.pdf
 			os.write(System.Text.Encoding.ASCII.GetBytes("endobj\n"));
 			os.flush();
 		}
-		public static void writeStartXrefEOF(long l, OutputStreamWriter osw)
+		public static void writeStartXrefEOF(long xrefOffset, OutputStreamWriter osw)
 		{
 			osw.write("\nstartxref\n");
-			osw.write(Long.toString(l));
+			osw.write(Long.toString(xrefOffset));
 			osw.write("\n%%EOF");
 		}
-		public static void writeTrailer(int i, PDFObjRef pdfor1, PDFObjRef pdfor2, string str, long l, OutputStream os, OutputStreamWriter osw)
+		public static void writeTrailer(int i, PDFObjRef rootRef, PDFObjRef infoRef, string str, long l, OutputStream os, OutputStreamWriter osw)
 		{
 			HashMap hashMap = new HashMap();
 			hashMap.put("/Size", new Integer(i));
-			hashMap.put("/Root", pdfor1);
-			if (pdfor2 != null)
+			hashMap.put("/Root", rootRef);
+			if (infoRef != null)
 			{
-				hashMap.put("/Info", pdfor2);
+				hashMap.put("/Info", infoRef);
 			}
 			// Both /ID entries hold the same digest.
 			hashMap.put("/ID", Arrays.asList(new string[]
@@ -586,20 +586,20 @@ namespace com.fenbebex.pdf
 				i++;
 			}
 		}
-		public static void writeXrefSectionHeader(int i1, int i2, OutputStreamWriter osw)
+		public static void writeXrefSectionHeader(int firstId, int count, OutputStreamWriter osw)
 		{
-			osw.write(Integer.toString(i1));
+			osw.write(Integer.toString(firstId));
 			osw.write(" ");
-			osw.write(Integer.toString(i2));
+			osw.write(Integer.toString(count));
 			osw.write("\n");
 		}
 		public MergeUtil()
 		{
 		}
-		public static void mergeDocuments(File[] farr, OutputStream os)
+		public static void mergeDocuments(File[] files, OutputStream os)
 		{
 			// Merges with no extra objects.
-			MergeUtil.mergeDocuments(farr, null, os);
+			MergeUtil.mergeDocuments(files, null, os);
 		}
 		static MergeUtil()
 		{

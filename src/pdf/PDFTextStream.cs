@@ -99,7 +99,7 @@ namespace com.fenbebex.pdf
 
 		internal PDFTextStreamCallback callback;
 
-		internal ArrayList pageRefs;
+		internal ArrayList infoRefs;
 
 		internal HashMap objectCache;
 
@@ -107,7 +107,7 @@ namespace com.fenbebex.pdf
 
 		internal PDFObj pageTreeRoot;
 
-		internal ArrayList pages2;
+		internal ArrayList pagePlacements;
 
 		private static bool debugEnabled;
 
@@ -171,10 +171,10 @@ namespace com.fenbebex.pdf
 			xrefRebuilt = false;
 			objectStreams = new HashMap();
 			callback = new PDFTextStreamCallback(this);
-			pageRefs = new ArrayList();
+			infoRefs = new ArrayList();
 			namesLoaded = false;
 			objectCache = new HashMap();
-			pages2 = new ArrayList();
+			pagePlacements = new ArrayList();
 			pageNumbers = new HashMap();
 			bufferPosition = 0;
 			bufferLength = 0;
@@ -204,10 +204,10 @@ namespace com.fenbebex.pdf
 			xrefRebuilt = false;
 			objectStreams = new HashMap();
 			callback = new PDFTextStreamCallback(this);
-			pageRefs = new ArrayList();
+			infoRefs = new ArrayList();
 			namesLoaded = false;
 			objectCache = new HashMap();
-			pages2 = new ArrayList();
+			pagePlacements = new ArrayList();
 			pageNumbers = new HashMap();
 			bufferPosition = 0;
 			bufferLength = 0;
@@ -232,10 +232,10 @@ namespace com.fenbebex.pdf
 			xrefRebuilt = false;
 			objectStreams = new HashMap();
 			callback = new PDFTextStreamCallback(this);
-			pageRefs = new ArrayList();
+			infoRefs = new ArrayList();
 			namesLoaded = false;
 			objectCache = new HashMap();
-			pages2 = new ArrayList();
+			pagePlacements = new ArrayList();
 			pageNumbers = new HashMap();
 			bufferPosition = 0;
 			bufferLength = 0;
@@ -400,37 +400,37 @@ namespace com.fenbebex.pdf
 					{
 						break;
 					}
-					switch (entry.lineIndex)
+					switch (entry.type)
 					{
 					case 0:
 						objNum++;
 						break;
 					case 1:
 					{
-						PDFObjRef objRef = new PDFObjRef(objNum++, entry.pageIndex);
+						PDFObjRef objRef = new PDFObjRef(objNum++, entry.field3);
 						if (!objectLocators.containsKey(objRef))
 						{
-							objectLocators.put(objRef, new ByteOffset(entry.charIndex));
+							objectLocators.put(objRef, new ByteOffset(entry.field2));
 						}
 						break;
 					}
 					case 2:
 					{
 						PDFObjRef objRef = new PDFObjRef(objNum++, 0);
-						if (entry.charIndex == 32926 && n == 241)
+						if (entry.field2 == 32926 && n == 241)
 						{
-							entry.charIndex = 222;
+							entry.field2 = 222;
 						}
 						if (!objectLocators.containsKey(objRef))
 						{
-							objectLocators.put(objRef, new PdfIndirectRef(entry.charIndex, entry.pageIndex));
+							objectLocators.put(objRef, new PdfIndirectRef(entry.field2, entry.field3));
 						}
 						break;
 					}
 					default:
 						if (debugEnabled)
 						{
-							log.debug("Encountered invalid cross reference entry type [" + entry.lineIndex + "] in cross ref obj [" + xrefObj.getKeyedString() + "] (" + name + ')');
+							log.debug("Encountered invalid cross reference entry type [" + entry.type + "] in cross ref obj [" + xrefObj.getKeyedString() + "] (" + name + ')');
 						}
 						break;
 					}
@@ -645,7 +645,7 @@ namespace com.fenbebex.pdf
 			object kids = ResolveObject(pageTreeNode.getDictEntry("/Kids"));
 			if (kids == null)
 			{
-				pages2.add(CreatePlacement(pageTreeNode, pagesFound.nextInt(), pageTreeNodeId));
+				pagePlacements.add(CreatePlacement(pageTreeNode, pagesFound.nextInt(), pageTreeNodeId));
 				return;
 			}
 			if (debugEnabled)
@@ -678,7 +678,7 @@ namespace com.fenbebex.pdf
 					}
 					else
 					{
-						pages2.add(CreatePlacement(kid, pagesFound.nextInt(), kidRef));
+						pagePlacements.add(CreatePlacement(kid, pagesFound.nextInt(), kidRef));
 					}
 				}
 				i++;
@@ -755,9 +755,9 @@ namespace com.fenbebex.pdf
 			}
 		}
 
-		internal virtual object ResolveObject(object ob)
+		internal virtual object ResolveObject(object obj)
 		{
-			if (ob == null)
+			if (obj == null)
 			{
 				if (debugEnabled)
 				{
@@ -765,17 +765,17 @@ namespace com.fenbebex.pdf
 				}
 				return null;
 			}
-			if (ob is PDFObjRef)
+			if (obj is PDFObjRef)
 			{
-				PDFObj pDFObj = LoadObject((PDFObjRef)ob, true);
+				PDFObj pDFObj = LoadObject((PDFObjRef)obj, true);
 				if (pDFObj == null)
 				{
-					log.error("No pdf object loaded for reference " + ob);
+					log.error("No pdf object loaded for reference " + obj);
 					return null;
 				}
 				return pDFObj.getContent();
 			}
-			return ob;
+			return obj;
 		}
 
 		private void PipePage(AbstractPage page, OutputHandler oh)
@@ -784,21 +784,21 @@ namespace com.fenbebex.pdf
 			page.pipe(oh);
 		}
 
-		private void ReadPage(AbstractPage ap)
+		private void ReadPage(AbstractPage page)
 		{
 			try
 			{
-				PDFObj pageObject = ap.getPageObject();
+				PDFObj pageObject = page.getPageObject();
 				if (debugEnabled)
 				{
-					log.debug("Reading PDF text from object " + ap.getPageObject().getKeyedString());
+					log.debug("Reading PDF text from object " + page.getPageObject().getKeyedString());
 				}
-				parser.BeginPage(ap);
+				parser.BeginPage(page);
 				LoadResources(pageObject);
 				object contents = pageObject.getDictEntry("/Contents");
 				if (contents == null)
 				{
-					log.info("Page " + ap.getPageNumber() + " has no content (" + name + ')');
+					log.info("Page " + page.getPageNumber() + " has no content (" + name + ')');
 				}
 				else if (contents is List)
 				{
@@ -824,7 +824,7 @@ namespace com.fenbebex.pdf
 				{
 					throw new FaultyPDFException("Object in /Page node's /Contents entry is of invalid type [" + contents.getClass().getName() + "] (" + name + ')');
 				}
-				parser.EndPage(ap);
+				parser.EndPage(page);
 			}
 			catch (java.text.ParseException ex)
 			{
@@ -986,37 +986,37 @@ namespace com.fenbebex.pdf
 			}
 		}
 
-		private int ReadXrefEntry(java.io.InputStream stream, TextStreamState field)
+		private int ReadXrefEntry(java.io.InputStream stream, TextStreamState entry)
 		{
-			if (field.startIndex == 0)
+			if (entry.typeWidth == 0)
 			{
-				field.lineIndex = 1;
+				entry.type = 1;
 			}
 			else
 			{
-				field.lineIndex = ReadField(stream, field.startIndex);
-				if (field.lineIndex == -1)
+				entry.type = ReadField(stream, entry.typeWidth);
+				if (entry.type == -1)
 				{
 					return -1;
 				}
 			}
-			if (field.endIndex == 0)
+			if (entry.field2Width == 0)
 			{
 				throw new FaultyPDFException("No default value available for cross reference stream entry #2 (" + name + ')');
 			}
-			field.charIndex = ReadField(stream, field.endIndex);
-			if (field.charIndex == -1)
+			entry.field2 = ReadField(stream, entry.field2Width);
+			if (entry.field2 == -1)
 			{
 				return -1;
 			}
-			if (field.depth == 0)
+			if (entry.field3Width == 0)
 			{
-				field.pageIndex = 0;
+				entry.field3 = 0;
 			}
 			else
 			{
-				field.pageIndex = ReadField(stream, field.depth);
-				if (field.pageIndex == -1)
+				entry.field3 = ReadField(stream, entry.field3Width);
+				if (entry.field3 == -1)
 				{
 					return -1;
 				}
@@ -1026,13 +1026,13 @@ namespace com.fenbebex.pdf
 
 		private AbstractPage GetPageByIndex(int pageNumber)
 		{
-			return CreatePage((RegionPlacement)pages2.get(pageNumber));
+			return CreatePage((RegionPlacement)pagePlacements.get(pageNumber));
 		}
 
-		private void LoadAttributes(List constArrList)
+		private void LoadAttributes(List infoRefs)
 		{
 			attributes = new HashMap();
-			Iterator iterator = constArrList.iterator();
+			Iterator iterator = infoRefs.iterator();
 			while (iterator.hasNext())
 			{
 				object next = iterator.next();
@@ -1069,14 +1069,14 @@ namespace com.fenbebex.pdf
 			}
 		}
 
-		internal virtual void LoadResources(PDFObj pg)
+		internal virtual void LoadResources(PDFObj pageTreeNode)
 		{
-			object obj = pg.GetInheritedDictEntry((object)"/Resources");
+			object obj = pageTreeNode.GetInheritedDictEntry((object)"/Resources");
 			if (obj == null)
 			{
 				if (debugEnabled)
 				{
-					log.debug("No /Resources entry in pageTreeNode " + pg.getKeyedString() + ", couldn't build font(s) for page.");
+					log.debug("No /Resources entry in pageTreeNode " + pageTreeNode.getKeyedString() + ", couldn't build font(s) for page.");
 				}
 				return;
 			}
@@ -1092,7 +1092,7 @@ namespace com.fenbebex.pdf
 				{
 					if (debugEnabled)
 					{
-						log.debug("Object [" + obj + "] referenced by /Resources entry in [" + pg.getKeyedString() + "] could not be loaded (" + name + ')');
+						log.debug("Object [" + obj + "] referenced by /Resources entry in [" + pageTreeNode.getKeyedString() + "] could not be loaded (" + name + ')');
 					}
 					return;
 				}
@@ -1100,11 +1100,11 @@ namespace com.fenbebex.pdf
 			}
 			else
 			{
-				log.info("Unknown resources type found in object [" + pg.getKeyedString() + "], cannot build fonts or other resources.");
+				log.info("Unknown resources type found in object [" + pageTreeNode.getKeyedString() + "], cannot build fonts or other resources.");
 				return;
 			}
-			LoadFonts(pg, map);
-			LoadXObjects(pg, map);
+			LoadFonts(pageTreeNode, map);
+			LoadXObjects(pageTreeNode, map);
 		}
 
 		private RegionPlacement CreatePlacement(PDFObj pageTreeNode, int pageNum, PDFObjRef pageTreeNodeId)
@@ -1142,29 +1142,29 @@ namespace com.fenbebex.pdf
 			return new RegionPlacement(mediaBox, pageNum, cropBox, rotator, pageTreeNode);
 		}
 
-		private void LoadContentStreams(List constArrList, PDFObj pdfobj)
+		private void LoadContentStreams(List contents, PDFObj pdfobj)
 		{
 			if (debugEnabled)
 			{
-				log.debug("Concatenating streams from " + constArrList + " rooted at " + pdfobj.getKeyedString() + " (" + name + ')');
+				log.debug("Concatenating streams from " + contents + " rooted at " + pdfobj.getKeyedString() + " (" + name + ')');
 			}
-			if (constArrList.size() == 1)
+			if (contents.size() == 1)
 			{
-				if (constArrList.get(0) is PDFObjRef)
+				if (contents.get(0) is PDFObjRef)
 				{
-					if (LoadObject((PDFObjRef)constArrList.get(0), true) == null)
+					if (LoadObject((PDFObjRef)contents.get(0), true) == null)
 					{
-						log.warn("Could not load content of object [" + constArrList.get(0) + "] (" + name + ')');
+						log.warn("Could not load content of object [" + contents.get(0) + "] (" + name + ')');
 					}
 				}
 				else
 				{
-					log.warn("Invalid content type [" + constArrList.get(0).getClass() + "] found as child of [" + pdfobj.getKeyedString() + "], value [" + constArrList.get(0) + "] (" + name + ')');
+					log.warn("Invalid content type [" + contents.get(0).getClass() + "] found as child of [" + pdfobj.getKeyedString() + "], value [" + contents.get(0) + "] (" + name + ')');
 				}
 			}
-			else if (constArrList.size() > 0)
+			else if (contents.size() > 0)
 			{
-				pendingContents = new ArrayList(constArrList);
+				pendingContents = new ArrayList(contents);
 				while (pendingContents.size() > 0)
 				{
 					object obj = pendingContents.remove(0);
@@ -1720,11 +1720,11 @@ namespace com.fenbebex.pdf
 			object[] array;
 			if (IsObjectAt(xrefOffset))
 			{
-				array = LoadXrefStream(xrefOffset, pageRefs);
+				array = LoadXrefStream(xrefOffset, infoRefs);
 			}
 			else if (IsXrefTableAt(xrefOffset))
 			{
-				array = LoadXrefTable(xrefOffset, pageRefs, true);
+				array = LoadXrefTable(xrefOffset, infoRefs, true);
 			}
 			else
 			{
@@ -1732,11 +1732,11 @@ namespace com.fenbebex.pdf
 				xrefOffset = found;
 				if (found != -1L)
 				{
-					array = LoadXrefTable(xrefOffset, pageRefs, true);
+					array = LoadXrefTable(xrefOffset, infoRefs, true);
 				}
 				else
 				{
-					array = LoadXrefTable(FindStartXref(), pageRefs, true);
+					array = LoadXrefTable(FindStartXref(), infoRefs, true);
 				}
 			}
 			parser.SetBypassEncoding(false);
@@ -1831,7 +1831,7 @@ namespace com.fenbebex.pdf
 				throw new FaultyPDFException("Could not build page tree; set log level to DEBUG for details (" + name + ')');
 			}
 			pageTreeRoot = pageRoot;
-			pageIterator = new PageIterator(this, pages2);
+			pageIterator = new PageIterator(this, pagePlacements);
 			Iterator entries = objectLocators.entrySet().iterator();
 			while (entries.hasNext())
 			{
@@ -1967,7 +1967,7 @@ namespace com.fenbebex.pdf
 			}
 			if (attributes == null)
 			{
-				LoadAttributes(pageRefs);
+				LoadAttributes(infoRefs);
 			}
 			attributes.put(ATTR_USES_GRAPH_FONTS, Boolean.TRUE);
 			return FontMapping.GRAPH_FONT;
@@ -2530,7 +2530,7 @@ namespace com.fenbebex.pdf
 
 		public virtual int getPageCnt()
 		{
-			return pages2.size();
+			return pagePlacements.size();
 		}
 
 		private void ResetStreamData()
@@ -2674,15 +2674,15 @@ namespace com.fenbebex.pdf
 		public virtual void pipe(OutputHandler oh)
 		{
 			oh.startPDF(name, pdfFile);
-			PageIterator pages = new PageIterator(this, pages2);
+			PageIterator pages = new PageIterator(this, pagePlacements);
 			while (pages.HasNext())
 			{
-				AbstractPage ap = pages.NextPage();
+				AbstractPage page = pages.NextPage();
 				if (debugEnabled)
 				{
-					log.debug("Piping page " + ap.getPageNumber() + " to OutputHandler [" + getName() + ']');
+					log.debug("Piping page " + page.getPageNumber() + " to OutputHandler [" + getName() + ']');
 				}
-				PipePage(ap, oh);
+				PipePage(page, oh);
 			}
 			oh.endPDF(name, pdfFile);
 		}
@@ -2743,9 +2743,9 @@ namespace com.fenbebex.pdf
 
 		public virtual Page getPage(int i)
 		{
-			AbstractPage ap = CreatePage((RegionPlacement)pages2.get(i));
-			ReadPage(ap);
-			return ap;
+			AbstractPage page = CreatePage((RegionPlacement)pagePlacements.get(i));
+			ReadPage(page);
+			return page;
 		}
 
 		public virtual java.io.File getPDFFile()
@@ -2959,7 +2959,7 @@ namespace com.fenbebex.pdf
 		{
 			if (attributes == null)
 			{
-				LoadAttributes(pageRefs);
+				LoadAttributes(infoRefs);
 			}
 			return attributes.get(attName);
 		}
@@ -2968,7 +2968,7 @@ namespace com.fenbebex.pdf
 		{
 			if (attributes == null)
 			{
-				LoadAttributes(pageRefs);
+				LoadAttributes(infoRefs);
 			}
 			return attributes.keySet();
 		}
@@ -2977,7 +2977,7 @@ namespace com.fenbebex.pdf
 		{
 			if (attributes == null)
 			{
-				LoadAttributes(pageRefs);
+				LoadAttributes(infoRefs);
 			}
 			return new HashMap(attributes);
 		}
@@ -2987,9 +2987,9 @@ namespace com.fenbebex.pdf
 			return fileIds;
 		}
 
-		internal virtual int GetPageIndex(PDFObjRef ap)
+		internal virtual int GetPageIndex(PDFObjRef pageRef)
 		{
-			Integer integer = (Integer)pageNumbers.get(ap);
+			Integer integer = (Integer)pageNumbers.get(pageRef);
 			return (integer != null) ? integer.intValue() : (-1);
 		}
 

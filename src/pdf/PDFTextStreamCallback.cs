@@ -35,9 +35,9 @@ namespace com.fenbebex.pdf
     [MethodImpl(MethodImplOptions.NoInlining)]
     [global::IKVM.Attributes.LineNumberTable((ushort) 29)]
     [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.io.IOException"})]
-    public virtual PDFObj getObj(PDFObjRef pdfor, bool b)
+    public virtual PDFObj getObj(PDFObjRef pdfor, bool withContent)
     {
-      return this.stream.LoadObject(pdfor, b);
+      return this.stream.LoadObject(pdfor, withContent);
     }
 
     /// <summary>
@@ -124,9 +124,9 @@ namespace com.fenbebex.pdf
     [MethodImpl(MethodImplOptions.NoInlining)]
     [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.io.IOException"})]
     [global::IKVM.Attributes.LineNumberTable((ushort) 37)]
-    public virtual PDFObj getObjStream(PDFObjRef pdfor, bool b)
+    public virtual PDFObj getObjStream(PDFObjRef pdfor, bool keepEncoded)
     {
-      return this.stream.ReadObjectContent(pdfor, b);
+      return this.stream.ReadObjectContent(pdfor, keepEncoded);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

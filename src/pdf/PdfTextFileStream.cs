@@ -20,10 +20,10 @@ namespace com.fenbebex.pdf
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 173, 213, 103, 103 })]
 		[global::IKVM.Attributes.Throws(new string[] { "java.io.IOException" })]
-		public PdfTextFileStream(global::com.fenbebex.pdf.PDFTextStream ap, global::java.io.RandomAccessFile @as)
-			 : base(@as)
+		public PdfTextFileStream(global::com.fenbebex.pdf.PDFTextStream textStream, global::java.io.RandomAccessFile file)
+			 : base(file)
 		{
-			this.textStream = ap;
+			this.textStream = textStream;
 			global::System.GC.KeepAlive(this);
 		}
 

@@ -32,9 +32,9 @@ namespace com.fenbebex.pdf
 		public abstract int getTheta();
 
 		/// <summary>
-		/// Turns the point in place. i1 and i2 are the unrotated page width and height.
+		/// Turns the point in place. pageWidth and pageHeight are the unrotated page's.
 		/// </summary>
-		public abstract void rotate(Point p, int i1, int i2);
+		public abstract void rotate(Point p, int pageWidth, int pageHeight);
 
 		public abstract Integer[] getDeRotationMatrix();
 

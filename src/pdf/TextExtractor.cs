@@ -87,12 +87,12 @@ namespace com.fenbebex.pdf
 			105,
 			105
 		})]
-		public SelectionOutputTarget(StringBuffer sb, float f1, float f2, float f3, float f4) : base(sb)
+		public SelectionOutputTarget(StringBuffer sb, float startX, float startY, float endX, float endY) : base(sb)
 		{
-			startX = f1;
-			startY = f2;
-			endX = f3;
-			endY = f4;
+			this.startX = startX;
+			this.startY = startY;
+			this.endX = endX;
+			this.endY = endY;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -5,40 +5,42 @@ using IKVM.Runtime;
 
 namespace com.fenbebex.pdf
 {
-    /// <summary>Holds index state belonging to a PDFTextStream.</summary>
-    /// <remarks>Holds index state belonging to a PDFTextStream.</remarks>
+    /// <summary>
+    /// One entry of a PDFTextStream's xref stream: the byte widths of its three fields (/W) and
+    /// the fields of the entry last read.
+    /// </summary>
     [Modifiers(Modifiers.Super)]
     [InnerClass(null, Modifiers.Private)]
     [SourceFile("SourceFile")]
     internal sealed class TextStreamState : java.lang.Object
     {
         [Modifiers(Modifiers.Public | Modifiers.Final)]
-        public int startIndex;
+        public int typeWidth;
 
         [Modifiers(Modifiers.Public | Modifiers.Final)]
-        public int endIndex;
+        public int field2Width;
 
         [Modifiers(Modifiers.Public | Modifiers.Final)]
-        public int depth;
+        public int field3Width;
 
-        public int lineIndex;
+        public int type;
 
-        public int charIndex;
+        public int field2;
 
-        public int pageIndex;
+        public int field3;
 
         /// <summary>
-        /// startIndex, endIndex and depth are fixed here. lineIndex, charIndex and pageIndex start
-        /// at 0 and are left to the caller to advance.
+        /// The field widths are fixed here. type, field2 and field3 start at 0 and are left to the
+        /// caller to read.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] { 173, 238, 111, 103, 103, 104 })]
-        public TextStreamState(PDFTextStream textStream, int startIndex, int endIndex, int depth)
+        public TextStreamState(PDFTextStream textStream, int typeWidth, int field2Width, int field3Width)
         {
             this.textStream = textStream;
-            this.startIndex = startIndex;
-            this.endIndex = endIndex;
-            this.depth = depth;
+            this.typeWidth = typeWidth;
+            this.field2Width = field2Width;
+            this.field3Width = field3Width;
         }
 
         /// <summary>

@@ -79,9 +79,9 @@ namespace com.fenbebex.pdf
 			this.words.add(w);
 		}
 
-		public void SetLineNumber(int l)
+		public void SetLineNumber(int lineNumber)
 		{
-			this.lineNumber = l;
+			this.lineNumber = lineNumber;
 		}
 
 		public int GetLineNumber()

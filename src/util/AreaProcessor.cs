@@ -75,12 +75,12 @@ namespace com.fenbebex.util
 			103,
 			103
 		})]
-		public ResettableIterator(object[] objarr, int i1, int i2)
+		public ResettableIterator(object[] items, int start, int end)
 		{
-			items = objarr;
-			end = i2;
-			start = i1;
-			cursor = i1;
+			this.items = items;
+			this.end = end;
+			this.start = start;
+			cursor = start;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -96,8 +96,9 @@ namespace com.fenbebex.util
 namespace com.fenbebex.pdf
 {
 	/// <summary>
-	/// Turns points by any angle. Whole multiples of 90 go to a fixed rotator that adds the i1/i2
-	/// offsets. Other angles use a cached sine and cosine and ignore the offsets.
+	/// Turns points by any angle. Whole multiples of 90 go to a fixed rotator that adds the
+	/// pageWidth/pageHeight offsets. Other angles use a cached sine and cosine and ignore the
+	/// offsets.
 	/// </summary>
 	[SourceFile("SourceFile")]
 	public class VariableRotator : Rotator
@@ -203,7 +204,7 @@ namespace com.fenbebex.pdf
 			137,
 			142
 		})]
-		public override void rotate(Point Point, int i1, int i2)
+		public override void rotate(Point Point, int pageWidth, int pageHeight)
 		{
 			// A null fixedRotator means the last applied angle was not a whole multiple of 90.
 			if (fixedRotator == null)
@@ -211,7 +212,7 @@ namespace com.fenbebex.pdf
 				RotateFree(Point);
 				return;
 			}
-			fixedRotator.rotate(Point, i1, i2);
+			fixedRotator.rotate(Point, pageWidth, pageHeight);
 		}
 
 		/// <summary>
@@ -259,8 +260,8 @@ namespace com.fenbebex.pdf
 	}
 
 	/// <summary>
-	/// rotate maps (x, y) to (i1 - x, i2 - y). With i1 800 and i2 600, (100, 50) becomes (700,
-	/// 550).
+	/// rotate maps (x, y) to (pageWidth - x, pageHeight - y). With pageWidth 800 and pageHeight
+	/// 600, (100, 50) becomes (700, 550).
 	/// </summary>
 	[Modifiers(Modifiers.Super)]
 	[SourceFile("SourceFile")]
@@ -296,9 +297,9 @@ namespace com.fenbebex.pdf
 			73,
 			122
 		})]
-		public override void rotate(Point Point, int i1, int i2)
+		public override void rotate(Point Point, int pageWidth, int pageHeight)
 		{
-			Point.@set((float)(i1 - Point.xpos()), (float)(i2 - Point.ypos()));
+			Point.@set((float)(pageWidth - Point.xpos()), (float)(pageHeight - Point.ypos()));
 		}
 
 		/// <summary>
@@ -325,8 +326,8 @@ namespace com.fenbebex.pdf
 	}
 
 	/// <summary>
-	/// getTheta reports -90, not 270. rotate maps (x, y) to (i2 - y, x), so with i2 600, (100, 50)
-	/// becomes (550, 100).
+	/// getTheta reports -90, not 270. rotate maps (x, y) to (pageHeight - y, x), so with
+	/// pageHeight 600, (100, 50) becomes (550, 100).
 	/// </summary>
 	[Modifiers(Modifiers.Super)]
 	[SourceFile("SourceFile")]
@@ -365,9 +366,9 @@ namespace com.fenbebex.pdf
 			76,
 			118
 		})]
-		public override void rotate(Point Point, int i1, int i2)
+		public override void rotate(Point Point, int pageWidth, int pageHeight)
 		{
-			Point.@set((float)(i2 - Point.ypos()), Point.xpos());
+			Point.@set((float)(pageHeight - Point.ypos()), Point.xpos());
 		}
 
 		public override Integer[] getDeRotationMatrix()
@@ -391,8 +392,8 @@ namespace com.fenbebex.pdf
 	}
 
 	/// <summary>
-	/// rotate maps (x, y) to (y, i1 - x), so with i1 800, (100, 50) becomes (50, 700). This matches
-	/// VariableRotator's free turn at 90 plus the i1 offset.
+	/// rotate maps (x, y) to (y, pageWidth - x), so with pageWidth 800, (100, 50) becomes (50,
+	/// 700). This matches VariableRotator's free turn at 90 plus the pageWidth offset.
 	/// </summary>
 	[Modifiers(Modifiers.Super)]
 	[SourceFile("SourceFile")]
@@ -429,9 +430,9 @@ namespace com.fenbebex.pdf
 			117,
 			118
 		})]
-		public override void rotate(Point Point, int i1, int i2)
+		public override void rotate(Point Point, int pageWidth, int pageHeight)
 		{
-			Point.@set(Point.ypos(), (float)(i1 - Point.xpos()));
+			Point.@set(Point.ypos(), (float)(pageWidth - Point.xpos()));
 		}
 
 		public override Integer[] getDeRotationMatrix()
@@ -486,7 +487,7 @@ namespace com.fenbebex.pdf
 			return 0;
 		}
 
-		public override void rotate(Point Point, int i1, int i2)
+		public override void rotate(Point Point, int pageWidth, int pageHeight)
 		{
 		}
 

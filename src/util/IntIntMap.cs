@@ -73,9 +73,9 @@ namespace com.fenbebex.util
 		{
 			159, 158, 105, 103
 		})]
-		public IntIntMap(int i1, int i2) : base(i1)
+		public IntIntMap(int capacity, int defaultValue) : base(capacity)
 		{
-			this.defaultValue = i2;
+			this.defaultValue = defaultValue;
 		}
 
 		/// <summary>

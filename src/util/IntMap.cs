@@ -28,7 +28,7 @@ namespace com.fenbebex.util
 		/// at a load factor of 1.
 		/// </summary>
 		private int maxUsed;
-		private IntMap.Entry[] el;
+		private IntMap.Entry[] buckets;
 		[Modifiers(Modifiers.Private | Modifiers.Final | Modifiers.Static)]
 		private static int[] PRIMES;
 
@@ -46,7 +46,7 @@ namespace com.fenbebex.util
 			{
 				capacity = DEFAULT_INIT_SIZE;
 			}
-			el = new IntMap.Entry[capacity];
+			buckets = new IntMap.Entry[capacity];
 			maxUsed = capacity;
 		}
 
@@ -84,7 +84,7 @@ namespace com.fenbebex.util
 			{
 				numUsed = 0;
 				// Empties the buckets but keeps the current capacity.
-				global::java.util.Arrays.fill(el, null);
+				global::java.util.Arrays.fill(buckets, null);
 			}
 		}
 
@@ -131,7 +131,7 @@ namespace com.fenbebex.util
 				intMap.putEntry(entry);
 			}
 			capacity = intMap.capacity;
-			el = intMap.el;
+			buckets = intMap.buckets;
 			maxUsed = intMap.maxUsed;
 		}
 
@@ -142,7 +142,7 @@ namespace com.fenbebex.util
 		protected internal IntMap.Entry getEntry(int key)
 		{
 			int num = hash(key);
-			IntMap.Entry entry = el[num];
+			IntMap.Entry entry = buckets[num];
 			while (entry != null)
 			{
 				if (entry.key == key)
@@ -183,8 +183,8 @@ namespace com.fenbebex.util
 			}
 			int num = hash(ime.key);
 			// The new entry becomes the head of its bucket's chain.
-			ime.next = el[num];
-			el[num] = ime;
+			ime.next = buckets[num];
+			buckets[num] = ime;
 			numUsed++;
 		}
 
@@ -208,18 +208,18 @@ namespace com.fenbebex.util
 			numUsed = im.numUsed;
 			// Copies every chain entry by entry. Values are shared between the two maps, not
 			// copied.
-			el = new IntMap.Entry[im.el.Length];
+			buckets = new IntMap.Entry[im.buckets.Length];
 			maxUsed = im.maxUsed;
 			if (numUsed == 0)
 			{
 				return;
 			}
-			for (int i = 0; i < el.Length; i++)
+			for (int i = 0; i < buckets.Length; i++)
 			{
-				IntMap.Entry entry = im.el[i];
+				IntMap.Entry entry = im.buckets[i];
 				if (entry != null)
 				{
-					el[i] = new IntMap.Entry(entry);
+					buckets[i] = new IntMap.Entry(entry);
 				}
 			}
 		}
@@ -241,7 +241,7 @@ namespace com.fenbebex.util
 		[LineNumberTable(7)]
 		internal static IntMap.Entry[] GetBuckets(IntMap map)
 		{
-			return map.el;
+			return map.buckets;
 		}
 
 		public static void InitStatics()

@@ -77,9 +77,9 @@ namespace com.fenbebex.util
             }
         }
 
-        public virtual void Add(float f1, float f2, object obj)
+        public virtual void Add(float start, float end, object value)
         {
-            this.RebalanceAfterInsert(new IntervalTree.Node(f1, f2, obj));
+            this.RebalanceAfterInsert(new IntervalTree.Node(start, end, value));
             this.NoteAdded();
         }
 
@@ -138,9 +138,9 @@ namespace com.fenbebex.util
             return new IntervalTree.LazySearchIterator(this, true);
         }
 
-        public virtual IntervalTree.LazySearchIterator lazy_search(bool b)
+        public virtual IntervalTree.LazySearchIterator lazy_search(bool ascending)
         {
-            int num = b ? 1 : 0;
+            int num = ascending ? 1 : 0;
             return new IntervalTree.LazySearchIterator(this, num != 0);
         }
 

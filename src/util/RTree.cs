@@ -53,32 +53,32 @@ namespace com.fenbebex.util
 			return true;
 		}
 		
-		public RTree(int i1, int i2, bool b)
+		public RTree(int minEntries, int maxEntries, bool usePerimeterSplit)
 		{
 			this.count = 0;
 			this.splitBuffer = new global::com.fenbebex.util.RegionList();
 			// MinEntries is at least 2, and MaxEntries at least twice MinEntries; arguments (3, 4)
 			// give 3 and 6.
-			if (i1 < 2)
+			if (minEntries < 2)
 			{
-				log.warn(new global::java.lang.StringBuilder().append("Invalid m value provided to RTree constructor [").append(i1).append("], defaulting to 2").toString());
+				log.warn(new global::java.lang.StringBuilder().append("Invalid m value provided to RTree constructor [").append(minEntries).append("], defaulting to 2").toString());
 				this.MinEntries = 2;
 			}
 			else
 			{
-				this.MinEntries = i1;
+				this.MinEntries = minEntries;
 			}
-			if (i2 < 2 * this.MinEntries)
+			if (maxEntries < 2 * this.MinEntries)
 			{
 				this.MaxEntries = 2 * this.MinEntries;
-				log.warn(new global::java.lang.StringBuilder().append("Invalid M value provided to RTree constructor [").append(i2).append("], defaulting to ").append(this.MaxEntries).toString());
+				log.warn(new global::java.lang.StringBuilder().append("Invalid M value provided to RTree constructor [").append(maxEntries).append("], defaulting to ").append(this.MaxEntries).toString());
 			}
 			else
 			{
-				this.MaxEntries = i2;
+				this.MaxEntries = maxEntries;
 			}
 			// The two strategies are static and shared by every tree.
-			this.splitStrategy = b ? perimeterSplit : linearSplit;
+			this.splitStrategy = usePerimeterSplit ? perimeterSplit : linearSplit;
 		}
 		
 		public RTree() : this(2, 8, false)

@@ -199,30 +199,30 @@ namespace com.fenbebex.pdf.afm
             227, 74, 127, 23,
             175, 174, 169, 110
         })]
-        public virtual void setCharInfo(int i1, int i2, string str)
+        public virtual void setCharInfo(int code, int width, string str)
         {
 
-            // Both arrays grow to i1 + 1 slots, so code 300 gives 301. Old entries are copied
+            // Both arrays grow to code + 1 slots, so code 300 gives 301. Old entries are copied
             // over. New width slots get 550 and new map slots stay null. Negative codes never
             // trigger growth.
-            if (i1 >= characterMap.Length)
+            if (code >= characterMap.Length)
             {
-                global::com.fenbebex.pdf.CharacterSeq[] csarr = new global::com.fenbebex.pdf.CharacterSeq[i1 + 1];
+                global::com.fenbebex.pdf.CharacterSeq[] csarr = new global::com.fenbebex.pdf.CharacterSeq[code + 1];
 
                 IKVM.Runtime.ByteCodeHelper.arraycopy((object)characterMap, 0, (object)csarr, 0, characterMap.Length);
                 characterMap = csarr;
 
-                global::java.lang.Integer[] intg = new global::java.lang.Integer[i1 + 1];
+                global::java.lang.Integer[] intg = new global::java.lang.Integer[code + 1];
                 global::java.util.Arrays.fill((object[])intg, (object)new global::java.lang.Integer(550));
 
                 IKVM.Runtime.ByteCodeHelper.arraycopy_fast((System.Array)charWidths, 0, (System.Array)intg, 0, charWidths.Length);
                 charWidths = intg;
             }
 
-            global::java.lang.Integer integer = new global::java.lang.Integer(i2);
+            global::java.lang.Integer integer = new global::java.lang.Integer(width);
             // A negative code skips both per-code arrays. Its width is still recorded by name
             // below.
-            if (i1 > -1)
+            if (code > -1)
             {
                 char[] charr = global::com.fenbebex.pdf.FontMapping.getDefaultCharactersForName(str);
                 if (charr == null)
@@ -232,15 +232,15 @@ namespace com.fenbebex.pdf.afm
                     // slot keeps whatever it held before.
                     if (global::java.lang.String.instancehelper_startsWith(lowerFilename, "sy") || global::java.lang.String.instancehelper_startsWith(lowerFilename, "wing") || global::java.lang.String.instancehelper_startsWith(lowerFilename, "zd"))
                     {
-                        characterMap[i1] = global::com.fenbebex.pdf.FontMapping.EMPTY_CHAR_SEQ;
+                        characterMap[code] = global::com.fenbebex.pdf.FontMapping.EMPTY_CHAR_SEQ;
                     }
                 }
                 else
                 {
-                    characterMap[i1] = new global::com.fenbebex.pdf.CharacterSeq(charr);
+                    characterMap[code] = new global::com.fenbebex.pdf.CharacterSeq(charr);
                 }
 
-                charWidths[i1] = integer;
+                charWidths[code] = integer;
             }
 
             // A later call with the same name overwrites the earlier width.

@@ -33,7 +33,7 @@ namespace com.fenbebex.pdf.annot
             59, 69
         })]
         [Throws(new string[] { "java.io.IOException" })]
-        private string setAction(object actionData, PDFObj source, PDFTextStreamCallback cb)
+        private string ReadAction(object actionData, PDFObj source, PDFTextStreamCallback cb)
         {
             // Reads an action dictionary given inline or by reference. It returns a URI string
             // only for a /URI action whose /URI value is a string, and null in every other case.
@@ -166,7 +166,7 @@ namespace com.fenbebex.pdf.annot
         /// </summary>
         public virtual string getPreviousURI()
         {
-            return this.action2;
+            return this.previousUri;
         }
 
         public virtual string getURI()
@@ -235,12 +235,12 @@ namespace com.fenbebex.pdf.annot
             object actionData = props.get("/PA");
             if (actionData != null)
             {
-                this.action2 = this.setAction(actionData, source, cb);
+                this.previousUri = this.ReadAction(actionData, source, cb);
             }
             object actionData2 = props.get("/A");
             if (actionData2 != null)
             {
-                this.uri = this.setAction(actionData2, source, cb);
+                this.uri = this.ReadAction(actionData2, source, cb);
             }
             // Same munging rule as for free text: about half the time uri, possibly null, goes
             // through mungeString.
@@ -273,7 +273,7 @@ namespace com.fenbebex.pdf.annot
 
         private string uri;
 
-        private string action2;
+        private string previousUri;
 
         private string linkActionName;
 

@@ -54,24 +54,24 @@ namespace com.fenbebex.pdf.fonts
 			143, 142, 105, 108,
 			142, 117, 149
 		})]
-		public Codespace(string str1, string str2)
+		public Codespace(string startHex, string endHex)
 		{
 			// Start and end must have the same digit count, so "00" and "FFFF" are rejected with
 			// IllegalStateException.
-			bool flag = java.lang.String.instancehelper_length(str1) != java.lang.String.instancehelper_length(str2);
+			bool flag = java.lang.String.instancehelper_length(startHex) != java.lang.String.instancehelper_length(endHex);
 			if (flag)
 			{
-				string text = new StringBuilder().append("Code length mismatch: [").append(str1).append(", ").append(str2)
+				string text = new StringBuilder().append("Code length mismatch: [").append(startHex).append(", ").append(endHex)
 					.append("]")
 					.toString();
 				throw new IllegalStateException(text);
 			}
-			this.startHex = str1;
-			this.endHex = str2;
-			this.startCd = (int)Long.parseLong(str1, 16);
-			this.endCd = (int)Long.parseLong(str2, 16);
+			this.startHex = startHex;
+			this.endHex = endHex;
+			this.startCd = (int)Long.parseLong(startHex, 16);
+			this.endCd = (int)Long.parseLong(endHex, 16);
 			// Odd digit counts round down, so "0000" to "FFFF" gives 2 and "123" would give 1.
-			this.codelength = java.lang.String.instancehelper_length(str1) / 2;
+			this.codelength = java.lang.String.instancehelper_length(startHex) / 2;
 			bool flag2 = this.codelength == 1;
 			// A one-byte range has no separate high byte, so the whole code serves as the high
 			// byte.
@@ -82,8 +82,8 @@ namespace com.fenbebex.pdf.fonts
 				return;
 			}
 			// The high byte is the first two hex digits, so "8140" gives 0x81, which is 129.
-			this.startHiByte = Integer.parseInt(java.lang.String.instancehelper_substring(str1, 0, 2), 16);
-			this.endHiByte = Integer.parseInt(java.lang.String.instancehelper_substring(str2, 0, 2), 16);
+			this.startHiByte = Integer.parseInt(java.lang.String.instancehelper_substring(startHex, 0, 2), 16);
+			this.endHiByte = Integer.parseInt(java.lang.String.instancehelper_substring(endHex, 0, 2), 16);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]

@@ -68,15 +68,15 @@ namespace com.fenbebex.pdf.fonts
 		}
 
 		/// <summary>
-		/// i1 is the character code and i2 the CID, and both directions are recorded. The
+		/// Maps the character code to the CID, and both directions are recorded. The
 		/// characters come from the collection current at call time, so set the collection first;
 		/// otherwise codes get the DUMMY collection's sequences.
 		/// </summary>
-		public virtual void setCIDForCode(int i1, int i2)
+		public virtual void setCIDForCode(int code, int cid)
 		{
-			this.cidToCode.put(i2, i1);
-			this.codeToCid.put(i1, i2);
-			this.setCharsForCode(i1, this.charCollection.GetCharsForCID(i2));
+			this.cidToCode.put(cid, code);
+			this.codeToCid.put(code, cid);
+			this.setCharsForCode(code, this.charCollection.GetCharsForCID(cid));
 		}
 
 		public virtual void setCharsForCode(int i, CharacterSeq cs)

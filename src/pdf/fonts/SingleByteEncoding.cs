@@ -33,13 +33,13 @@ namespace com.fenbebex.pdf.fonts
 		{
 		}
 
-		public SingleByteEncoding(CharacterSeq[] csarr, string str1, string str2, string str3, string str4)
+		public SingleByteEncoding(CharacterSeq[] csarr, string name, string str2, string str3, string str4)
 		{
 			this.defaultCharWidth = 0.55f;
 			this.encodingCopied = false;
 			this.fontName = str3;
 			this.fontInfo = str4;
-			this.name = str1;
+			this.name = name;
 			this.localName = str2;
 			this.charSeqs = csarr;
 			// Width storage covers at least 256 codes so every byte value has a slot: 200

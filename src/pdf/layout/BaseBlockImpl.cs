@@ -44,18 +44,18 @@ namespace com.fenbebex.pdf.layout
 			109, 45, 
 			166
 		})]
-		internal virtual void AddLinesFrom(BaseBlockImpl aa)
+		internal virtual void AddLinesFrom(BaseBlockImpl other)
 		{
-			int ab = 0;
-			int ac = aa.getLineCnt();
+			int i = 0;
+			int count = other.getLineCnt();
 			while (true)
 			{
-				if (ab >= ac)
+				if (i >= count)
 				{
 					break;
 				}
-				this.add(aa.getLine(ab));
-				ab++;
+				this.add(other.getLine(i));
+				i++;
 			}
 		}
 
@@ -64,11 +64,11 @@ namespace com.fenbebex.pdf.layout
 			160, 123, 
 			103, 119
 		})]
-		internal virtual void SetChildBlocks(BlockList aa)
+		internal virtual void SetChildBlocks(BlockList children)
 		{
-			this.childBlocks = aa;
+			this.childBlocks = children;
 			// The parent bit is set only for a non-empty list and is not cleared here.
-			if (aa.size() > 0)
+			if (children.size() > 0)
 			{
 				this.type |= 2;
 			}
@@ -197,7 +197,7 @@ namespace com.fenbebex.pdf.layout
 			161, 45, 
 			117, 130
 		})]
-		internal virtual int canMerge()
+		internal virtual int GetMergeKind()
 		{
 			// Returns 1 when mergeable and 0 when not. Bounded blocks and table cells are never
 			// merged.
@@ -209,9 +209,9 @@ namespace com.fenbebex.pdf.layout
 		}
 
 		[LineNumberTable(423)]
-		internal virtual bool canMerge(BaseBlockImpl aa)
+		internal virtual bool canMerge(BaseBlockImpl other)
 		{
-			return 1 == aa.canMerge() && 1 == this.canMerge();
+			return 1 == other.GetMergeKind() && 1 == this.GetMergeKind();
 		}
 
 		[LineNumberTable(new byte[]
@@ -602,16 +602,16 @@ namespace com.fenbebex.pdf.layout
 			119, 119, 
 			159, 0
 		})]
-		internal virtual void ExpandBounds(Region aa)
+		internal virtual void ExpandBounds(Region region)
 		{
 			if (!this.isBounded())
 			{
-				this.startX = java.lang.Math.min(this.startX, aa.xpos());
-				this.endX = java.lang.Math.max(this.endX, aa.endxpos());
-				this.startY = java.lang.Math.min(this.startY, aa.ypos());
+				this.startX = java.lang.Math.min(this.startX, region.xpos());
+				this.endX = java.lang.Math.max(this.endX, region.endxpos());
+				this.startY = java.lang.Math.min(this.startY, region.ypos());
 				// The bottom edge is taken as ypos + height rather than endypos, e.g. y 10 and
 				// height 5 give 15.
-				this.endY = java.lang.Math.max(this.endY, (float)(aa.ypos() + aa.height()));
+				this.endY = java.lang.Math.max(this.endY, (float)(region.ypos() + region.height()));
 			}
 		}
 
@@ -627,7 +627,7 @@ namespace com.fenbebex.pdf.layout
 			233, 84, 
 			103
 		})]
-		private static int InsertLine(LineList aa, BaseLineImpl ab, Comparator ac)
+		private static int InsertLine(LineList lines, BaseLineImpl line, Comparator comparator)
 		{
 			// Keeps lines sorted by orderingSpec. The comparator must return exactly -1, 0 or 1,
 			// because only 0 and 1 are matched here. A line equal to the one at i goes straight
@@ -635,31 +635,31 @@ namespace com.fenbebex.pdf.layout
 			// takes its place. If no such line is found, it is appended. The returned index is the
 			// new line's position.
 			int i = 0;
-			int size = aa.size();
+			int size = lines.size();
 			while (true)
 			{
 				if (i >= size)
 				{
 					break;
 				}
-				switch (ac.compare(aa.get(i), ab))
+				switch (comparator.compare(lines.get(i), line))
 				{
 				case 0:
 					if (i + 1 < size)
 					{
-						aa.add(i + 1, ab);
+						lines.add(i + 1, line);
 						return i + 1;
 					}
-					aa.add(ab);
+					lines.add(line);
 					return size;
 				case 1:
-					aa.add(i, ab);
+					lines.add(i, line);
 					return i;
 				}
 				i++;
 			}
-			aa.add(ab);
-			return aa.size() - 1;
+			lines.add(line);
+			return lines.size() - 1;
 		}
 
 		[LineNumberTable(new byte[]
@@ -674,9 +674,9 @@ namespace com.fenbebex.pdf.layout
 			116, 62, 
 			166
 		})]
-		private string Describe(string aa)
+		private string Describe(string indent)
 		{
-			StringBuffer stringBuffer = new StringBuffer(aa);
+			StringBuffer stringBuffer = new StringBuffer(indent);
 			stringBuffer.append(new StringBuilder().append(this.getClass().getName()).append(" (bounded:").append(this.isBounded()).append(", t").append(this.type).append(", x").append(this.xpos()).append(", ex").append(this.endxpos()).append(", y").append(this.ypos()).append(", ey").append(this.endypos()).append(" ):\n").toString());
 			int i = 0;
 			int size = this.lines.size();
@@ -686,13 +686,13 @@ namespace com.fenbebex.pdf.layout
 				{
 					break;
 				}
-				stringBuffer.append(aa);
+				stringBuffer.append(indent);
 				stringBuffer.append(this.lines.get(i));
 				stringBuffer.append('\n');
 				i++;
 			}
 			// Each nesting level adds "    |" to the prefix.
-			string str = aa + "    |";
+			string str = indent + "    |";
 			size = 0;
 			int size2 = this.childBlocks.size();
 			while (true)

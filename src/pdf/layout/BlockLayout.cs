@@ -1656,11 +1656,11 @@ namespace com.fenbebex.pdf.layout
         {
             // A side is text when it has at least 4 rows and averages at least 10 units per row.
             // For example, 4 rows holding 36 units average 9 and fail.
-            if (stats.Z < 4)
+            if (stats.LineCount < 4)
             {
                 return false;
             }
-            if ((float)(stats.X / stats.Z) < 10)
+            if ((float)(stats.UnitCount / stats.LineCount) < 10)
             {
                 return false;
             }
@@ -2398,7 +2398,7 @@ namespace com.fenbebex.pdf.layout
             for (int i = 0; i < count; i++)
             {
                 BaseBlockImpl block = (BaseBlockImpl)bp.getChild(i);
-                if (block.canMerge() == 0)
+                if (block.GetMergeKind() == 0)
                 {
                     continue;
                 }
@@ -2464,32 +2464,32 @@ namespace com.fenbebex.pdf.layout
             return 1.75f;
         }
 
-        public virtual bool isColumnValid(BlockLayout.ColumnGapRect blcgr, BlockList bl1, BlockList bl2)
+        public virtual bool isColumnValid(BlockLayout.ColumnGapRect gap, BlockList leftBlocks, BlockList rightBlocks)
         {
             // Both sides need at least one line, and the gap must be at least a quarter of the
             // median line thickness. For example, a median of 12 requires a gap at least 3 wide.
-            if (CountLines(bl1) == 0 || CountLines(bl2) == 0)
+            if (CountLines(leftBlocks) == 0 || CountLines(rightBlocks) == 0)
             {
                 return false;
             }
-            if (blcgr.width() < (float)(MedianLineThickness(bl1, bl2) / 4f))
+            if (gap.width() < (float)(MedianLineThickness(leftBlocks, rightBlocks) / 4f))
             {
                 return false;
             }
             // A vertical rule inside the gap accepts it without checking the text on either side.
-            if (FindEdgeGap((Region)blcgr) != null)
+            if (FindEdgeGap((Region)gap) != null)
             {
                 return true;
             }
             java.util.ArrayList leftLines = new java.util.ArrayList(32);
             java.util.ArrayList rightLines = new java.util.ArrayList(32);
             java.util.ArrayList rowBuffer = new java.util.ArrayList(16);
-            bool leftHasTables = ContainsTableBlocks(bl1, leftLines);
+            bool leftHasTables = ContainsTableBlocks(leftBlocks, leftLines);
             FloatTriple stats;
             if (leftLines.size() > 0)
             {
                 java.util.Collections.sort(leftLines, tUnitVertComparator);
-                stats = MeasureLines(leftLines, rowBuffer, blcgr, true);
+                stats = MeasureLines(leftLines, rowBuffer, gap, true);
                 if (!IsTextColumn(stats))
                 {
                     return false;
@@ -2497,14 +2497,14 @@ namespace com.fenbebex.pdf.layout
             }
             // ContainsTableBlocks runs first so rightLines is filled even when the left side had
             // no tables. When both sides contain tables, the column is accepted.
-            if (ContainsTableBlocks(bl2, rightLines) && leftHasTables)
+            if (ContainsTableBlocks(rightBlocks, rightLines) && leftHasTables)
             {
                 return true;
             }
             if (rightLines.size() > 0)
             {
                 java.util.Collections.sort(rightLines, tUnitVertComparator);
-                stats = MeasureLines(rightLines, rowBuffer, blcgr, false);
+                stats = MeasureLines(rightLines, rowBuffer, gap, false);
                 if (!IsTextColumn(stats))
                 {
                     return false;
@@ -2944,33 +2944,33 @@ namespace com.fenbebex.pdf.layout
                 this.rightThickness = (float)(this.rightThickness + bbi2.getAvgLineThickness());
             }
 
-            public ColumnGapRect(BlockLayout bl, BlockLayout.ColumnGapRect blcgr) : base(blcgr.x, blcgr.y, blcgr.x2, blcgr.y2)
+            public ColumnGapRect(BlockLayout bl, BlockLayout.ColumnGapRect other) : base(other.x, other.y, other.x2, other.y2)
             {
                 layout = bl;
-                this.leftBlocks = new java.util.HashSet(blcgr.leftBlocks);
-                this.rightBlocks = new java.util.HashSet(blcgr.rightBlocks);
-                this.leftHeight = blcgr.leftHeight;
-                this.rightHeight = blcgr.rightHeight;
-                this.bottomPos = blcgr.bottomPos;
-                this.leftThickness = blcgr.leftThickness;
-                this.rightThickness = blcgr.rightThickness;
-                this.avgThickness = blcgr.avgThickness;
+                this.leftBlocks = new java.util.HashSet(other.leftBlocks);
+                this.rightBlocks = new java.util.HashSet(other.rightBlocks);
+                this.leftHeight = other.leftHeight;
+                this.rightHeight = other.rightHeight;
+                this.bottomPos = other.bottomPos;
+                this.leftThickness = other.leftThickness;
+                this.rightThickness = other.rightThickness;
+                this.avgThickness = other.avgThickness;
             }
 
-            public virtual bool extend(BlockLayout.ColumnGapRect blcgr)
+            public virtual bool extend(BlockLayout.ColumnGapRect other)
             {
-                if (!SetBounds(xpos(), ypos(), width(), height(), blcgr.x, blcgr.y, blcgr.width(), blcgr.height()))
+                if (!SetBounds(xpos(), ypos(), width(), height(), other.x, other.y, other.width(), other.height()))
                 {
                     return false;
                 }
-                this.leftBlocks.addAll(blcgr.leftBlocks);
-                this.rightBlocks.addAll(blcgr.rightBlocks);
-                this.leftHeight = (float)(this.leftHeight + blcgr.leftHeight);
-                this.rightHeight = (float)(this.rightHeight + blcgr.rightHeight);
-                this.bottomPos = Math.Min(this.bottomPos, blcgr.bottomPos);
+                this.leftBlocks.addAll(other.leftBlocks);
+                this.rightBlocks.addAll(other.rightBlocks);
+                this.leftHeight = (float)(this.leftHeight + other.leftHeight);
+                this.rightHeight = (float)(this.rightHeight + other.rightHeight);
+                this.bottomPos = Math.Min(this.bottomPos, other.bottomPos);
                 this.avgThickness = -1;
-                this.leftThickness = (float)(this.leftThickness + blcgr.leftThickness);
-                this.rightThickness = (float)(this.rightThickness + blcgr.rightThickness);
+                this.leftThickness = (float)(this.leftThickness + other.leftThickness);
+                this.rightThickness = (float)(this.rightThickness + other.rightThickness);
                 return true;
             }
 
@@ -3044,9 +3044,9 @@ namespace com.fenbebex.pdf.layout
                 return true;
             }
 
-            public virtual float getExtendedWidth(BlockLayout.ColumnGapRect blcgr)
+            public virtual float getExtendedWidth(BlockLayout.ColumnGapRect other)
             {
-                return this.getExtendedWidth(blcgr.xpos(), blcgr.width());
+                return this.getExtendedWidth(other.xpos(), other.width());
             }
 
             public virtual int getGapCnt()

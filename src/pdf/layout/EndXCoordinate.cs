@@ -17,7 +17,7 @@ namespace com.fenbebex.pdf.layout
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void InitializeStatics2()
+		public static void InitializeStatics()
 		{
 		}
 

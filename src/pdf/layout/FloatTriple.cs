@@ -4,8 +4,8 @@ using IKVM.Attributes;
 namespace com.fenbebex.pdf.layout
 {
     /// <summary>
-    /// Fixed coordinate triple. The fields are declared X, Z, Y, but the constructor takes x, y, z,
-    /// so pass values in that order.
+    /// What a run of lines measures: its text units, the spacing between its rows and its rows.
+    /// The constructor takes them in that order, which is not the order the fields are declared in.
     /// </summary>
     [Modifiers(Modifiers.Super)]
     [SourceFile("SourceFile")]
@@ -13,21 +13,21 @@ namespace com.fenbebex.pdf.layout
     internal sealed class FloatTriple : java.lang.Object
     {
         [Modifiers(Modifiers.Public | Modifiers.Final)]
-        public float X;
+        public float UnitCount;
 
         [Modifiers(Modifiers.Public | Modifiers.Final)]
-        public float Z;
+        public float LineCount;
 
         [Modifiers(Modifiers.Public | Modifiers.Final)]
-        public float Y;
+        public float SpacingTotal;
 
         [LineNumberTable(new byte[] { 171, 54, 104, 104, 104, 104 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public FloatTriple(float x, float y, float z)
+        public FloatTriple(float unitCount, float spacingTotal, float lineCount)
         {
-            X = x;
-            Y = y;
-            Z = z;
+            UnitCount = unitCount;
+            SpacingTotal = spacingTotal;
+            LineCount = lineCount;
         }
     }
 }

@@ -32,7 +32,7 @@ namespace com.fenbebex.pdf.layout
         /// A layout block reports no merge capability, so merging code has nothing to combine it
         /// with.
         /// </summary>
-        internal override int canMerge()
+        internal override int GetMergeKind()
         {
             return 0;
         }

@@ -16,7 +16,7 @@ namespace com.fenbebex.pdf.layout
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public static void InitializeStatics4()
+		public static void InitializeStatics()
 		{
 		}
 

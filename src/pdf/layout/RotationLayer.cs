@@ -76,15 +76,15 @@ namespace com.fenbebex.pdf.layout
 		{
 			return this.rotator;
 		}
-		internal override int canMerge()
+		internal override int GetMergeKind()
 		{
 			return 2;
 		}
 		[LineNumberTable(43)]
-		internal override bool canMerge(BaseBlockImpl aa)
+		internal override bool canMerge(BaseBlockImpl other)
 		{
 			// Merges only with layers whose theta matches exactly as floats.
-			return aa is RotationLayer && ((RotationLayer)aa).theta == this.theta;
+			return other is RotationLayer && ((RotationLayer)other).theta == this.theta;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[]

@@ -16,7 +16,7 @@ namespace com.fenbebex.pdf.layout
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void InitializeStatics3()
+		public static void InitializeStatics()
 		{
 		}
 

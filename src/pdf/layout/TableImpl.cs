@@ -36,10 +36,10 @@ namespace com.fenbebex.pdf.layout
 			103,
 			103
 		})]
-		public TableImpl(java.util.Comparator c1, java.util.Comparator c2, java.util.Comparator c3) : base(c1)
+		public TableImpl(java.util.Comparator orderingSpec, java.util.Comparator readingOrder, java.util.Comparator rowOrder) : base(orderingSpec)
 		{
-			this.readingOrder = c2;
-			this.rowOrder = c3;
+			this.readingOrder = readingOrder;
+			this.rowOrder = rowOrder;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[]
@@ -142,11 +142,11 @@ namespace com.fenbebex.pdf.layout
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(222)]
-		private static bool isInSameRow(Block aa, Block ab)
+		private static bool isInSameRow(Block first, Block second)
 		{
 			// Cells share a row when their bottoms match or their vertical spans overlap by at
 			// least 4.
-			return (double)aa.endypos() == (double)ab.endypos() || AbstractPage.calcOverlap(aa.ypos(), aa.endypos(), ab.ypos(), ab.endypos()) >= 4f;
+			return (double)first.endypos() == (double)second.endypos() || AbstractPage.calcOverlap(first.ypos(), first.endypos(), second.ypos(), second.endypos()) >= 4f;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[]
@@ -172,17 +172,17 @@ namespace com.fenbebex.pdf.layout
 			83,
 			147
 		})]
-		private int cleanAndSortRow(int aa, int ab)
+		private int cleanAndSortRow(int start, int end)
 		{
 			// Removes cells with no children and no lines that overlap a non-empty cell of the run
 			// by more than 10% of that cell's area. For example, a non-empty cell of area 200
 			// drops an empty one that overlaps it by more than 20. Returns the new end of the run.
-			for (int i = aa; i < ab; i++)
+			for (int i = start; i < end; i++)
 			{
 				Block child = this.childBlocks.getChild(i);
 				if (child.getChildCnt() == 0 && child.getLineCnt() == 0)
 				{
-					for (int j = aa; j < ab; j++)
+					for (int j = start; j < end; j++)
 					{
 						if (j != i)
 						{
@@ -192,10 +192,10 @@ namespace com.fenbebex.pdf.layout
 								if (RectImpl.calcOverlapArea(child, baseBlockImpl) > (float)(baseBlockImpl.getBoundingRectangle().area() * 0.1f))
 								{
 									this.childBlocks.removeChild(i);
-									// Stepping i and ab back keeps the loop on the cell that slid
+									// Stepping i and end back keeps the loop on the cell that slid
 									// into slot i.
 									i--;
-									ab--;
+									end--;
 									break;
 								}
 							}
@@ -203,8 +203,8 @@ namespace com.fenbebex.pdf.layout
 					}
 				}
 			}
-			this.childBlocks.sortChildren(aa, ab, this.rowOrder);
-			return ab;
+			this.childBlocks.sortChildren(start, end, this.rowOrder);
+			return end;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[]
@@ -361,7 +361,7 @@ namespace com.fenbebex.pdf.layout
 		{
 			return new TableImpl(this.orderingSpec, this.readingOrder, this.rowOrder);
 		}
-		internal override int canMerge()
+		internal override int GetMergeKind()
 		{
 			// Tables never merge with other blocks.
 			return 0;

@@ -28,7 +28,7 @@ namespace com.fenbebex.pdf.layout
 		/// <summary>
 		/// Reports 0 and refuses every merge below, so each instance stays a separate block.
 		/// </summary>
-		internal override int canMerge()
+		internal override int GetMergeKind()
 		{
 			return 0;
 		}

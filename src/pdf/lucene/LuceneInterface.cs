@@ -7,10 +7,10 @@ namespace com.fenbebex.pdf.lucene
 	/// </summary>
 	public interface LuceneInterface
 	{
-		void addField(object d, string str1, string str2, bool b1, bool b2, bool b3);
+		void addField(object d, string fieldName, string str2, bool b1, bool b2, bool b3);
 
 		/// <exception cref="org.apache.lucene.queryParser.ParseException"></exception>
-		object parseQuery(string str1, string str2);
+		object parseQuery(string query, string str2);
 
 		string dateToString(Date d);
 	}

@@ -32,7 +32,7 @@ namespace pdfts.examples
 		/// <summary>
 		/// Default only; startPage replaces it with each page's own line-break string.
 		/// </summary>
-		private string lbStr = PDFTextStreamConfig.getDefaultConfig().getLinebreakString();
+		private string linebreak = PDFTextStreamConfig.getDefaultConfig().getLinebreakString();
 
 		private bool bold;
 
@@ -282,7 +282,7 @@ namespace pdfts.examples
 
 		public override void linebreaks(int i)
 		{
-			GetTextNode().appendChild(doc.createTextNode(YieldString(lbStr, i)));
+			GetTextNode().appendChild(doc.createTextNode(YieldString(linebreak, i)));
 		}
 
 		public override void startBlock(Block b)
@@ -317,7 +317,7 @@ namespace pdfts.examples
 		public override void startPage(Page p)
 		{
 			// Read before any text on the page is written.
-			lbStr = p.getConfig().getLinebreakString();
+			linebreak = p.getConfig().getLinebreakString();
 			CloseTextElement();
 			OpenContext("page").setAttribute("number", Integer.toString(p.getPageNumber()));
 		}
