@@ -4,8 +4,8 @@ namespace com.fenbebex.pdf
 {
 	/// <summary>
 	/// A colour reduced to how much ink it puts down: 0 is white (paints nothing visible on a
-	/// white page) and 1 is full black. The device colours in G.cs compute this value from their
-	/// components.
+	/// white page) and 1 is full black. The device colours in GraphicsState.cs compute this value
+	/// from their components.
 	/// </summary>
 	[SourceFile("SourceFile")]
 	public class Color2 : Color
