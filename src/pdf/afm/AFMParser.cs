@@ -115,8 +115,8 @@ namespace com.fenbebex.pdf.afm
 		}
 
 		/// <summary>
-		/// Reads raw characters past the tokenizer, up to a line feed, carriage return or character
-		/// 59, and returns them trimmed. An empty value comes back as an empty string.
+		/// Reads raw characters past the tokenizer, up to a line feed, carriage return or semicolon,
+		/// and returns them trimmed. An empty value comes back as an empty string.
 		/// </summary>
 		internal virtual string ReadRestOfLine()
 		{
@@ -124,16 +124,14 @@ namespace com.fenbebex.pdf.afm
 			{
 				java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer();
 				char c;
-				int num;
 				while (true)
 				{
 					c = this.token_source.input_stream.readChar();
-					num = (int)c;
-					if (c == '\n' || num == 13 || num == 59)
+					if (c == '\n' || c == '\r' || c == ';')
 					{
 						break;
 					}
-					stringBuffer.append((char)num);
+					stringBuffer.append(c);
 				}
 				// Pushes the terminator back so the token manager still sees it as the next token,
 				// which the caller then consumes.
@@ -152,42 +150,42 @@ namespace com.fenbebex.pdf.afm
 		public object[] array()
 		{
 			java.util.LinkedList linkedList = new java.util.LinkedList();
-			this.Consume(32);
+			this.Consume(AFMParserConstants.ARRAY_START);
 			while (true)
 			{
 				switch ((this.nextKind == -1) ? this.PeekKind() : this.nextKind)
 				{
-				case 29:
-				case 30:
-				case 32:
-				case 36:
+				case AFMParserConstants.NUMBER:
+				case AFMParserConstants.NULL:
+				case AFMParserConstants.ARRAY_START:
+				case AFMParserConstants.STRING:
 					break;
 				default:
 					this.lastGenerations[12] = this.generation;
-					this.Consume(33);
+					this.Consume(AFMParserConstants.ARRAY_END);
 					return linkedList.toArray();
 				}
 				switch ((this.nextKind == -1) ? this.PeekKind() : this.nextKind)
 				{
-				case 30:
-					this.Consume(30);
+				case AFMParserConstants.NULL:
+					this.Consume(AFMParserConstants.NULL);
 					linkedList.add((object)null);
 					break;
-				case 36:
+				case AFMParserConstants.STRING:
 				{
-					Token token = this.Consume(36);
+					Token token = this.Consume(AFMParserConstants.STRING);
 					linkedList.add(token.image);
 					break;
 				}
-				case 29:
+				case AFMParserConstants.NUMBER:
 				{
-					Token token2 = this.Consume(29);
+					Token token2 = this.Consume(AFMParserConstants.NUMBER);
 					// A dot picks the type: "1.5" becomes a Float and "12" becomes an Integer.
 					// Integer.parseInt throws NumberFormatException outside the int range.
 					linkedList.add((java.lang.String.instancehelper_indexOf(token2.image, 46) > -1) ? (object)new java.lang.Float(token2.image) : new java.lang.Integer(java.lang.Integer.parseInt(token2.image, 10)));
 					break;
 				}
-				case 32:
+				case AFMParserConstants.ARRAY_START:
 					// Nested arrays recurse and come back as an object[] element.
 					linkedList.add(this.array());
 					break;
@@ -247,27 +245,27 @@ namespace com.fenbebex.pdf.afm
 		/// </summary>
 		public void charMetrics()
 		{
-			this.Consume(1);
+			this.Consume(AFMParserConstants.START_CHAR_METRICS);
 			while (true)
 			{
 				this.cmetric();
 				switch ((this.nextKind == -1) ? this.PeekKind() : this.nextKind)
 				{
-				case 10:
-				case 11:
-				case 12:
-				case 13:
-				case 14:
-				case 19:
-				case 20:
-				case 21:
-				case 22:
-				case 23:
-				case 24:
+				case AFMParserConstants.WIDTH_0_IND:
+				case AFMParserConstants.WIDTH_1_IND:
+				case AFMParserConstants.HEIGHT_IND:
+				case AFMParserConstants.HEIGHT_0_IND:
+				case AFMParserConstants.HEIGHT_1_IND:
+				case AFMParserConstants.BOUNDING_BOX:
+				case AFMParserConstants.LIGATURE:
+				case AFMParserConstants.CHAR_CODE_IND:
+				case AFMParserConstants.CHAR_CODE_HEX_IND:
+				case AFMParserConstants.WIDTH_IND:
+				case AFMParserConstants.CHAR_NAME:
 					continue;
 				}
 				this.lastGenerations[2] = this.generation;
-				this.Consume(26);
+				this.Consume(AFMParserConstants.C_EOL);
 				if (this.CharName == null)
 				{
 					if (AFMParser.debugEnabled)
@@ -291,23 +289,23 @@ namespace com.fenbebex.pdf.afm
 				this.CharName = null;
 				switch ((this.nextKind == -1) ? this.PeekKind() : this.nextKind)
 				{
-				case 10:
-				case 11:
-				case 12:
-				case 13:
-				case 14:
-				case 19:
-				case 20:
-				case 21:
-				case 22:
-				case 23:
-				case 24:
+				case AFMParserConstants.WIDTH_0_IND:
+				case AFMParserConstants.WIDTH_1_IND:
+				case AFMParserConstants.HEIGHT_IND:
+				case AFMParserConstants.HEIGHT_0_IND:
+				case AFMParserConstants.HEIGHT_1_IND:
+				case AFMParserConstants.BOUNDING_BOX:
+				case AFMParserConstants.LIGATURE:
+				case AFMParserConstants.CHAR_CODE_IND:
+				case AFMParserConstants.CHAR_CODE_HEX_IND:
+				case AFMParserConstants.WIDTH_IND:
+				case AFMParserConstants.CHAR_NAME:
 					continue;
 				}
 				break;
 			}
 			this.lastGenerations[3] = this.generation;
-			this.Consume(27);
+			this.Consume(AFMParserConstants.END_CHAR_METRICS);
 		}
 
 		/// <summary>
@@ -318,75 +316,75 @@ namespace com.fenbebex.pdf.afm
 		{
 			switch ((this.nextKind == -1) ? this.PeekKind() : this.nextKind)
 			{
-			case 21:
+			case AFMParserConstants.CHAR_CODE_IND:
 			{
-				this.Consume(21);
-				Token token = this.Consume(29);
+				this.Consume(AFMParserConstants.CHAR_CODE_IND);
+				Token token = this.Consume(AFMParserConstants.NUMBER);
 				this.CharCode = java.lang.Integer.parseInt(token.image, 10);
 				break;
 			}
-			case 10:
-			case 23:
+			case AFMParserConstants.WIDTH_0_IND:
+			case AFMParserConstants.WIDTH_IND:
 			{
 				switch ((this.nextKind == -1) ? this.PeekKind() : this.nextKind)
 				{
-				case 10:
-					this.Consume(10);
+				case AFMParserConstants.WIDTH_0_IND:
+					this.Consume(AFMParserConstants.WIDTH_0_IND);
 					break;
-				case 23:
-					this.Consume(23);
+				case AFMParserConstants.WIDTH_IND:
+					this.Consume(AFMParserConstants.WIDTH_IND);
 					break;
 				default:
 					this.lastGenerations[4] = this.generation;
 					this.Consume(-1);
 					throw new ParseException();
 				}
-				Token token2 = this.Consume(29);
+				Token token2 = this.Consume(AFMParserConstants.NUMBER);
 				this.CharWidth = java.lang.Integer.parseInt(token2.image, 10);
 				break;
 			}
-			case 24:
-				this.Consume(24);
+			case AFMParserConstants.CHAR_NAME:
+				this.Consume(AFMParserConstants.CHAR_NAME);
 				this.CharName = this.ReadRestOfLine();
 				break;
-			case 22:
-				this.Consume(22);
+			case AFMParserConstants.CHAR_CODE_HEX_IND:
+				this.Consume(AFMParserConstants.CHAR_CODE_HEX_IND);
 				this.ReadRestOfLine();
 				break;
-			case 11:
-				this.Consume(11);
-				this.Consume(29);
+			case AFMParserConstants.WIDTH_1_IND:
+				this.Consume(AFMParserConstants.WIDTH_1_IND);
+				this.Consume(AFMParserConstants.NUMBER);
 				break;
-			case 12:
-			case 13:
-			case 14:
+			case AFMParserConstants.HEIGHT_IND:
+			case AFMParserConstants.HEIGHT_0_IND:
+			case AFMParserConstants.HEIGHT_1_IND:
 				switch ((this.nextKind == -1) ? this.PeekKind() : this.nextKind)
 				{
-				case 12:
-					this.Consume(12);
+				case AFMParserConstants.HEIGHT_IND:
+					this.Consume(AFMParserConstants.HEIGHT_IND);
 					break;
-				case 13:
-					this.Consume(13);
+				case AFMParserConstants.HEIGHT_0_IND:
+					this.Consume(AFMParserConstants.HEIGHT_0_IND);
 					break;
-				case 14:
-					this.Consume(14);
+				case AFMParserConstants.HEIGHT_1_IND:
+					this.Consume(AFMParserConstants.HEIGHT_1_IND);
 					break;
 				default:
 					this.lastGenerations[5] = this.generation;
 					this.Consume(-1);
 					throw new ParseException();
 				}
-				this.Consume(29);
+				this.Consume(AFMParserConstants.NUMBER);
 				break;
-			case 19:
-				this.Consume(19);
-				this.Consume(29);
-				this.Consume(29);
-				this.Consume(29);
-				this.Consume(29);
+			case AFMParserConstants.BOUNDING_BOX:
+				this.Consume(AFMParserConstants.BOUNDING_BOX);
+				this.Consume(AFMParserConstants.NUMBER);
+				this.Consume(AFMParserConstants.NUMBER);
+				this.Consume(AFMParserConstants.NUMBER);
+				this.Consume(AFMParserConstants.NUMBER);
 				break;
-			case 20:
-				this.Consume(20);
+			case AFMParserConstants.LIGATURE:
+				this.Consume(AFMParserConstants.LIGATURE);
 				this.ReadRestOfLine();
 				break;
 			default:
@@ -394,7 +392,7 @@ namespace com.fenbebex.pdf.afm
 				this.Consume(-1);
 				throw new ParseException();
 			}
-			this.Consume(25);
+			this.Consume(AFMParserConstants.DATUM_END);
 		}
 
 		/// <summary>
@@ -403,8 +401,8 @@ namespace com.fenbebex.pdf.afm
 		/// </summary>
 		public void composites()
 		{
-			this.Consume(3);
-			this.Consume(7);
+			this.Consume(AFMParserConstants.START_COMPOSITES);
+			this.Consume(AFMParserConstants.END_COMPOSITES);
 		}
 
 		/// <summary>
@@ -486,28 +484,28 @@ namespace com.fenbebex.pdf.afm
 			{
 				// Each global is NAME value EOL. EOF straight after a name ends the section
 				// without storing anything.
-				Token token = this.Consume(4);
+				Token token = this.Consume(AFMParserConstants.NAME);
 				string image = token.image;
 				if (((this.nextKind == -1) ? this.PeekKind() : this.nextKind) == 0)
 				{
-					this.Consume(0);
+					this.Consume(AFMParserConstants.EOF);
 					return;
 				}
 				this.lastGenerations[7] = this.generation;
 				switch ((this.nextKind == -1) ? this.PeekKind() : this.nextKind)
 				{
-				case 32:
-				case 34:
-				case 36:
+				case AFMParserConstants.ARRAY_START:
+				case AFMParserConstants.WHITESPACE:
+				case AFMParserConstants.STRING:
 					switch ((this.nextKind == -1) ? this.PeekKind() : this.nextKind)
 					{
-					case 32:
+					case AFMParserConstants.ARRAY_START:
 						value = this.array();
 						break;
-					case 34:
+					case AFMParserConstants.WHITESPACE:
 						while (true)
 						{
-							this.Consume(34);
+							this.Consume(AFMParserConstants.WHITESPACE);
 							if (((this.nextKind == -1) ? this.PeekKind() : this.nextKind) != 34)
 							{
 								break;
@@ -515,9 +513,9 @@ namespace com.fenbebex.pdf.afm
 						}
 						this.lastGenerations[8] = this.generation;
 						break;
-					case 36:
+					case AFMParserConstants.STRING:
 					{
-						token = this.Consume(36);
+						token = this.Consume(AFMParserConstants.STRING);
 						// A value ending in a digit is tried as a Float. If that fails, e.g. "1
 						// 2", the untrimmed text is kept.
 						if (java.lang.Character.isDigit(java.lang.String.instancehelper_charAt(token.image, java.lang.String.instancehelper_length(token.image) - 1)))
@@ -547,7 +545,7 @@ namespace com.fenbebex.pdf.afm
 					this.lastGenerations[10] = this.generation;
 					break;
 				}
-				this.Consume(31);
+				this.Consume(AFMParserConstants.EOL);
 				// An empty or whitespace-only value stores nothing.
 				if (value != null)
 				{
@@ -564,8 +562,8 @@ namespace com.fenbebex.pdf.afm
 
 		public void kerning()
 		{
-			this.Consume(2);
-			this.Consume(9);
+			this.Consume(AFMParserConstants.START_KERNING);
+			this.Consume(AFMParserConstants.END_KERNING);
 		}
 
 		public AFMParser() : this(new java.io.ByteArrayInputStream(new byte[0]))
@@ -607,16 +605,16 @@ namespace com.fenbebex.pdf.afm
 			{
 				switch ((this.nextKind == -1) ? this.PeekKind() : this.nextKind)
 				{
-				case 1:
+				case AFMParserConstants.START_CHAR_METRICS:
 					this.charMetrics();
 					break;
-				case 2:
+				case AFMParserConstants.START_KERNING:
 					this.kerning();
 					break;
-				case 3:
+				case AFMParserConstants.START_COMPOSITES:
 					this.composites();
 					break;
-				case 4:
+				case AFMParserConstants.NAME:
 					this.globals();
 					break;
 				default:
@@ -626,16 +624,16 @@ namespace com.fenbebex.pdf.afm
 				}
 				switch ((this.nextKind == -1) ? this.PeekKind() : this.nextKind)
 				{
-				case 1:
-				case 2:
-				case 3:
-				case 4:
+				case AFMParserConstants.START_CHAR_METRICS:
+				case AFMParserConstants.START_KERNING:
+				case AFMParserConstants.START_COMPOSITES:
+				case AFMParserConstants.NAME:
 					continue;
 				}
 				break;
 			}
 			this.lastGenerations[1] = this.generation;
-			this.Consume(0);
+			this.Consume(AFMParserConstants.EOF);
 			this.fontInfo.LoadMetrics();
 		}
 
