@@ -69,7 +69,7 @@ namespace com.fenbebex.io
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RandomAccessFileInputStream(RandomAccessFile raf)
         {
-            this.buffer = ByteBuffer.allocate(0x800);
+            this.buffer = ByteBuffer.allocate(DEFAULT_BUFFER_SZ);
             this.file = raf;
             this.channel = raf.getChannel();
             this.fileLength = raf.length();

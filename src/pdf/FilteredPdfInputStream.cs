@@ -153,15 +153,15 @@ namespace com.fenbebex.pdf
 			if (skipLineEnd)
 			{
 				this.lastByte = this.PushbackInput.read();
-				if (this.lastByte == 13)
+				if (this.lastByte == PDFConstants.CR)
 				{
 					this.lastByte = this.PushbackInput.read();
-					if (this.lastByte != 10)
+					if (this.lastByte != PDFConstants.LF)
 					{
 						this.PushbackInput.unread(this.lastByte);
 					}
 				}
-				else if (this.lastByte != 10)
+				else if (this.lastByte != PDFConstants.LF)
 				{
 					this.PushbackInput.unread(this.lastByte);
 				}
@@ -531,7 +531,7 @@ namespace com.fenbebex.pdf
 			this.activeFilters.clear();
 			this.DecodedStream = null;
 			this.PushbackInput.unread(PDFConstants.ENDSTREAM_B_ARR, 0, 9);
-			this.PushbackInput.unread(10);
+			this.PushbackInput.unread(PDFConstants.LF);
 		}
 
 		[Throws(new string[]

@@ -181,7 +181,7 @@ namespace com.fenbebex.pdf
 					pageCount += leafCount.intValue();
 					// Separates one document's objects from the next; the byte is counted in
 					// offset.
-					output.write(10);
+					output.write(PDFConstants.LF);
 					offset++;
 				}
 				catch (IOException ex)
@@ -271,7 +271,7 @@ namespace com.fenbebex.pdf
 				MergeUtil.WriteValue(entry.getKey(), output, writer);
 				writer.write(32);
 				MergeUtil.WriteValue(entry.getValue(), output, writer);
-				writer.write(10);
+				writer.write(PDFConstants.LF);
 			}
 			writer.write(">>");
 		}
@@ -492,7 +492,7 @@ namespace com.fenbebex.pdf
 			// keep bytes in order.
 			OutputStreamWriter outputStreamWriter = new OutputStreamWriter(os);
 			MergeUtil.WriteObjRef(pdfor, false, outputStreamWriter);
-			outputStreamWriter.write(10);
+			outputStreamWriter.write(PDFConstants.LF);
 			// The data held is the stream as read, decrypted when its source is encrypted, so
 			// /Length is its size.
 			if (pdfo.getContent() is ExposedByteArrayOutputStream)
@@ -502,7 +502,7 @@ namespace com.fenbebex.pdf
 			if (pdfo.getDictionary() != null && pdfo.getDictionary().size() > 0)
 			{
 				MergeUtil.WriteDictionary(pdfo.getDictionary(), os, outputStreamWriter);
-				outputStreamWriter.write(10);
+				outputStreamWriter.write(PDFConstants.LF);
 			}
 			object content = pdfo.getContent();
 			if (content != null)
@@ -525,7 +525,7 @@ namespace com.fenbebex.pdf
 				else
 				{
 					MergeUtil.WriteValue(content, os, outputStreamWriter);
-					outputStreamWriter.write(10);
+					outputStreamWriter.write(PDFConstants.LF);
 				}
 			}
 			outputStreamWriter.flush();

@@ -57,13 +57,13 @@ internal sealed class StreamKeywordMatcher : java.lang.Object
                 FilteredPdfInputStream.SetAtEndOfInput(this.Source, true);
                 return false;
             
-            case 10:
+            case PDFConstants.LF:
                 return true;
             
-            case 13:
+            case PDFConstants.CR:
                 this.current = this.Source.PushbackInput.read();
                 // A lone CR is also accepted, and the byte after it goes back to the input.
-                if (this.current != 10)
+                if (this.current != PDFConstants.LF)
                 {
                     this.Source.PushbackInput.unread(this.current);
                 }

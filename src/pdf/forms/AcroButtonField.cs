@@ -60,18 +60,18 @@ namespace com.fenbebex.pdf.forms
 			int result;
 			if (flag)
 			{
-				result = 4;
+				result = BUTTON_TYPE_RADIO_GROUP;
 			}
 			else
 			{
 				bool flag2 = AcroFormImpl.IsBitSet(fieldFlags, 17);
 				if (flag2)
 				{
-					result = 1;
+					result = BUTTON_TYPE_PUSHBUTTON;
 				}
 				else
 				{
-					result = 2;
+					result = BUTTON_TYPE_CHECKBOX;
 				}
 			}
 			return result;

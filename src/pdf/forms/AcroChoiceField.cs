@@ -230,7 +230,7 @@ namespace com.fenbebex.pdf.forms{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual int getWidgetType(){
 			// 1 is CHOICE_TYPE_COMBO and 2 is CHOICE_TYPE_LIST.
-			return AcroFormImpl.IsBitSet(flags, 18) ? 1 : 2;
+			return AcroFormImpl.IsBitSet(flags, 18) ? CHOICE_TYPE_COMBO : CHOICE_TYPE_LIST;
 		}
 		
 		[ModifiersAttribute((global::IKVM.Attributes.Modifiers) (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]

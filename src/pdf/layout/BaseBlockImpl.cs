@@ -70,7 +70,7 @@ namespace com.fenbebex.pdf.layout
 			// The parent bit is set only for a non-empty list and is not cleared here.
 			if (children.size() > 0)
 			{
-				this.type |= 2;
+				this.type |= TYPE_PARENT;
 			}
 		}
 
@@ -107,7 +107,7 @@ namespace com.fenbebex.pdf.layout
 		{
 			this.childBlocks.addChild(b);
 			this.ExpandBounds((Region)b);
-			this.type |= 2;
+			this.type |= TYPE_PARENT;
 		}
 
 		[LineNumberTable(new byte[]
@@ -201,7 +201,7 @@ namespace com.fenbebex.pdf.layout
 		{
 			// Returns 1 when mergeable and 0 when not. Bounded blocks and table cells are never
 			// merged.
-			if (this.isBounded() || this.isType(4098))
+			if (this.isBounded() || this.isType(TYPE_TABLE_CELL))
 			{
 				return 0;
 			}
@@ -586,7 +586,7 @@ namespace com.fenbebex.pdf.layout
 			// ExpandBounds and RecalculateBounds into no-ops.
 			if (ri != null)
 			{
-				this.type = 1;
+				this.type = TYPE_BOUNDED;
 				this.startX = ri.x;
 				this.endX = ri.x2;
 				this.startY = ri.y;

@@ -215,7 +215,7 @@ namespace com.fenbebex.pdf.layout
                     }
                     // Type 4098 blocks are skipped as merge targets and as merge candidates. They
                     // are only recursed into.
-                    if (block.isType(4098))
+                    if (block.isType(BaseBlockImpl.TYPE_TABLE_CELL))
                     {
                         continue;
                     }
@@ -226,7 +226,7 @@ namespace com.fenbebex.pdf.layout
                             continue;
                         }
                         BaseBlockImpl other = (BaseBlockImpl)parent.getChild(j);
-                        if (other.isType(4098))
+                        if (other.isType(BaseBlockImpl.TYPE_TABLE_CELL))
                         {
                             continue;
                         }
@@ -287,7 +287,7 @@ namespace com.fenbebex.pdf.layout
             {
                 // When the first child is of type 4098, each child is searched on its own and no
                 // gaps are looked for between them. Only child 0 is tested.
-                if (((BaseBlockImpl)parent.getChild(0)).isType(4098))
+                if (((BaseBlockImpl)parent.getChild(0)).isType(BaseBlockImpl.TYPE_TABLE_CELL))
                 {
                     for (int i = 0; i < parent.getChildCnt(); i++)
                     {
@@ -1201,7 +1201,7 @@ namespace com.fenbebex.pdf.layout
                     {
                         output.linebreaks(2);
                     }
-                    else if (previous.isType(4098) && current.isType(4098))
+                    else if (previous.isType(BaseBlockImpl.TYPE_TABLE_CELL) && current.isType(BaseBlockImpl.TYPE_TABLE_CELL))
                     {
                         // Only applies to type 4098 blocks on the same table row with current to
                         // the right. An empty side gets 2 spaces and a single horizontal line gets
@@ -1882,12 +1882,12 @@ namespace com.fenbebex.pdf.layout
                     RemoveEmptyBlocks(block);
                     // Type 4098 blocks are kept even when empty. Other parents are removed once
                     // their children are gone.
-                    if (block.getChildCnt() == 0 && !block.isType(4098))
+                    if (block.getChildCnt() == 0 && !block.isType(BaseBlockImpl.TYPE_TABLE_CELL))
                     {
                         parent.removeChild(i);
                     }
                 }
-                else if (block.getLineCnt() == 0 && !block.isType(4098))
+                else if (block.getLineCnt() == 0 && !block.isType(BaseBlockImpl.TYPE_TABLE_CELL))
                 {
                     parent.removeChild(i);
                 }
@@ -2534,7 +2534,7 @@ namespace com.fenbebex.pdf.layout
             int type = gl.type();
             // Type 0 lines are horizontal rules and type 1 lines are vertical rules. Any other
             // type is dropped as diagonal. Both kinds must also pass the line bucketer.
-            if (type == 0)
+            if (type == GLine.TYPE_HORIZ)
             {
                 if (lineBucketer.Admit(gl, this))
                 {
@@ -2547,7 +2547,7 @@ namespace com.fenbebex.pdf.layout
                 }
                 return;
             }
-            if (type == 1)
+            if (type == GLine.TYPE_VERT)
             {
                 if (lineBucketer.Admit(gl, this))
                 {
@@ -2631,15 +2631,15 @@ namespace com.fenbebex.pdf.layout
             // an absolute x position.
             switch (i)
             {
-                case -240:
+                case Page.COLUMN_POSITION_HALVES:
                     this.columnPartitions.add(getPageWidth() / 2);
                     break;
-                case -242:
+                case Page.COLUMN_POSITION_QUARTERS:
                     this.columnPartitions.add(getPageWidth() / 4);
                     this.columnPartitions.add(2 * getPageWidth() / 4);
                     this.columnPartitions.add(3 * getPageWidth() / 4);
                     break;
-                case -241:
+                case Page.COLUMN_POSITION_THIRDS:
                     this.columnPartitions.add(getPageWidth() / 3);
                     this.columnPartitions.add(2 * getPageWidth() / 3);
                     break;
@@ -2745,12 +2745,12 @@ namespace com.fenbebex.pdf.layout
                 {
                     GLine gline = (GLine)shape;
                     int type = gline.type();
-                    if (type == 0)
+                    if (type == GLine.TYPE_HORIZ)
                     {
                         glines_horiz.remove(shape);
                         continue;
                     }
-                    if (type == 1)
+                    if (type == GLine.TYPE_VERT)
                     {
                         glines_vert.remove(shape);
                     }

@@ -64,12 +64,12 @@ namespace com.fenbebex.pdf.layout
 			float result;
 			switch (num)
 			{
-				case 0:
+				case TYPE_HORIZ:
 				{
 					result = base.x2 - base.x1;
 					break;
 				}
-				case 1:
+				case TYPE_VERT:
 				{
 					result = base.y1 - base.y2;
 					break;
@@ -150,17 +150,17 @@ namespace com.fenbebex.pdf.layout
 			float num = (float)(TextUnitImpl.calcTheta(base.x1, base.y1, base.x2, base.y2) % 90.0);
 			if (num > 1f && num < 89f)
 			{
-				this.lineType = 2;
+				this.lineType = TYPE_OTHER;
 			}
 			else
 			{
 				if (BasePageImpl.isApproxEqual(base.y1, base.y2, 1.5f))
 				{
-					this.lineType = 0;
+					this.lineType = TYPE_HORIZ;
 				}
 				else
 				{
-					this.lineType = 1;
+					this.lineType = TYPE_VERT;
 				}
 			}
 			// Must come after classification, because the reordering depends on lineType.
@@ -178,7 +178,7 @@ namespace com.fenbebex.pdf.layout
 			int num = this.lineType;
 			switch (num)
 			{
-				case 0:
+				case TYPE_HORIZ:
 				{
 					if (base.x1 > base.x2)
 					{
@@ -186,7 +186,7 @@ namespace com.fenbebex.pdf.layout
 					}
 					break;
 				}
-				case 1:
+				case TYPE_VERT:
 				{
 					if (base.y1 < base.y2)
 					{
@@ -225,12 +225,12 @@ namespace com.fenbebex.pdf.layout
 
 		public virtual bool isVertical()
 		{
-			return this.lineType == 1;
+			return this.lineType == TYPE_VERT;
 		}
 
 		public virtual bool isHorizontal()
 		{
-			return this.lineType == 0;
+			return this.lineType == TYPE_HORIZ;
 		}
 
 		public virtual float getStrokeWidth()
@@ -282,7 +282,7 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(new byte[] {160, 75, 113, 127, 35, 130}), MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool linesIntersect(GLine gl1, GLine gl2, float f)
 		{
-			if (gl1.lineType != 0 || gl2.lineType != 1)
+			if (gl1.lineType != TYPE_HORIZ || gl2.lineType != TYPE_VERT)
 			{
 				if (debugEnabled)
 				{

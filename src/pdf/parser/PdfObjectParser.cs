@@ -233,7 +233,7 @@ namespace com.fenbebex.pdf.parser
 			{
 				this.lookahead.Child.Child = this.ReadToken();
 			}
-			return this.lookahead.Child.Child.Index == 12;
+			return this.lookahead.Child.Child.Index == TokenMatcher.OBJ;
 		}
 
 		internal virtual string GetSourceName()
@@ -369,7 +369,7 @@ namespace com.fenbebex.pdf.parser
 			}
 			// Kind 35 starts inline image data. The data is skipped up to "EI", and the same token
 			// is refilled, so the caller never sees kind 35.
-			if (token.Index == 35)
+			if (token.Index == TokenMatcher.INLINE_IMAGE)
 			{
 				this.SkipInlineImageData();
 				this.ScanStreamToken(token);
@@ -401,7 +401,7 @@ namespace com.fenbebex.pdf.parser
 
 		private static bool IsLineEnd(int c)
 		{
-			return c == 10 || c == 13;
+			return c == PDFConstants.LF || c == PDFConstants.CR;
 		}
 
 		[LineNumberTable(new byte[] {161, 61, 176, 109, 144, 140, 108, 104, 135, 130, 108})]
