@@ -48,21 +48,21 @@ namespace com
 						global::System.String value = "Cannot read from null File reference.";
 						throw new global::java.io.IOException(value);
 					}
-					if (!(global::System.Boolean)((global::java.io.File)file).exists())
+					if (!file.exists())
 					{
-						global::System.String value2 = new global::java.lang.StringBuilder().append("File '").append(((global::java.io.File)file).getAbsolutePath()).append("' does not exist.").toString();
+						global::System.String value2 = new global::java.lang.StringBuilder().append("File '").append(file.getAbsolutePath()).append("' does not exist.").toString();
 						throw new global::java.io.IOException(value2);
 					}
-					if (((global::java.io.File)file).isDirectory())
+					if (file.isDirectory())
 					{
-						global::System.String value3 = new global::java.lang.StringBuilder().append(((global::java.io.File)file).getAbsolutePath()).append(" is a directory, cannot be read.").toString();
+						global::System.String value3 = new global::java.lang.StringBuilder().append(file.getAbsolutePath()).append(" is a directory, cannot be read.").toString();
 						throw new global::java.io.IOException(value3);
 					}
-					if ((global::System.Boolean)((global::java.io.File)file).canRead())
+					if (file.canRead())
 					{
 						return;
 					}
-					global::System.String value4 = new global::java.lang.StringBuilder().append("Cannot read ").append(((global::java.io.File)file).getAbsolutePath()).append(", check permissions.").toString();
+					global::System.String value4 = new global::java.lang.StringBuilder().append("Cannot read ").append(file.getAbsolutePath()).append(", check permissions.").toString();
 					throw new global::java.io.IOException(value4);
 				}
 
@@ -102,9 +102,9 @@ namespace com
 						while (true)
 						{
 							global::System.Int32 num2;
-							if ((num2 = ((global::java.io.InputStream)source).read(array, 0, 1024)) > -1)
+							if ((num2 = source.read(array, 0, 1024)) > -1)
 							{
-								((global::java.io.OutputStream)target).write(array, 0, num2);
+								target.write(array, 0, num2);
 								num += num2;
 								continue;
 							}
@@ -117,7 +117,7 @@ namespace com
 						// guard against null.
 						if (source != null)
 						{
-							((global::java.io.InputStream)source).close();
+							source.close();
 						}
 					}
 				}
@@ -143,13 +143,13 @@ namespace com
 				{
 					global::com.fenbebex.io.ExposedByteArrayOutputStream exposedByteArrayOutputStream = new global::com.fenbebex.io.ExposedByteArrayOutputStream(initialSize);
 					global::com.fenbebex.io.CommonOps.copy(input, (global::java.io.OutputStream)(object)exposedByteArrayOutputStream);
-					((global::java.io.OutputStream)(global::java.io.ByteArrayOutputStream)exposedByteArrayOutputStream).close();
+					exposedByteArrayOutputStream.close();
 					// getBytes exposes the backing array, which can be longer than the data. It is
 					// returned as is only on an exact fit: initialSize 4096 with 4096 bytes read
 					// returns it directly, while 3000 bytes read returns a 3000-byte copy.
-					if (((global::java.io.ByteArrayOutputStream)exposedByteArrayOutputStream).size() != exposedByteArrayOutputStream.getBytes().Length)
+					if (exposedByteArrayOutputStream.size() != exposedByteArrayOutputStream.getBytes().Length)
 					{
-						return ((global::java.io.ByteArrayOutputStream)exposedByteArrayOutputStream).toByteArray();
+						return exposedByteArrayOutputStream.toByteArray();
 					}
 					return exposedByteArrayOutputStream.getBytes();
 				}
@@ -197,9 +197,9 @@ namespace com
 						throw new global::java.io.IOException(value2);
 					}
 					global::java.io.FileOutputStream fileOutputStream = new global::java.io.FileOutputStream(file);
-					((global::java.io.OutputStream)fileOutputStream).write(content, 0, ((global::System.Array)content).Length);
-					((global::java.io.FileOutputStream)fileOutputStream).flush();
-					((global::java.io.FileOutputStream)fileOutputStream).close();
+					fileOutputStream.write(content, 0, content.Length);
+					fileOutputStream.flush();
+					fileOutputStream.close();
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
@@ -219,10 +219,10 @@ namespace com
 				})]
 				public static void writeFile(global::java.io.File file, global::System.String content, global::System.String encoding)
 				{
-					global::java.io.OutputStreamWriter outputStreamWriter = new global::java.io.OutputStreamWriter((global::java.io.OutputStream)new global::java.io.FileOutputStream(file), encoding);
-					((global::java.io.OutputStreamWriter)outputStreamWriter).write(content);
-					((global::java.io.OutputStreamWriter)outputStreamWriter).flush();
-					((global::java.io.OutputStreamWriter)outputStreamWriter).close();
+					global::java.io.OutputStreamWriter outputStreamWriter = new global::java.io.OutputStreamWriter(new global::java.io.FileOutputStream(file), encoding);
+					outputStreamWriter.write(content);
+					outputStreamWriter.flush();
+					outputStreamWriter.close();
 				}
 
 				/// <summary>
@@ -255,28 +255,28 @@ namespace com
 						global::System.String value = "Cannot read file with null encoding.";
 						throw new global::java.io.IOException(value);
 					}
-					global::java.io.BufferedReader bufferedReader = new global::java.io.BufferedReader((global::java.io.Reader)new global::java.io.InputStreamReader((global::java.io.InputStream)new global::java.io.FileInputStream(file), encoding));
+					global::java.io.BufferedReader bufferedReader = new global::java.io.BufferedReader(new global::java.io.InputStreamReader(new global::java.io.FileInputStream(file), encoding));
 					try
 					{
 						// Half the file's byte length is only a sizing hint. A 10,000-byte file
 						// starts with room for 5,000 chars and grows if more arrive.
-						global::java.lang.StringBuffer stringBuffer = new global::java.lang.StringBuffer((global::System.Int32)(((global::java.io.File)file).length() / 2L));
+						global::java.lang.StringBuffer stringBuffer = new global::java.lang.StringBuffer((global::System.Int32)(file.length() / 2L));
 						global::System.Char[] array = new global::System.Char[512];
 						while (true)
 						{
 							global::System.Int32 num;
-							if ((num = ((global::java.io.Reader)bufferedReader).read(array, 0, 512)) > -1)
+							if ((num = bufferedReader.read(array, 0, 512)) > -1)
 							{
-								((global::java.lang.StringBuffer)stringBuffer).append(array, 0, num);
+								stringBuffer.append(array, 0, num);
 								continue;
 							}
 							break;
 						}
-						return ((global::java.lang.StringBuffer)stringBuffer).toString();
+						return stringBuffer.toString();
 					}
 					finally
 					{
-						((global::java.io.Reader)bufferedReader).close();
+						bufferedReader.close();
 					}
 				}
 
@@ -300,7 +300,7 @@ namespace com
 				public static global::System.Byte[] readFile(global::java.io.File file)
 				{
 					global::com.fenbebex.io.CommonOps.checkReadable(file);
-					global::System.Int64 num = ((global::java.io.File)file).length();
+					global::System.Int64 num = file.length();
 					global::System.Int32 num2;
 					// The first buffer matches the file length, so readStream can usually return
 					// it without a copy; a 5,000-byte file gets 5,000. Files under 256 bytes start
@@ -320,7 +320,7 @@ namespace com
 					{
 						num2 = 256;
 					}
-					return global::com.fenbebex.io.CommonOps.readStream((global::java.io.InputStream)new global::java.io.BufferedInputStream((global::java.io.InputStream)new global::java.io.FileInputStream(file)), num2);
+					return global::com.fenbebex.io.CommonOps.readStream(new global::java.io.BufferedInputStream(new global::java.io.FileInputStream(file)), num2);
 				}
 
 				/// <summary>
@@ -357,14 +357,14 @@ namespace com
 						while (true)
 						{
 							global::System.Int32 num2;
-							if ((num2 = ((global::java.io.InputStream)input).read(array, 0, 1024)) > -1)
+							if ((num2 = input.read(array, 0, 1024)) > -1)
 							{
-								((global::java.io.OutputStream)output).write(array, 0, num2);
+								output.write(array, 0, num2);
 								num += num2;
 								continue;
 							}
-							((global::java.io.OutputStream)output).flush();
-							((global::java.io.InputStream)input).close();
+							output.flush();
+							input.close();
 							return num;
 						}
 					}
@@ -372,7 +372,7 @@ namespace com
 					{
 						if (closeOutput)
 						{
-							((global::java.io.OutputStream)output).close();
+							output.close();
 						}
 					}
 				}
@@ -411,14 +411,14 @@ namespace com
 						while (true)
 						{
 							global::System.Int32 num2;
-							if ((num2 = ((global::java.io.Reader)reader).read(array, 0, 1024)) != -1)
+							if ((num2 = reader.read(array, 0, 1024)) != -1)
 							{
 								num += num2;
-								((global::java.io.Writer)writer).write(array, 0, num2);
+								writer.write(array, 0, num2);
 								continue;
 							}
-							((global::java.io.Reader)reader).close();
-							((global::java.io.Writer)writer).flush();
+							reader.close();
+							writer.flush();
 							return num;
 						}
 					}
@@ -426,7 +426,7 @@ namespace com
 					{
 						if (closeWriter)
 						{
-							((global::java.io.Writer)writer).close();
+							writer.close();
 						}
 					}
 				}
@@ -472,7 +472,7 @@ namespace com
 				})]
 				public static global::System.Int32 readIntoBuffer(global::java.io.InputStream input, global::System.Byte[] buffer, global::System.Int32 offset, global::System.Int32 length)
 				{
-					global::System.Int32 num = ((global::java.io.InputStream)input).read();
+					global::System.Int32 num = input.read();
 					if (num == -1)
 					{
 						return -1;
@@ -483,7 +483,7 @@ namespace com
 					{
 						if (num2 < length)
 						{
-							num = ((global::java.io.InputStream)input).read();
+							num = input.read();
 							if (num != -1)
 							{
 								buffer[offset + num2] = (global::System.Byte)num;

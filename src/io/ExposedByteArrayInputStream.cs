@@ -47,14 +47,14 @@ namespace com
 
 				public virtual global::System.Byte[] getBytes()
 				{
-					return ((global::java.io.ByteArrayInputStream)this).buf;
+					return this.buf;
 				}
 
 				// Returns the end index, not the byte count from the offset. For a 100-byte array
 				// with offset 10 and length 20, size() is 30.
 				public virtual global::System.Int32 size()
 				{
-					return ((global::java.io.ByteArrayInputStream)this).count;
+					return this.count;
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
@@ -73,12 +73,12 @@ namespace com
 				public virtual void unread(global::System.Byte[] bytes)
 				{
 					// Steps back bytes.Length positions and throws if that would pass position 0.
-					if (((global::java.io.ByteArrayInputStream)this).pos < ((global::System.Array)bytes).Length)
+					if (this.pos < bytes.Length)
 					{
-						global::System.String value = new global::java.lang.StringBuilder().append("Cannot back up ").append(((global::System.Array)bytes).Length).append(", cursor already at ").append(((global::java.io.ByteArrayInputStream)this).pos).toString();
+						global::System.String value = new global::java.lang.StringBuilder().append("Cannot back up ").append(bytes.Length).append(", cursor already at ").append(this.pos).toString();
 						throw new global::java.io.IOException(value);
 					}
-					((global::java.io.ByteArrayInputStream)this).pos -= ((global::System.Array)bytes).Length;
+					this.pos -= bytes.Length;
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
@@ -97,12 +97,12 @@ namespace com
 				public virtual void unread(global::System.Byte[] bytes, global::System.Int32 offset, global::System.Int32 length)
 				{
 					// Only length counts; bytes and offset are ignored.
-					if (((global::java.io.ByteArrayInputStream)this).pos < length)
+					if (this.pos < length)
 					{
-						global::System.String value = new global::java.lang.StringBuilder().append("Cannot back up ").append(length).append(", cursor already at ").append(((global::java.io.ByteArrayInputStream)this).pos).toString();
+						global::System.String value = new global::java.lang.StringBuilder().append("Cannot back up ").append(length).append(", cursor already at ").append(this.pos).toString();
 						throw new global::java.io.IOException(value);
 					}
-					((global::java.io.ByteArrayInputStream)this).pos -= length;
+					this.pos -= length;
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
@@ -121,12 +121,12 @@ namespace com
 				public virtual void unread(global::System.Int32 value)
 				{
 					// Steps back exactly one position; value is ignored.
-					if (((global::java.io.ByteArrayInputStream)this).pos == 0)
+					if (this.pos == 0)
 					{
-						global::System.String message = new global::java.lang.StringBuilder().append("Cannot back up 1, cursor already at ").append(((global::java.io.ByteArrayInputStream)this).pos).toString();
+						global::System.String message = new global::java.lang.StringBuilder().append("Cannot back up 1, cursor already at ").append(this.pos).toString();
 						throw new global::java.io.IOException(message);
 					}
-					((global::java.io.ByteArrayInputStream)this).pos--;
+					this.pos--;
 				}
 
 				// Explicit interface member forwarding to the stream's own read().

@@ -25,7 +25,7 @@ namespace com
 
 				public global::System.Byte[] getBytes()
 				{
-					return ((global::java.io.ByteArrayOutputStream)this).buf;
+					return this.buf;
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
@@ -49,20 +49,20 @@ namespace com
 				})]
 				public ExposedByteArrayOutputStream(global::System.Byte[] bytes)
 				{
-					((global::java.io.ByteArrayOutputStream)this).buf = bytes;
-					((global::java.io.ByteArrayOutputStream)this).count = ((global::System.Array)bytes).Length;
+					this.buf = bytes;
+					this.count = bytes.Length;
 				}
 
 				public virtual void setCount(global::System.Int32 count)
 				{
-					((global::java.io.ByteArrayOutputStream)this).count = count;
+					this.count = count;
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				[LineNumberTable(39)]
 				public virtual global::System.String getString()
 				{
-					return global::java.lang.String.newhelper(((global::java.io.ByteArrayOutputStream)this).buf, 0, ((global::java.io.ByteArrayOutputStream)this).size());
+					return global::java.lang.String.newhelper(this.buf, 0, this.size());
 				}
 			}
 		}

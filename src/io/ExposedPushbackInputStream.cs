@@ -35,7 +35,7 @@ namespace com
 				[LineNumberTable(17)]
 				public virtual global::System.Int32 pushbackLength()
 				{
-					return ((global::java.io.PushbackInputStream)this).pos - ((global::java.io.PushbackInputStream)this).buf.Length;
+					return this.pos - this.buf.Length;
 				}
 
 				[IKVM.Attributes.HideFromJava]

@@ -53,11 +53,11 @@ namespace com
 					base.close();
 					if (this.channel != null)
 					{
-						((global::java.nio.channels.spi.AbstractInterruptibleChannel)this.channel).close();
+						channel.close();
 					}
 					if (this.fileStream != null)
 					{
-						((global::java.io.InputStream)this.fileStream).close();
+						fileStream.close();
 					}
 				}
 
@@ -106,14 +106,14 @@ namespace com
 					}
 					catch (global::java.lang.Exception ex)
 					{
-						global::com.fenbebex.io.MappedRandomAccessInputStream.log.warn((object)new global::java.lang.StringBuilder().append("Could not close FileChannel [").append((object)this.channel).append("]").toString(), ex);
+						global::com.fenbebex.io.MappedRandomAccessInputStream.log.warn(new global::java.lang.StringBuilder().append("Could not close FileChannel [").append(channel).append("]").toString(), ex);
 					}
 				}
 
 				[LineNumberTable(17)]
 				static MappedRandomAccessInputStream()
 				{
-					global::com.fenbebex.io.MappedRandomAccessInputStream.log = global::com.fenbebex.util.logging.LoggingRegistry.getLog((global::java.lang.Class)ikvm.runtime.Util.getClassFromTypeHandle(typeof(global::com.fenbebex.io.MappedRandomAccessInputStream).TypeHandle));
+					global::com.fenbebex.io.MappedRandomAccessInputStream.log = global::com.fenbebex.util.logging.LoggingRegistry.getLog(ikvm.runtime.Util.getClassFromTypeHandle(typeof(global::com.fenbebex.io.MappedRandomAccessInputStream).TypeHandle));
 				}
 			}
 		}

@@ -27,7 +27,7 @@ namespace com.fenbebex.io
         {
             // Writes the whole array whatever the cursor is, and leaves the cursor where it was.
             os.write(this.bytes);
-            return (long) this.dataLength;
+            return  dataLength;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -44,12 +44,12 @@ namespace com.fenbebex.io
 
         public override long position()
         {
-            return (long) this.pos;
+            return  pos;
         }
 
         public override long length()
         {
-            return (long) this.dataLength;
+            return  dataLength;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

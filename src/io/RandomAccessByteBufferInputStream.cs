@@ -43,8 +43,8 @@ namespace com
 						throw new global::java.lang.IllegalStateException(value);
 					}
 					this.buffer = byteBuffer;
-					((global::java.nio.Buffer)byteBuffer).clear();
-					this.bufferLength = ((global::java.nio.Buffer)byteBuffer).capacity();
+					byteBuffer.clear();
+					this.bufferLength = byteBuffer.capacity();
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
@@ -59,7 +59,7 @@ namespace com
 				public override global::System.Int32 read(global::System.Byte[] array, global::System.Int32 offset, global::System.Int32 length)
 				{
 					// Reads at most the bytes remaining before the limit; -1 marks the end.
-					global::System.Int32 num = global::System.Math.Min(length, ((global::java.nio.Buffer)this.buffer).remaining());
+					global::System.Int32 num = global::System.Math.Min(length, buffer.remaining());
 					if (num == 0)
 					{
 						return -1;
@@ -134,9 +134,9 @@ namespace com
 					// Absolute get(i) leaves the cursor where it is, and the whole buffer is
 					// copied regardless of the current position. The cast keeps the low eight bits
 					// that write(int) uses.
-					for (global::System.Int32 i = 0; (long)i < this.bufferLength; i++)
+					for (global::System.Int32 i = 0; i < this.bufferLength; i++)
 					{
-						output.write((global::System.Int32)(sbyte)this.buffer.get(i));
+						output.write((sbyte)this.buffer.get(i));
 					}
 					return this.bufferLength;
 				}
@@ -154,14 +154,14 @@ namespace com
 				})]
 				public override void seek(global::System.Int64 offset)
 				{
-					((global::java.nio.Buffer)this.buffer).position((global::System.Int32)offset);
+					buffer.position((global::System.Int32)offset);
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				[LineNumberTable(52)]
 				public override global::System.Int64 position()
 				{
-					return ((global::java.nio.Buffer)this.buffer).position();
+					return buffer.position();
 				}
 
 				public override global::System.Int64 length()
@@ -184,14 +184,14 @@ namespace com
 					}
 					// System.Byte is unsigned, so this yields 0 to 255 and 0xFF stays distinct
 					// from the -1 end marker.
-					return (global::System.Int32)this.singleByte[0];
+					return this.singleByte[0];
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				[LineNumberTable(68)]
 				public override global::System.Int32 read(global::System.Byte[] array)
 				{
-					return read(array, 0, ((global::System.Array)array).Length);
+					return read(array, 0, array.Length);
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
@@ -210,12 +210,12 @@ namespace com
 				{
 					// The unread overloads only move the position back. Buffer contents are
 					// unchanged, and the bytes passed in are not used.
-					if (((global::java.nio.Buffer)this.buffer).position() < ((global::System.Array)array).Length)
+					if (buffer.position() < array.Length)
 					{
-						global::System.String value = new global::java.lang.StringBuilder().append("Cannot back up ").append(((global::System.Array)array).Length).append("; cursor already at ").append(((global::java.nio.Buffer)this.buffer).position()).toString();
+						global::System.String value = new global::java.lang.StringBuilder().append("Cannot back up ").append(array.Length).append("; cursor already at ").append(buffer.position()).toString();
 						throw new global::java.io.IOException(value);
 					}
-					((global::java.nio.Buffer)this.buffer).position(((global::java.nio.Buffer)this.buffer).position() - ((global::System.Array)array).Length);
+					buffer.position(buffer.position() - array.Length);
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
@@ -232,12 +232,12 @@ namespace com
 				})]
 				public override void unread(global::System.Byte[] array, global::System.Int32 offset, global::System.Int32 length)
 				{
-					if (((global::java.nio.Buffer)this.buffer).position() < length)
+					if (buffer.position() < length)
 					{
-						global::System.String value = new global::java.lang.StringBuilder().append("Cannot back up ").append(length).append("; cursor already at ").append(((global::java.nio.Buffer)this.buffer).position()).toString();
+						global::System.String value = new global::java.lang.StringBuilder().append("Cannot back up ").append(length).append("; cursor already at ").append(buffer.position()).toString();
 						throw new global::java.io.IOException(value);
 					}
-					((global::java.nio.Buffer)this.buffer).position(((global::java.nio.Buffer)this.buffer).position() - length);
+					buffer.position(buffer.position() - length);
 				}
 
 				[MethodImpl(MethodImplOptions.NoInlining)]
@@ -254,12 +254,12 @@ namespace com
 				public override void unread(global::System.Int32 value)
 				{
 					// Steps back one position whatever value is given.
-					if (((global::java.nio.Buffer)this.buffer).position() == 0)
+					if (buffer.position() == 0)
 					{
 						global::System.String message = "Cannot back up one byte; cursor already at zero";
 						throw new global::java.io.IOException(message);
 					}
-					((global::java.nio.Buffer)this.buffer).position(((global::java.nio.Buffer)this.buffer).position() - 1);
+					buffer.position(buffer.position() - 1);
 				}
 			}
 		}

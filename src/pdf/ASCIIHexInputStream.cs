@@ -165,7 +165,7 @@ namespace com.fenbebex.pdf
 				global::java.lang.NumberFormatException error = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.NumberFormatException>(caught, global::IKVM.Runtime.ByteCodeHelper.MapFlags.NoRemapping);
 				if (debugEnabled)
 				{
-					log.debug((object) "Could not read hex content: ", (System.Exception) error);
+					log.debug( "Could not read hex content: ",  error);
 				}
 			}
 			return - 1;

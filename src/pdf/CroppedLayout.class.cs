@@ -11,7 +11,7 @@ using global::com.fenbebex.pdf;
 namespace com.fenbebex.pdf
 {
 	[global::IKVM.Attributes.SourceFile("SourceFile")]
-	[global::IKVM.Attributes.InnerClass((string)null, global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Static)]
+	[global::IKVM.Attributes.InnerClass(null, global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Static)]
 	[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Super)]
 	internal sealed class CroppedLayout : global::com.fenbebex.pdf.layout.BlockLayout
 	{

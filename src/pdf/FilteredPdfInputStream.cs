@@ -25,8 +25,8 @@ namespace com.fenbebex.pdf
 	{
 		public FilteredPdfInputStream(PDFTextStream pdf, ObjectParser parser, RandomAccessInputStream input, string description)
 		{
-			this.endStreamDetector = new EndStreamDetector(this, (PushbackFillingReader)null);
-			this.streamKeywordMatcher = new StreamKeywordMatcher(this, (PushbackFillingReader)null);
+			this.endStreamDetector = new EndStreamDetector(this, null);
+			this.streamKeywordMatcher = new StreamKeywordMatcher(this, null);
 			this.inflater = new Inflater();
 			this.activeFilters = new ArrayList(4);
 			this.nextStreamLength = -1;

@@ -82,7 +82,7 @@ namespace com.fenbebex.pdf
                 {
                     StringBuilder stringBuilder = new StringBuilder().append("Null old string encountered, table index ");
                     var index = this.tableSize;
-                    log.debug((object)stringBuilder.append(index).toString());
+                    log.debug(stringBuilder.append(index).toString());
                 }
                 oldString = new byte[0];
             }
@@ -204,7 +204,7 @@ namespace com.fenbebex.pdf
             }
             this.ResetTable();
             var exposedByteArrayOutputStream =
-                new com.fenbebex.io.ExposedByteArrayOutputStream(ByteCodeHelper.d2i((double)this.input.Length * 1.5));
+                new com.fenbebex.io.ExposedByteArrayOutputStream(ByteCodeHelper.d2i(input.Length * 1.5));
             // previousCode starts at 0, so a data code that comes before any clear code uses entry
             // 0 as its predecessor.
             var previousCode = 0;
@@ -243,7 +243,7 @@ namespace com.fenbebex.pdf
                     }
                     exposedByteArrayOutputStream.write(array2);
                     // The new entry is the previous string plus the first byte of the current one.
-                    this.AddStringWithByte(this.table[previousCode], (byte)array2[0]);
+                    this.AddStringWithByte(this.table[previousCode], array2[0]);
                     previousCode = code;
                 }
                 else
@@ -255,7 +255,7 @@ namespace com.fenbebex.pdf
                     {
                         continue;
                     }
-                    array3 = this.AppendByte(array3, (byte)array3[0]);
+                    array3 = this.AppendByte(array3, array3[0]);
                     exposedByteArrayOutputStream.write(array3);
                     this.AddTableEntry(array3);
                     previousCode = code;
@@ -305,7 +305,7 @@ namespace com.fenbebex.pdf
                 }
                 exposedByteArrayOutputStream.write(array, 0, num);
             }
-            ((OutputStream)exposedByteArrayOutputStream).flush();
+            exposedByteArrayOutputStream.flush();
             this.input = exposedByteArrayOutputStream.toByteArray();
             this.Decode();
         }

@@ -580,7 +580,7 @@ namespace com.fenbebex.pdf
 				long offset = ((Number)m.get(objRef)).longValue();
 				osw.write(df1.format(offset));
 				osw.write(" ");
-				osw.write(df2.format((long)objRef.getGenNum()));
+				osw.write(df2.format(objRef.getGenNum()));
 				// Offset 0 marks an object that was not written: a free entry.
 				osw.write(offset == 0L ? " f \n" : " n \n");
 				i++;

@@ -49,7 +49,7 @@ namespace com.fenbebex.pdf
         [HideFromJava]
         bool Comparator.equals(object other)
         {
-            return java.lang.Object.instancehelper_equals((object)this, other);
+            return java.lang.Object.instancehelper_equals(this, other);
         }
     }
 }

@@ -25,8 +25,8 @@ namespace com.fenbebex.pdf
 
 		public void ParseObjects(com.fenbebex.io.BackupInputStream input, com.fenbebex.pdf.parser.ObjectParser parser)
 		{
-			parser.SetInput(input, (StreamDecoder)null, true);
-			parser.SetDecryptFilter((CryptFilter)null);
+			parser.SetInput(input, null, true);
+			parser.SetDecryptFilter(null);
 			java.util.ArrayList objectNumbers = new java.util.ArrayList();
 			for (int i = 0; i < this.objectCount; i++)
 			{

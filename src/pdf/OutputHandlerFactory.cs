@@ -51,14 +51,14 @@ namespace com.fenbebex.pdf {
         {
             try
             {
-                return (global::com.fenbebex.pdf.OutputHandler)(object)this.bufferConstructor.newInstance(new object[] { a }, OutputHandlerFactory.GetCallerId());
+                return (global::com.fenbebex.pdf.OutputHandler)this.bufferConstructor.newInstance(new object[] { a }, OutputHandlerFactory.GetCallerId());
             }
             catch (global::System.Exception ex)
             {
                 // Only failures that map to java.lang.Exception are handled here; anything else,
                 // such as a java.lang.Error, gets null and is rethrown unchanged.
                 global::java.lang.Exception mapped = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if ((object)mapped == null)
+                if (mapped == null)
                 {
                     throw;
                 }
@@ -66,7 +66,7 @@ namespace com.fenbebex.pdf {
                 // Creation failures are logged, not thrown. These include an abstract class, an
                 // exception from the handler's constructor, or a class that is not an
                 // OutputHandler (the cast fails). Callers must therefore check for null.
-                OutputHandlerFactory.log.error((object)"Could not create OutputHandler for buffer because: ", (global::System.Exception)mapped);
+                OutputHandlerFactory.log.error("Could not create OutputHandler for buffer because: ", mapped);
                 return null;
             }
         }
@@ -77,20 +77,20 @@ namespace com.fenbebex.pdf {
         {
             try
             {
-                return (global::com.fenbebex.pdf.OutputHandler)(object)this.writerConstructor.newInstance(new object[] { w }, OutputHandlerFactory.GetCallerId());
+                return (global::com.fenbebex.pdf.OutputHandler)this.writerConstructor.newInstance(new object[] { w }, OutputHandlerFactory.GetCallerId());
             }
             catch (global::System.Exception ex)
             {
                 // Same rule as forBuffer: only java.lang.Exception failures are logged and turned
                 // into null.
                 global::java.lang.Exception mapped = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if ((object)mapped == null)
+                if (mapped == null)
                 {
                     throw;
                 }
 
                 // Callers must check for null.
-                OutputHandlerFactory.log.error((object)"Could not create OutputHandler for writer because: ", (global::System.Exception)mapped);
+                OutputHandlerFactory.log.error("Could not create OutputHandler for writer because: ", mapped);
                 return null;
             }
         }
@@ -106,7 +106,7 @@ namespace com.fenbebex.pdf {
         {
             // Created on first use and reused for every reflective lookup and instantiation in
             // this class.
-            if ((object)OutputHandlerFactory.callerId == null)
+            if (callerId == null)
             {
                 OutputHandlerFactory.callerId = new global::com.fenbebex.pdf.OutputHandlerFactory.CallerIdentity();
             }

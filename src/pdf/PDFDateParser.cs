@@ -45,7 +45,7 @@ namespace com.fenbebex.pdf
             }
             // The first '-' marks the zone, otherwise the first '+'. Its index is also the number
             // of characters before the zone.
-            var zoneIndex = String.instancehelper_indexOf(text, (int)45);
+            var zoneIndex = String.instancehelper_indexOf(text, 45);
             if (zoneIndex < 0)
             {
                 zoneIndex = String.instancehelper_indexOf(text, 43);
@@ -118,14 +118,14 @@ namespace com.fenbebex.pdf
             {
                 try
                 {
-                    date = ((DateFormat)new SimpleDateFormat(pattern)).parse(text);
+                    date = new SimpleDateFormat(pattern).parse(text);
                 }
                 catch (ParseException)
                 {
                     // The fallback format is applied to the original str, not to the rewritten
                     // text.
-                    date = ((DateFormat)new SimpleDateFormat(
-                            "E, MMMM d, y hh:mm:ss a")).parse(str);
+                    date = new SimpleDateFormat(
+                            "E, MMMM d, y hh:mm:ss a").parse(str);
                 }
                 if (date == null)
                 {
@@ -138,7 +138,7 @@ namespace com.fenbebex.pdf
             {
                 if (debugEnabled)
                 {
-                    log.debug((object)new StringBuilder()
+                    log.debug(new StringBuilder()
                         .append("Probably invalid date format string: ").append(text).toString());
                 }
             }

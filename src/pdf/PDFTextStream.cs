@@ -158,7 +158,7 @@ namespace com.fenbebex.pdf
 		}
 
 		public PDFTextStream(java.io.File file)
-			: this(file, (byte[])null)
+			: this(file, null)
 		{
 		}
 
@@ -258,7 +258,7 @@ namespace com.fenbebex.pdf
 		}
 
 		public PDFTextStream(java.io.InputStream inputStream, string pdfName)
-			: this(inputStream, pdfName, (byte[])null)
+			: this(inputStream, pdfName, null)
 		{
 		}
 
@@ -278,7 +278,7 @@ namespace com.fenbebex.pdf
 		}
 
 		public PDFTextStream(java.nio.ByteBuffer buffer, string pdfName)
-			: this(buffer, pdfName, (byte[])null)
+			: this(buffer, pdfName, null)
 		{
 		}
 
@@ -483,7 +483,7 @@ namespace com.fenbebex.pdf
 					followPrev = true;
 					try
 					{
-						parser.ReadXrefTable((Map)objectLocators);
+						parser.ReadXrefTable(objectLocators);
 						trailerDict = parser.ReadTrailer();
 					}
 					catch (System.Exception ex)
@@ -936,21 +936,21 @@ namespace com.fenbebex.pdf
 					if (traceDumpEnabled)
 					{
 						TempTraceInputStream trace = new TempTraceInputStream(this, streamInput);
-						objParser.SetInput((BackupInputStream)trace, (StreamDecoder)trace, decodeStreams);
+						objParser.SetInput(trace, trace, decodeStreams);
 					}
 					else if (!readingContentArray)
 					{
-						objParser.SetInput((BackupInputStream)streamInput, (StreamDecoder)streamInput, decodeStreams);
+						objParser.SetInput(streamInput, streamInput, decodeStreams);
 					}
 				}
 				else
 				{
-					objParser.SetInput((BackupInputStream)input, StreamDecoder.DUMMY, decodeStreams);
+					objParser.SetInput(input, StreamDecoder.DUMMY, decodeStreams);
 				}
 			}
 			else
 			{
-				objParser.SetInput((BackupInputStream)input, (StreamDecoder)streamInput, decodeStreams);
+				objParser.SetInput(input, streamInput, decodeStreams);
 			}
 			if (debugEnabled)
 			{
@@ -1071,7 +1071,7 @@ namespace com.fenbebex.pdf
 
 		internal virtual void LoadResources(PDFObj pageTreeNode)
 		{
-			object obj = pageTreeNode.GetInheritedDictEntry((object)"/Resources");
+			object obj = pageTreeNode.GetInheritedDictEntry("/Resources");
 			if (obj == null)
 			{
 				if (debugEnabled)
@@ -1115,7 +1115,7 @@ namespace com.fenbebex.pdf
 			RectImpl mediaBox;
 			try
 			{
-				mediaBox = ToRect((List)ResolveObject(pageTreeNode.GetInheritedDictEntry((object)"/MediaBox")));
+				mediaBox = ToRect((List)ResolveObject(pageTreeNode.GetInheritedDictEntry("/MediaBox")));
 			}
 			catch (System.Exception ex) when (!(ex is Error))
 			{
@@ -1125,7 +1125,7 @@ namespace com.fenbebex.pdf
 				}
 				mediaBox = new RectImpl(0f, 0f, 612f, 792f);
 			}
-			RectImpl cropBox = ToRect((List)ResolveObject(pageTreeNode.GetInheritedDictEntry((object)"/CropBox")));
+			RectImpl cropBox = ToRect((List)ResolveObject(pageTreeNode.GetInheritedDictEntry("/CropBox")));
 			if (cropBox == null)
 			{
 				cropBox = mediaBox;
@@ -1287,7 +1287,7 @@ namespace com.fenbebex.pdf
 			}
 			parser.SetCMapFont(cmapfont);
 			LoadObject(pdfobjref, true);
-			parser.SetCMapFont((CMapFont)null);
+			parser.SetCMapFont(null);
 			return cmapfont;
 		}
 
@@ -1298,7 +1298,7 @@ namespace com.fenbebex.pdf
 			{
 				if (toUnicode is PDFObjRef)
 				{
-					return LoadCMap(new CMapFont((PDFObjRef)font, resourceName, baseFontName, String.valueOf(font.getDictEntry("/Subtype")), "TypeCMap", name), (PDFObjRef)toUnicode);
+					return LoadCMap(new CMapFont(font, resourceName, baseFontName, String.valueOf(font.getDictEntry("/Subtype")), "TypeCMap", name), (PDFObjRef)toUnicode);
 				}
 				if (debugEnabled)
 				{
@@ -1330,11 +1330,11 @@ namespace com.fenbebex.pdf
 						}
 						return null;
 					}
-					return new CMapFont(multiByteEncoding, (PDFObjRef)font, resourceName, baseFontName, String.valueOf(font.getDictEntry("/Subtype")), name);
+					return new CMapFont(multiByteEncoding, font, resourceName, baseFontName, String.valueOf(font.getDictEntry("/Subtype")), name);
 				}
 				if (encoding is PDFObjRef)
 				{
-					return LoadCMap(new CMapFont((PDFObjRef)font, resourceName, baseFontName, String.valueOf(font.getDictEntry("/Subtype")), "TypeCMap", name), (PDFObjRef)encoding);
+					return LoadCMap(new CMapFont(font, resourceName, baseFontName, String.valueOf(font.getDictEntry("/Subtype")), "TypeCMap", name), (PDFObjRef)encoding);
 				}
 				if (debugEnabled)
 				{
@@ -1420,7 +1420,7 @@ namespace com.fenbebex.pdf
 					log.debug("No /Differences array available for font [" + resourceName + "] rooted at [" + font.getKeyedString() + "] (" + name + ')');
 				}
 			}
-			FontMapping fontMapping = FontMapping.BuildSimpleFont(encodingName, encodingName, (PDFObjRef)font, resourceName, baseFontName, String.valueOf((object)subtype), name);
+			FontMapping fontMapping = FontMapping.BuildSimpleFont(encodingName, encodingName, font, resourceName, baseFontName, String.valueOf(subtype), name);
 			fontMapping.ApplyDifferences(differences, (Map)array[2]);
 			return fontMapping;
 		}
@@ -1434,7 +1434,7 @@ namespace com.fenbebex.pdf
 				{
 					log.debug("Type 0 font " + baseFontName + " cannot be build using cmap, will use default identity encoding. (" + name + ')');
 				}
-				fontMapping = FontMapping.BuildIdentityFont((PDFObjRef)font, baseFontName, baseFontName, "/Type0", name);
+				fontMapping = FontMapping.BuildIdentityFont(font, baseFontName, baseFontName, "/Type0", name);
 			}
 			object descendants = font.getDictEntry("/DescendantFonts");
 			descendants = ResolveObject(descendants);
@@ -1861,7 +1861,7 @@ namespace com.fenbebex.pdf
 
 		internal virtual PDFObj LoadObject(PDFObjRef pdfobjref, bool withContent)
 		{
-			return ReadObject(pdfobjref, withContent, (PDFRedirectionOutputStream)null);
+			return ReadObject(pdfobjref, withContent, null);
 		}
 
 		private Map LoadNameTree(object root)
@@ -2320,8 +2320,8 @@ namespace com.fenbebex.pdf
 
 		private void SetupDecryption(PDFObjRef objRef)
 		{
-			streamInput.SetCryptFilter((CryptFilter)PdfDecryptor.CreateObjectFilter(encryptionInfo.getStreamFilter(), objRef.getId(), objRef.getGenNum(), this));
-			parser.SetDecryptFilter((CryptFilter)PdfDecryptor.CreateObjectFilter(encryptionInfo.getStringFilter(), objRef.getId(), objRef.getGenNum(), this));
+			streamInput.SetCryptFilter(PdfDecryptor.CreateObjectFilter(encryptionInfo.getStreamFilter(), objRef.getId(), objRef.getGenNum(), this));
+			parser.SetDecryptFilter(PdfDecryptor.CreateObjectFilter(encryptionInfo.getStringFilter(), objRef.getId(), objRef.getGenNum(), this));
 		}
 
 		private void RebuildXref()
@@ -2494,7 +2494,7 @@ namespace com.fenbebex.pdf
 			if (textOutput == null)
 			{
 				textBuffer = new StringBuffer(2048);
-				textOutput = new OutputTarget((Appendable)textBuffer);
+				textOutput = new OutputTarget(textBuffer);
 			}
 			textBuffer.delete(0, textBuffer.length());
 			if (pageIterator.HasNext())
@@ -2902,7 +2902,7 @@ namespace com.fenbebex.pdf
 		public virtual List getAllAnnotations()
 		{
 			ArrayList arrayList = new ArrayList();
-			getAllAnnotations((List)arrayList);
+			getAllAnnotations(arrayList);
 			return arrayList;
 		}
 
@@ -2911,7 +2911,7 @@ namespace com.fenbebex.pdf
 			if (catalogVersion != null && catalogVersion.StartsWith("/", System.StringComparison.Ordinal))
 			{
 				PDFVersion pDFVersion = PDFVersion.ParseVersion(catalogVersion.Substring(1));
-				if ((object)pDFVersion != PDFVersion.VERSION_OTHER)
+				if (pDFVersion != PDFVersion.VERSION_OTHER)
 				{
 					return pDFVersion;
 				}
@@ -2921,7 +2921,7 @@ namespace com.fenbebex.pdf
 			{
 				while (true)
 				{
-					string text = ObjectParser.ReadLine((java.io.InputStream)input).Trim();
+					string text = ObjectParser.ReadLine(input).Trim();
 					if (text.StartsWith("%PDF-", System.StringComparison.Ordinal))
 					{
 						return PDFVersion.ParseVersion(text.Substring(5));
@@ -3173,7 +3173,7 @@ namespace com.fenbebex.pdf
 			try
 			{
 				PDFTextStream stream = new PDFTextStream(pdf);
-				OutputTarget target = new OutputTarget((java.io.Writer)writer);
+				OutputTarget target = new OutputTarget(writer);
 				stream.pipe(target);
 				stream.close();
 				writer.flush();

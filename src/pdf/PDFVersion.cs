@@ -54,7 +54,7 @@ namespace com.fenbebex.pdf
         {
             // Only an exact match succeeds. "1.4" finds VERSION_1_4, but "1.40", " 1.4" or null do
             // not.
-            PDFVersion version = (PDFVersion)versionsByIndicator.get((object)indicator);
+            PDFVersion version = (PDFVersion)versionsByIndicator.get(indicator);
             // Every unknown indicator gives the same VERSION_OTHER object, so callers can compare
             // the result by reference.
             return version != null ? version : VERSION_OTHER;

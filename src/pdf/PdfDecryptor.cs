@@ -411,10 +411,10 @@ namespace com.fenbebex.pdf
 			int revision = ((java.lang.Number)revisionObject).intValue();
 			if (revision == 4 && !encryptMetadata)
 			{
-				messageDigest.update((byte)0xFF);
-				messageDigest.update((byte)0xFF);
-				messageDigest.update((byte)0xFF);
-				messageDigest.update((byte)0xFF);
+				messageDigest.update(0xFF);
+				messageDigest.update(0xFF);
+				messageDigest.update(0xFF);
+				messageDigest.update(0xFF);
 			}
 			byte[] key = messageDigest.digest();
 			// The key length is taken from the crypt filter, else from /Length, else 40 bits. It

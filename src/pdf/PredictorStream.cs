@@ -40,19 +40,19 @@ namespace com.fenbebex.pdf
 			global::java.util.Map parms = (global::java.util.Map)decodeObject.getDictEntry("/DecodeParms");
 			// No /DecodeParms, or a /Predictor that is absent or 1, means no prediction, so the
 			// input is returned unwrapped.
-			if ((object)parms == null) {
+			if (parms == null) {
 				return input;
 			}
 
-			global::java.lang.Integer predictorValue = (global::java.lang.Integer)(object)parms.@get((object)"/Predictor");
-			if ((object)predictorValue == null || predictorValue.intValue() == 1) {
+			global::java.lang.Integer predictorValue = (global::java.lang.Integer)parms.@get("/Predictor");
+			if (predictorValue == null || predictorValue.intValue() == 1) {
 				return input;
 			}
 
-			global::java.lang.Integer columnsValue = (global::java.lang.Integer)(object)parms.@get((object)"/Columns");
-			global::java.lang.Integer colorsValue = (global::java.lang.Integer)(object)parms.@get((object)"/Colors");
-			global::java.lang.Integer bitsValue = (global::java.lang.Integer)(object)parms.@get((object)"/BitsPerComponent");
-			return new global::com.fenbebex.pdf.PredictorStream(input, predictorValue.intValue(), (object)columnsValue != null ? columnsValue.intValue() : 1, (object)colorsValue != null ? colorsValue.intValue() : 1, (object)bitsValue != null ? bitsValue.intValue() : 8);
+			global::java.lang.Integer columnsValue = (global::java.lang.Integer)parms.@get("/Columns");
+			global::java.lang.Integer colorsValue = (global::java.lang.Integer)parms.@get("/Colors");
+			global::java.lang.Integer bitsValue = (global::java.lang.Integer)parms.@get("/BitsPerComponent");
+			return new global::com.fenbebex.pdf.PredictorStream(input, predictorValue.intValue(), columnsValue != null ? columnsValue.intValue() : 1, colorsValue != null ? colorsValue.intValue() : 1, bitsValue != null ? bitsValue.intValue() : 8);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

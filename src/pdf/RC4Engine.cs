@@ -35,10 +35,10 @@ namespace com.fenbebex.pdf
             RC4Engine rC4Engine = new RC4Engine(key);
             // The output is exactly data.Length bytes. The 1.5 factor only sizes the initial
             // buffer.
-            ByteArrayOutputStream byteArrayOutputStream = new ByteArrayOutputStream(ByteCodeHelper.d2i((double)data.Length * 1.5d));
+            ByteArrayOutputStream byteArrayOutputStream = new ByteArrayOutputStream(ByteCodeHelper.d2i(data.Length * 1.5d));
             for (int i = 0; i < data.Length; i++)
             {
-                byteArrayOutputStream.write((int)rC4Engine.cryptByte((byte)data[i]));
+                byteArrayOutputStream.write(rC4Engine.cryptByte(data[i]));
             }
             return byteArrayOutputStream.toByteArray();
         }
@@ -56,7 +56,7 @@ namespace com.fenbebex.pdf
             this.indexJ = this.indexJ + state[this.indexI] & 255;
             var swap = this.state[this.indexI];
             this.state[this.indexI] = this.state[this.indexJ];
-            this.state[this.indexJ] = (byte)swap;
+            this.state[this.indexJ] = swap;
             return (byte)(input ^ this.state[this.state[this.indexI] + this.state[this.indexJ] & 255] & 255);
         }
 
@@ -114,7 +114,7 @@ namespace com.fenbebex.pdf
                 swapIndex = barr[keyIndex] + state[j] + swapIndex & 255;
                 var swap = this.state[j];
                 this.state[j] = this.state[swapIndex];
-                this.state[swapIndex] = (byte)swap;
+                this.state[swapIndex] = swap;
                 keyIndex = (keyIndex + 1) % length;
             }
         }

@@ -74,7 +74,7 @@ namespace com.fenbebex.pdf
 		/// </summary>
 		public static Rotator getRotator(PDFObj pageNode, PDFTextStream pdfts)
 		{
-			object value = pageNode.GetInheritedDictEntry((object)"/Rotate");
+			object value = pageNode.GetInheritedDictEntry("/Rotate");
 			if (value != null && pdfts != null)
 			{
 				value = pdfts.ResolveObject(value);

@@ -111,7 +111,7 @@ namespace com.fenbebex.pdf {
 					else {
 						this.ShowGlyph(code, seq, this.charIterator.getCodeLength() == 1);
 						if (debugEnabled) {
-							log.debug((object)new java.lang.StringBuilder().append("No charproc available for charcode [").append(code).append("] for font ").append(font.getPdfFontId()).append(" (").append(this.sourceName).append(')').toString());
+							log.debug(new java.lang.StringBuilder().append("No charproc available for charcode [").append(code).append("] for font ").append(font.getPdfFontId()).append(" (").append(this.sourceName).append(')').toString());
 						}
 					}
 
@@ -135,7 +135,7 @@ namespace com.fenbebex.pdf {
 					visible = false;
 				}
 				else if (length == 1) {
-					visible = !this.IsSpaceChar((char)seq.sequence[0]);
+					visible = !this.IsSpaceChar(seq.sequence[0]);
 				}
 			}
 
@@ -160,7 +160,7 @@ namespace com.fenbebex.pdf {
 				// only after the glyph is accepted.
 				if (!this.page.isOnPage(glyphStartX, glyphStartY)) {
 					if (debugEnabled) {
-						log.debug((object)new java.lang.StringBuilder().append("Character positioned off of page ").append(this.page.getPageNumber()).append(" [").append(code).append("] (").append(this.sourceName).append(')').toString());
+						log.debug(new java.lang.StringBuilder().append("Character positioned off of page ").append(this.page.getPageNumber()).append(" [").append(code).append("] (").append(this.sourceName).append(')').toString());
 					}
 
 					return;
@@ -195,7 +195,7 @@ namespace com.fenbebex.pdf {
 					descent = 0.0f;
 					this.firstPoint.set((float)(this.GetCharWidth(code) * fontSize), 0.0f);
 					this.TransformByTextSpace(this.firstPoint, this.workMatrix, false);
-					glyphStartX -= (float)(this.firstPoint.xpos() / 2.0f);
+					glyphStartX -= this.firstPoint.xpos() / 2.0f;
 					glyphStartY = glyphEndY;
 					glyphEndX = glyphStartX + this.firstPoint.xpos();
 				}
@@ -303,15 +303,15 @@ namespace com.fenbebex.pdf {
 			if (page.isOnPage(line)) {
 				this.RotatePoint(firstPoint);
 				this.RotatePoint(secondPoint);
-				line.setx1(this.Clamp(0.0f, (float)rotatedWidth, firstPoint.xpos()));
-				line.sety1(this.Clamp(0.0f, (float)rotatedHeight, firstPoint.ypos()));
-				line.setx2(this.Clamp(0.0f, (float)rotatedWidth, secondPoint.xpos()));
-				line.sety2(this.Clamp(0.0f, (float)rotatedHeight, secondPoint.ypos()));
+				line.setx1(this.Clamp(0.0f, rotatedWidth, firstPoint.xpos()));
+				line.sety1(this.Clamp(0.0f, rotatedHeight, firstPoint.ypos()));
+				line.setx2(this.Clamp(0.0f, rotatedWidth, secondPoint.xpos()));
+				line.sety2(this.Clamp(0.0f, rotatedHeight, secondPoint.ypos()));
 				line.updateType();
 				page.line(line);
 			}
 			else if (debugEnabled) {
-				log.debug((object)new java.lang.StringBuilder().append("Line ignored, off of page ").append(page.getPageNumber()).append(" [").append(line).append("] (").append(sourceName).append(')').toString());
+				log.debug(new java.lang.StringBuilder().append("Line ignored, off of page ").append(page.getPageNumber()).append(" [").append(line).append("] (").append(sourceName).append(')').toString());
 			}
 		}
 
@@ -334,7 +334,7 @@ namespace com.fenbebex.pdf {
 				page.rect(rect);
 			}
 			else if (debugEnabled) {
-				log.debug((object)new java.lang.StringBuilder().append("Rectangle ignored, off of page ").append(page.getPageNumber()).append(" [").append(rect).append("] (").append(sourceName).append(')').toString());
+				log.debug(new java.lang.StringBuilder().append("Rectangle ignored, off of page ").append(page.getPageNumber()).append(" [").append(rect).append("] (").append(sourceName).append(')').toString());
 			}
 		}
 
@@ -417,7 +417,7 @@ namespace com.fenbebex.pdf {
 				this.Translate(tx, ty);
 			}
 			catch (java.lang.IllegalStateException e) {
-				log.error((object)"Type error while processing OpTd, skipping", e);
+				log.error("Type error while processing OpTd, skipping", e);
 			}
 		}
 
@@ -473,7 +473,7 @@ namespace com.fenbebex.pdf {
 				case 7:
 					return false;
 				default:
-					log.warn((object)new java.lang.StringBuilder().append("Invalid text rendering mode [").append(renderMode).append("] (").append(sourceName).append(")").toString());
+					log.warn(new java.lang.StringBuilder().append("Invalid text rendering mode [").append(renderMode).append("] (").append(sourceName).append(")").toString());
 					return true;
 			}
 		}
@@ -555,7 +555,7 @@ namespace com.fenbebex.pdf {
 				this.ShowString(operands.iterator().nextString());
 			}
 			catch (java.lang.IllegalStateException e) {
-				log.error((object)"Type error while processing OpTj, skipping", e);
+				log.error("Type error while processing OpTj, skipping", e);
 			}
 		}
 
@@ -579,7 +579,7 @@ namespace com.fenbebex.pdf {
 				transformMatrix.reverseMultiply(a, b, c, d, e, f);
 			}
 			catch (java.lang.IllegalStateException ex) {
-				log.error((object)"Type error while processing Opcm, skipping", ex);
+				log.error("Type error while processing Opcm, skipping", ex);
 			}
 		}
 
@@ -591,7 +591,7 @@ namespace com.fenbebex.pdf {
 				this.MoveTextPosition(operands);
 			}
 			catch (java.lang.IllegalStateException e) {
-				log.error((object)"Type error while processing OpTD, skipping", e);
+				log.error("Type error while processing OpTD, skipping", e);
 			}
 		}
 
@@ -607,7 +607,7 @@ namespace com.fenbebex.pdf {
 				textMatrix.set(a, b, c, d, e, f);
 			}
 			catch (java.lang.IllegalStateException ex) {
-				log.error((object)"Type error while processing OpTm, skipping", ex);
+				log.error("Type error while processing OpTm, skipping", ex);
 			}
 
 			// This runs outside the try, so the offsets are cleared even when the operands fail to
@@ -623,7 +623,7 @@ namespace com.fenbebex.pdf {
 				this.ProcessShowText(operands);
 			}
 			catch (java.lang.IllegalStateException e) {
-				log.error((object)"Type error while processing OpQuote, skipping", e);
+				log.error("Type error while processing OpQuote, skipping", e);
 			}
 		}
 
@@ -631,7 +631,7 @@ namespace com.fenbebex.pdf {
 			fontSize = size;
 			font = mapping;
 			if (font == null) {
-				log.warn((object)new java.lang.StringBuilder().append("No character mapping found for font name: '").append(fontName).append("', reverting to default mapping.").toString());
+				log.warn(new java.lang.StringBuilder().append("No character mapping found for font name: '").append(fontName).append("', reverting to default mapping.").toString());
 				font = FontMapping.DEFAULT_FONT;
 			}
 		}
@@ -641,7 +641,7 @@ namespace com.fenbebex.pdf {
 				charSpacing = operands.iterator().nextNumber().floatValue();
 			}
 			catch (java.lang.IllegalStateException e) {
-				log.error((object)"Type error while processing OpTc, skipping", e);
+				log.error("Type error while processing OpTc, skipping", e);
 			}
 		}
 
@@ -650,17 +650,17 @@ namespace com.fenbebex.pdf {
 				wordSpacing = operands.iterator().nextNumber().floatValue();
 			}
 			catch (java.lang.IllegalStateException e) {
-				log.error((object)"Type error while processing OpTw, skipping", e);
+				log.error("Type error while processing OpTw, skipping", e);
 			}
 		}
 
 		public virtual void SetHorizontalScale(CappedLinkedList operands) {
 			try {
 				// Tz is a percentage, so 100 becomes 1.0.
-				horizontalScale = (float)(operands.iterator().nextNumber().floatValue() / 100.0f);
+				horizontalScale = operands.iterator().nextNumber().floatValue() / 100.0f;
 			}
 			catch (java.lang.IllegalStateException e) {
-				log.error((object)"Type error while processing OpTz, skipping", e);
+				log.error("Type error while processing OpTz, skipping", e);
 			}
 		}
 
@@ -669,7 +669,7 @@ namespace com.fenbebex.pdf {
 				leading = operands.iterator().nextNumber().floatValue();
 			}
 			catch (java.lang.IllegalStateException e) {
-				log.error((object)"Type error while processing OpTl, skipping", e);
+				log.error("Type error while processing OpTl, skipping", e);
 			}
 		}
 
@@ -703,7 +703,7 @@ namespace com.fenbebex.pdf {
 				this.ShowString(text);
 			}
 			catch (java.lang.IllegalStateException e) {
-				log.error((object)"Type error while processing OpDoubleQuote, skipping", e);
+				log.error("Type error while processing OpDoubleQuote, skipping", e);
 			}
 		}
 
@@ -711,7 +711,7 @@ namespace com.fenbebex.pdf {
 			this.UpdateFontTextMatrix();
 			if (items == null) {
 				if (debugEnabled) {
-					log.debug((object)"Null array, can't do anything with <TJ> operator.");
+					log.debug("Null array, can't do anything with <TJ> operator.");
 					return;
 				}
 

@@ -89,7 +89,7 @@ namespace com.fenbebex.pdf
 
 		public override void WriteChar(char ch)
 		{
-			this.writer.write((int)ch);
+			this.writer.write(ch);
 		}
 
 		public override void WriteString(string str)

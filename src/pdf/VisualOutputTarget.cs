@@ -128,7 +128,7 @@ namespace com.fenbebex.pdf
 		
 		public virtual void setSpacingScale(float f)
 		{
-			spacingScale = (float)f;
+			spacingScale = f;
 		}
 		
 		public virtual float getSpacingScale()
@@ -176,7 +176,7 @@ namespace com.fenbebex.pdf
 			}
 			// This is the template row: one null cell per column up to the block's end, padded by
 			// 20%. For example, blockEnd 600 with column width 6 gives ceil(100)*1.2 = 120 cells.
-			java.util.ArrayList emptyRow = new java.util.ArrayList((global::java.util.Collection)global::java.util.Arrays.asList(new object[IKVM.Runtime.ByteCodeHelper.d2i(java.lang.Math.ceil((double)(float)(blockEnd / columnWidth)) * 1.2)]));
+			java.util.ArrayList emptyRow = new java.util.ArrayList(global::java.util.Arrays.asList(new object[IKVM.Runtime.ByteCodeHelper.d2i(java.lang.Math.ceil((double)(float)(blockEnd / columnWidth)) * 1.2)]));
 			int lineIndex = 0;
 			int lineCount = lines.size();
 			while (true)
@@ -187,10 +187,10 @@ namespace com.fenbebex.pdf
 				}
 				// Each line gets its own copy, so filling one row never changes the template or
 				// another row.
-				java.util.ArrayList row = new java.util.ArrayList((global::java.util.Collection)emptyRow);
-				VisualLine visualLine = (VisualLine)(object)lines.get(lineIndex);
+				java.util.ArrayList row = new java.util.ArrayList(emptyRow);
+				VisualLine visualLine = (VisualLine)lines.get(lineIndex);
 				visualLine.LayoutWords(row, columnWidth, sortedSpans);
-				rows.add((object)row);
+				rows.add(row);
 				// A line number of n adds n-1 null rows, which print as blank lines.
 				int extraLine = 1;
 				while (true)
@@ -199,12 +199,12 @@ namespace com.fenbebex.pdf
 					{
 						break;
 					}
-					rows.add((object)null);
+					rows.add(null);
 					extraLine++;
 				}
 				lineIndex++;
 			}
-			java.util.Collections.sort((global::java.util.List)sortedSpans);
+			java.util.Collections.sort(sortedSpans);
 			spansByKey.clear();
 			int spanIndex = 0;
 			int spanCount = sortedSpans.size();
@@ -214,17 +214,17 @@ namespace com.fenbebex.pdf
 				{
 					break;
 				}
-				SortedSpan span = (SortedSpan)(object)sortedSpans.get(spanIndex);
+				SortedSpan span = (SortedSpan)sortedSpans.get(spanIndex);
 				// Spans are grouped by sortKey, then keyed by the identity of their row. ArrayList
 				// equality compares contents, and rows with equal cells would otherwise collide.
 				// Each row keeps at most one span per key, and a later span replaces an earlier
 				// one.
 				java.util.IdentityHashMap spansForKey = (global::java.util.IdentityHashMap)spansByKey.get(span.sortKey);
-				if ((object)spansForKey == null)
+				if (spansForKey == null)
 				{
 					spansByKey.put(span.sortKey, spansForKey = new global::java.util.IdentityHashMap());
 				}
-				spansForKey.put((object)span.items, (object)span);
+				spansForKey.put(span.items, span);
 				spanIndex++;
 			}
 			int[] keys = new int[spansByKey.size()];
@@ -259,11 +259,11 @@ namespace com.fenbebex.pdf
 					{
 						break;
 					}
-					java.util.ArrayList row = (global::java.util.ArrayList)(object)rows.get(rowIndex);
-					if ((object)row != null)
+					java.util.ArrayList row = (global::java.util.ArrayList)rows.get(rowIndex);
+					if (row != null)
 					{
-						SortedSpan span = (SortedSpan)(object)spansForKey.remove((object)row);
-						if ((object)span != null)
+						SortedSpan span = (SortedSpan)spansForKey.remove(row);
+						if (span != null)
 						{
 							// A row that owns a span gets a cell inserted at the key: the spacer
 							// marker if the span is flagged, otherwise null.
@@ -282,9 +282,9 @@ namespace com.fenbebex.pdf
 								{
 									break;
 								}
-								if ((object)row.get(column) == null)
+								if (row.get(column) == null)
 								{
-									row.add(column, (object)null);
+									row.add(column, null);
 									break;
 								}
 								column++;
@@ -307,8 +307,8 @@ namespace com.fenbebex.pdf
 				{
 					break;
 				}
-				java.util.ArrayList cells = (global::java.util.ArrayList)(object)rows.get(outputRow);
-				if ((object)cells == null)
+				java.util.ArrayList cells = (global::java.util.ArrayList)rows.get(outputRow);
+				if (cells == null)
 				{
 					output.linebreaks(1);
 				}
@@ -324,21 +324,21 @@ namespace com.fenbebex.pdf
 							break;
 						}
 						// Spacer cells and empty cells each add one pending space.
-						if ((object)cells.get(column) == spacerMarker)
+						if (cells.get(column) == spacerMarker)
 						{
 							pendingSpaces++;
 						}
 						else
 						{
-							Word2 word = (Word2)(object)cells.get(column);
-							if ((object)word == null)
+							Word2 word = (Word2)cells.get(column);
+							if (word == null)
 							{
 								pendingSpaces++;
 								// A word fills several consecutive cells but renders only at its
 								// first one. An empty cell resets lastWord.
 								lastWord = word;
 							}
-							else if ((object)word != (object)lastWord)
+							else if (word != lastWord)
 							{
 								// Adjacent words always get at least one space between them.
 								output.spaces(java.lang.Math.max(pendingSpaces, 1));
@@ -370,12 +370,12 @@ namespace com.fenbebex.pdf
 		{
 			// The spacing opened by spaces() takes its end offset from the x position of the next
 			// unit.
-			if ((object)pendingSpacing != null)
+			if (pendingSpacing != null)
 			{
 				pendingSpacing.SetOffset(tu.xpos());
 				pendingSpacing = null;
 			}
-			if ((object)currentWord == null)
+			if (currentWord == null)
 			{
 				currentWord = new Word2(this, tu);
 				currentLine.AddWord(currentWord);
@@ -398,11 +398,11 @@ namespace com.fenbebex.pdf
 		{
 			// Calls made before the first startLine of a page are ignored. lastUnit must already
 			// hold a unit from this page.
-			if ((object)currentLine != null)
+			if (currentLine != null)
 			{
 				pendingSpacing = new SpacingInfo(lastUnit.endxpos(), i);
 				currentLine.ApplyStyle(pendingSpacing);
-				if ((object)currentWord != null)
+				if (currentWord != null)
 				{
 					// A space ends the current word, so the next unit starts a new Word2.
 					currentWord.SetIndex(i);
@@ -415,7 +415,7 @@ namespace com.fenbebex.pdf
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 160, 178, 104, 140 })]
 		public override void linebreaks(int i)
 		{
-			if ((object)currentLine != null)
+			if (currentLine != null)
 			{
 				// Only the count is recorded here. endPage turns it into blank rows.
 				currentLine.SetLineNumber(i);
@@ -427,7 +427,7 @@ namespace com.fenbebex.pdf
 		public override void startLine(global::com.fenbebex.pdf.layout.Line l)
 		{
 			currentLine = new VisualLine(l);
-			lines.add((object)currentLine);
+			lines.add(currentLine);
 			currentWord = null;
 		}
 		
@@ -480,7 +480,7 @@ namespace com.fenbebex.pdf
 					{
 						break;
 					}
-					com.fenbebex.pdf.layout.BaseLineImpl line = (com.fenbebex.pdf.layout.BaseLineImpl)(object)pageLines.get(lineIndex);
+					com.fenbebex.pdf.layout.BaseLineImpl line = (com.fenbebex.pdf.layout.BaseLineImpl)pageLines.get(lineIndex);
 					// Only the head unit's theta is tested, and a nonzero value moves every unit
 					// of that line into rotatedUnits.
 					if (line.head().getTheta() != 0f)
@@ -493,14 +493,14 @@ namespace com.fenbebex.pdf
 							{
 								break;
 							}
-							rotatedUnits.add((object)line.getTextUnit(unitIndex));
+							rotatedUnits.add(line.getTextUnit(unitIndex));
 							unitIndex++;
 						}
 						pageLines.remove(lineIndex);
 					}
 					lineIndex += -1;
 				}
-				java.util.Collections.sort((global::java.util.List)pageLines, (global::java.util.Comparator)pageLayout.tUnitVertComparator);
+				java.util.Collections.sort(pageLines, pageLayout.tUnitVertComparator);
 				com.fenbebex.pdf.layout.HorizontalLine current = null;
 				int mergeIndex = pageLines.size() - 1;
 				while (true)
@@ -510,9 +510,9 @@ namespace com.fenbebex.pdf
 						break;
 					}
 					com.fenbebex.pdf.layout.HorizontalLine previous = current;
-					current = (com.fenbebex.pdf.layout.HorizontalLine)(object)pageLines.get(mergeIndex);
+					current = (com.fenbebex.pdf.layout.HorizontalLine)pageLines.get(mergeIndex);
 					// Interleaving lines are kept apart even when they lie on the same line.
-					if ((object)previous != null && com.fenbebex.pdf.layout.BlockLayout.isOnSameLine((com.fenbebex.pdf.layout.Line)previous, (com.fenbebex.pdf.layout.Line)current) && !previous.interleaves(current))
+					if (previous != null && com.fenbebex.pdf.layout.BlockLayout.isOnSameLine(previous, current) && !previous.interleaves(current))
 					{
 						previous.mergeInto(current);
 						// The entry at mergeIndex is dropped and previous stays as the comparison
@@ -534,12 +534,12 @@ namespace com.fenbebex.pdf
 					{
 						break;
 					}
-					textBlock.add((com.fenbebex.pdf.layout.Line)(object)pageLines.get(addIndex));
+					textBlock.add((com.fenbebex.pdf.layout.Line)pageLines.get(addIndex));
 					addIndex++;
 				}
 				// All original blocks are replaced by the single rebuilt block.
 				blocks.clear();
-				blocks.addChild((com.fenbebex.pdf.layout.Block)textBlock);
+				blocks.addChild(textBlock);
 				if (includingRotatedChars)
 				{
 					// The walk runs backwards so removals keep indices valid. Units placed on an
@@ -551,7 +551,7 @@ namespace com.fenbebex.pdf
 						{
 							break;
 						}
-						if (AttachToOverlappingLine((com.fenbebex.pdf.layout.TextUnitImpl)(object)rotatedUnits.get(rotatedIndex), (com.fenbebex.pdf.layout.BaseBlockImpl)textBlock))
+						if (AttachToOverlappingLine((com.fenbebex.pdf.layout.TextUnitImpl)rotatedUnits.get(rotatedIndex), textBlock))
 						{
 							rotatedUnits.remove(rotatedIndex);
 						}
@@ -566,7 +566,7 @@ namespace com.fenbebex.pdf
 						{
 							break;
 						}
-						com.fenbebex.pdf.layout.TextUnitImpl unit = (com.fenbebex.pdf.layout.TextUnitImpl)(object)rotatedUnits.get(unitPos);
+						com.fenbebex.pdf.layout.TextUnitImpl unit = (com.fenbebex.pdf.layout.TextUnitImpl)rotatedUnits.get(unitPos);
 						bool added = false;
 						int rotatedLineIndex = 0;
 						int rotatedLineCount = rotatedLines.size();
@@ -590,7 +590,7 @@ namespace com.fenbebex.pdf
 						}
 						if (!added)
 						{
-							rotatedLines.add((com.fenbebex.pdf.layout.BaseLineImpl)new com.fenbebex.pdf.layout.HorizontalLine(unit));
+							rotatedLines.add(new com.fenbebex.pdf.layout.HorizontalLine(unit));
 						}
 						unitPos++;
 					}
@@ -602,7 +602,7 @@ namespace com.fenbebex.pdf
 						{
 							break;
 						}
-						textBlock.add((com.fenbebex.pdf.layout.Line)rotatedLines.get(newLineIndex));
+						textBlock.add(rotatedLines.get(newLineIndex));
 						newLineIndex++;
 					}
 				}

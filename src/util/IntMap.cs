@@ -72,7 +72,7 @@ namespace com.fenbebex.util
 		[LineNumberTable(184)]
 		public virtual global::java.util.Iterator entries()
 		{
-			return new IntMapIterator(this, (InternalCtorTag)null);
+			return new IntMapIterator(this, null);
 		}
 
 		[LineNumberTable(new byte[] {
@@ -124,7 +124,7 @@ namespace com.fenbebex.util
 			// Moves the same Entry objects into a larger table, taking the prime above the current
 			// capacity. For example, 97 grows to 193.
 			IntMap intMap = new IntMap(nextPrime(capacity + 1));
-			IntMapIterator iterator = new IntMapIterator(this, (InternalCtorTag)null);
+			IntMapIterator iterator = new IntMapIterator(this, null);
 			while (iterator.hasNext())
 			{
 				IntMap.Entry entry = iterator.nextEntry();
@@ -227,7 +227,7 @@ namespace com.fenbebex.util
 		[LineNumberTable(188)]
 		public virtual global::java.util.Iterator valueIterator()
 		{
-			return new ValueIterator(this, (InternalCtorTag)null);
+			return new ValueIterator(this, null);
 		}
 
 		[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
@@ -347,7 +347,7 @@ namespace com.fenbebex.util
 
 			[LineNumberTable(230)]
 			public IntMapKeyIterator(IntMap im)
-				: base(im, (InternalCtorTag)null)
+				: base(im, null)
 			{
 				map2 = im;
 			}

@@ -589,8 +589,8 @@ namespace com.fenbebex.util
 		static RTree()
 		{
 			log = global::com.fenbebex.util.logging.LoggingRegistry.getLog(global::ikvm.@internal.ClassLiteral<global::com.fenbebex.util.RTree>.Value);
-			perimeterSplit = new global::com.fenbebex.util.PerimeterSplit((global::com.fenbebex.util.SubclassCtorTag)null);
-			linearSplit = new global::com.fenbebex.util.LinearSplit((global::com.fenbebex.util.SubclassCtorTag)null);
+			perimeterSplit = new global::com.fenbebex.util.PerimeterSplit(null);
+			linearSplit = new global::com.fenbebex.util.LinearSplit(null);
 		}
 
 		public class Conditional : java.lang.Object

@@ -138,7 +138,7 @@ namespace com.fenbebex.util
 			return num;
 		}
 		
-		public SkipList() : this((Comparator) new NaturalComparator())
+		public SkipList() : this( new NaturalComparator())
 		{
 		}
 		
@@ -169,7 +169,7 @@ namespace com.fenbebex.util
 		
 		public virtual void add(object key, object value)
 		{
-			Arrays.fill((object[]) this.update, this.head);
+			Arrays.fill( update, this.head);
 			Entry entry = this.head;
 			int num = this.level;
 			Entry entry1;
@@ -251,7 +251,7 @@ namespace com.fenbebex.util
 			
 			internal virtual void FillForward(Entry entry)
 			{
-				Arrays.fill((object[]) this.forward, entry);
+				Arrays.fill( forward, entry);
 			}
 			
 			internal virtual int LevelCount()
@@ -314,7 +314,7 @@ namespace com.fenbebex.util
 		{
 			this.nextEntry = this.FirstEntry();
 			this.update = new SkipList.Entry[SkipList.GetUpdateArray(this.owner).Length];
-			Arrays.fill((object[]) this.update, SkipList.GetHead(this.owner));
+			Arrays.fill( update, SkipList.GetHead(this.owner));
 		}
 		
 		public virtual SkipList.Entry FirstEntry()

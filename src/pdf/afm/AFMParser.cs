@@ -169,7 +169,7 @@ namespace com.fenbebex.pdf.afm
 				{
 				case AFMParserConstants.NULL:
 					this.Consume(AFMParserConstants.NULL);
-					linkedList.add((object)null);
+					linkedList.add(null);
 					break;
 				case AFMParserConstants.STRING:
 				{
@@ -182,7 +182,7 @@ namespace com.fenbebex.pdf.afm
 					Token token2 = this.Consume(AFMParserConstants.NUMBER);
 					// A dot picks the type: "1.5" becomes a Float and "12" becomes an Integer.
 					// Integer.parseInt throws NumberFormatException outside the int range.
-					linkedList.add((java.lang.String.instancehelper_indexOf(token2.image, 46) > -1) ? (object)new java.lang.Float(token2.image) : new java.lang.Integer(java.lang.Integer.parseInt(token2.image, 10)));
+					linkedList.add((java.lang.String.instancehelper_indexOf(token2.image, 46) > -1) ? new java.lang.Float(token2.image) : new java.lang.Integer(java.lang.Integer.parseInt(token2.image, 10)));
 					break;
 				}
 				case AFMParserConstants.ARRAY_START:

@@ -120,7 +120,7 @@ namespace com.fenbebex.pdf.afm
             lowerFilename = global::java.lang.String.instancehelper_toLowerCase(r);
             // Every slot holds the same Integer(550) instance, so any code never set reports a
             // width of 550.
-            global::java.util.Arrays.fill((object[])charWidths, (object)new global::java.lang.Integer(550));
+            global::java.util.Arrays.fill(charWidths, new global::java.lang.Integer(550));
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -139,13 +139,13 @@ namespace com.fenbebex.pdf.afm
             global::java.lang.Number number = getNumber("Ascender");
             if (number != null)
             {
-                ascent = (float)number.floatValue();
+                ascent = number.floatValue();
             }
 
             number = getNumber("Descender");
             if (number != null)
             {
-                descent = (float)number.floatValue();
+                descent = number.floatValue();
             }
 
             fontName = getString("FontName");
@@ -153,7 +153,7 @@ namespace com.fenbebex.pdf.afm
             {
                 if (debugEnabled)
                 {
-                    global::com.fenbebex.pdf.afm.AfmInfo.log.debug((object)(new global::java.lang.StringBuilder().append("No FontName set on AFMInfo derived from file [").append(afmFilename).append(']').toString()));
+                    global::com.fenbebex.pdf.afm.AfmInfo.log.debug(new global::java.lang.StringBuilder().append("No FontName set on AFMInfo derived from file [").append(afmFilename).append(']').toString());
                 }
 
                 // When FamilyName is also missing, fontFamily becomes this "Unknown" too.
@@ -165,7 +165,7 @@ namespace com.fenbebex.pdf.afm
             {
                 if (debugEnabled)
                 {
-                    global::com.fenbebex.pdf.afm.AfmInfo.log.debug((object)(new global::java.lang.StringBuilder().append("No FontFamily set on AFMInfo derived from file, falling back to using FontName [").append(afmFilename).append(']').toString()));
+                    global::com.fenbebex.pdf.afm.AfmInfo.log.debug(new global::java.lang.StringBuilder().append("No FontFamily set on AFMInfo derived from file, falling back to using FontName [").append(afmFilename).append(']').toString());
                 }
 
                 fontFamily = fontName;
@@ -209,13 +209,13 @@ namespace com.fenbebex.pdf.afm
             {
                 global::com.fenbebex.pdf.CharacterSeq[] csarr = new global::com.fenbebex.pdf.CharacterSeq[code + 1];
 
-                IKVM.Runtime.ByteCodeHelper.arraycopy((object)characterMap, 0, (object)csarr, 0, characterMap.Length);
+                IKVM.Runtime.ByteCodeHelper.arraycopy(characterMap, 0, csarr, 0, characterMap.Length);
                 characterMap = csarr;
 
                 global::java.lang.Integer[] intg = new global::java.lang.Integer[code + 1];
-                global::java.util.Arrays.fill((object[])intg, (object)new global::java.lang.Integer(550));
+                global::java.util.Arrays.fill(intg, new global::java.lang.Integer(550));
 
-                IKVM.Runtime.ByteCodeHelper.arraycopy_fast((System.Array)charWidths, 0, (System.Array)intg, 0, charWidths.Length);
+                IKVM.Runtime.ByteCodeHelper.arraycopy_fast(charWidths, 0, intg, 0, charWidths.Length);
                 charWidths = intg;
             }
 
@@ -244,7 +244,7 @@ namespace com.fenbebex.pdf.afm
             }
 
             // A later call with the same name overwrites the earlier width.
-            widthsByName.put((object)str, (object)integer);
+            widthsByName.put(str, integer);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -254,7 +254,7 @@ namespace com.fenbebex.pdf.afm
         })]
         public virtual void setValue(string str, object obj)
         {
-            values.put((object)str, obj);
+            values.put(str, obj);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -263,14 +263,14 @@ namespace com.fenbebex.pdf.afm
         {
             // Gives null when the key is absent. The cast throws if the stored value is not a
             // Number.
-            return (global::java.lang.Number)values.get((object)str);
+            return (global::java.lang.Number)values.get(str);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [global::IKVM.Attributes.LineNumberTable(236)]
         public virtual string getString(string str)
         {
-            return (string)values.get((object)str);
+            return (string)values.get(str);
         }
 
         public virtual string getFontFamily()
@@ -304,7 +304,7 @@ namespace com.fenbebex.pdf.afm
         {
             // This is a fixed-size list backed by the current array. Once setCharInfo grows and
             // replaces charWidths, a list taken earlier no longer follows it.
-            return global::java.util.Arrays.asList((object[])charWidths);
+            return global::java.util.Arrays.asList(charWidths);
         }
 
         [global::IKVM.Attributes.LineNumberTable(150)]
@@ -317,7 +317,7 @@ namespace com.fenbebex.pdf.afm
         [global::IKVM.Attributes.LineNumberTable(160)]
         public virtual global::java.lang.Integer getCharWidthByName(string str)
         {
-            return (global::java.lang.Integer)widthsByName.get((object)str);
+            return (global::java.lang.Integer)widthsByName.get(str);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -344,7 +344,7 @@ namespace com.fenbebex.pdf.afm
         [global::IKVM.Attributes.LineNumberTable(228)]
         public virtual object getValue(string str)
         {
-            return values.get((object)str);
+            return values.get(str);
         }
 
         [global::IKVM.Attributes.LineNumberTable(new byte[]

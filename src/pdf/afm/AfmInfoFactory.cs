@@ -45,13 +45,13 @@ namespace com.fenbebex.pdf.afm
 			{
 				if (debugEnabled)
 				{
-					log.warn((object)new StringBuilder().append((object)"Encountered invalid base font name, cannot look up appropriate AFMInfo instance [").append((object)fontName).append((object)']').toString());
+					log.warn(new StringBuilder().append((object)"Encountered invalid base font name, cannot look up appropriate AFMInfo instance [").append((object)fontName).append((object)']').toString());
 				}
 				return null;
 			}
 			// PDF name objects start with '/', and the stored font names do not.
 			string baseName = (fontName[0] != '/') ? fontName : fontName.Substring(1);
-			AfmInfo result = (AfmInfo)fontsByName.get((object)baseName);
+			AfmInfo result = (AfmInfo)fontsByName.get(baseName);
 			if (result != null)
 			{
 				return result;
@@ -72,10 +72,10 @@ namespace com.fenbebex.pdf.afm
 			{
 				return null;
 			}
-			ArrayList arrayList = (ArrayList)familyMap.get((object)familyKey);
+			ArrayList arrayList = (ArrayList)familyMap.get(familyKey);
 			if (arrayList == null)
 			{
-				log.error((object)new StringBuilder().append((object)"AFM family name [").append((object)familyKey).append((object)"] in family name list, but no entry in AFMInfo hashmap.").toString());
+				log.error(new StringBuilder().append((object)"AFM family name [").append((object)familyKey).append((object)"] in family name list, but no entry in AFMInfo hashmap.").toString());
 				return null;
 			}
 			for (int i = 0; i < arrayList.size(); i++)
@@ -103,7 +103,7 @@ namespace com.fenbebex.pdf.afm
 			try
 			{
 				resourceAsStream = ClassLiteral<AfmInfo>.Value.getResourceAsStream(path);
-				parser.ReInit((Reader)new InputStreamReader(resourceAsStream, "ASCII"), GetFileName(path));
+				parser.ReInit(new InputStreamReader(resourceAsStream, "ASCII"), GetFileName(path));
 				parser.run();
 				return parser.getFontInfo();
 			}
@@ -115,7 +115,7 @@ namespace com.fenbebex.pdf.afm
 				{
 					throw;
 				}
-				log.fatal((object)new StringBuilder().append((object)"AFMParser failed while reading [").append((object)path).append((object)"]; corresponding default font metrics will be unavailable.").toString(), (Throwable)mapped);
+				log.fatal(new StringBuilder().append((object)"AFMParser failed while reading [").append((object)path).append((object)"]; corresponding default font metrics will be unavailable.").toString(), mapped);
 				throw;
 			}
 			finally
@@ -132,7 +132,7 @@ namespace com.fenbebex.pdf.afm
 				catch (IOException closeError)
 				{
 					IOException iOException = Runtime.ByteCodeHelper.MapException<IOException>(closeError, Runtime.ByteCodeHelper.MapFlags.NoRemapping);
-					log.warn((object)new StringBuilder().append((object)"Error while trying to close InputStream to AFM file [").append((object)path).append((object)"]").toString(), (Throwable)iOException);
+					log.warn(new StringBuilder().append((object)"Error while trying to close InputStream to AFM file [").append((object)path).append((object)"]").toString(), iOException);
 				}
 			}
 		}
@@ -190,13 +190,13 @@ namespace com.fenbebex.pdf.afm
 			// Without the directory, all maps stay empty and every lookup returns null.
 			if (inputStream == null)
 			{
-				log.fatal((object)"Could not load AFM directory info from PDFTextStream library.");
+				log.fatal("Could not load AFM directory info from PDFTextStream library.");
 				return;
 			}
 			try
 			{
 				HashMap hashMap = new HashMap();
-				BufferedReader bufferedReader = new BufferedReader((Reader)new InputStreamReader(inputStream, "UTF-8"));
+				BufferedReader bufferedReader = new BufferedReader(new InputStreamReader(inputStream, "UTF-8"));
 				ArrayList arrayList = new ArrayList();
 				while (true)
 				{
@@ -207,12 +207,12 @@ namespace com.fenbebex.pdf.afm
 					}
 					if (!text.StartsWith("#", StringComparison.Ordinal) && text.Length != 0)
 					{
-						arrayList.add((object)text);
+						arrayList.add(text);
 					}
 				}
 				// The sort fixes the order of familyNames and of each family's list. For a
 				// duplicate font name, the later file replaces the earlier one in fontsByName.
-				Collections.sort((List)arrayList, (Comparator)new StandardFontComparer());
+				Collections.sort(arrayList, new StandardFontComparer());
 				// One parser is reused for every file; ParseAfmResource resets it with ReInit each
 				// time.
 				AFMParser parser = new AFMParser();
@@ -223,24 +223,24 @@ namespace com.fenbebex.pdf.afm
 					AfmInfo afmInfo = ParseAfmResource(parser, path);
 					if (afmInfo != null)
 					{
-						fontsByName.put((object)afmInfo.getFontName(), (object)afmInfo);
-						string familyKey = (string)hashMap.get((object)afmInfo.getFontFamily());
+						fontsByName.put(afmInfo.getFontName(), afmInfo);
+						string familyKey = (string)hashMap.get(afmInfo.getFontFamily());
 						if (familyKey == null)
 						{
 							// Family keys have no whitespace, so a family "Abc Def" is matched by
 							// base names such as "AbcDef-Bold". Two families that differ only in
 							// whitespace share one key and one list.
 							familyKey = StripWhitespace(afmInfo.getFontFamily());
-							hashMap.put((object)afmInfo.getFontFamily(), (object)familyKey);
+							hashMap.put(afmInfo.getFontFamily(), familyKey);
 						}
-						ArrayList familyFonts = (ArrayList)familyMap.get((object)familyKey);
+						ArrayList familyFonts = (ArrayList)familyMap.get(familyKey);
 						if (familyFonts == null)
 						{
 							familyFonts = new ArrayList();
-							familyMap.put((object)familyKey, (object)familyFonts);
-							familyNames.add((object)familyKey);
+							familyMap.put(familyKey, familyFonts);
+							familyNames.add(familyKey);
 						}
-						familyFonts.add((object)afmInfo);
+						familyFonts.add(afmInfo);
 					}
 				}
 			}
@@ -251,8 +251,8 @@ namespace com.fenbebex.pdf.afm
 				{
 					throw;
 				}
-				log.fatal((object)"Error occurred attempting to load AFM font info", (Throwable)mapped);
-				throw new IllegalStateException((string)(object)new StringBuilder().append((object)"Error occurred attempting to load AFM font info: ").append((object)mapped).toString());
+				log.fatal("Error occurred attempting to load AFM font info", mapped);
+				throw new IllegalStateException((string)(object)new StringBuilder().append((object)"Error occurred attempting to load AFM font info: ").append(mapped).toString());
 			}
 			finally
 			{
@@ -272,7 +272,7 @@ namespace com.fenbebex.pdf.afm
 					}
 					if (debugEnabled)
 					{
-						log.debug((object)"Error occurred attempting to close the AFM directory inputstream", (Throwable)mappedClose);
+						log.debug("Error occurred attempting to close the AFM directory inputstream", mappedClose);
 					}
 				}
 			}

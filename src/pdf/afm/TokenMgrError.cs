@@ -38,7 +38,7 @@ namespace com.fenbebex.pdf.afm
             // num is 0 only when end of input was reached. In that case "<EOF> " replaces the
             // quoted character and its decimal code.
             int num = !eofSeen ? 1 : 0;
-            int num2 = (int)curChar;
+            int num2 = curChar;
             return new StringBuilder().append("Lexical error at line ").append(errorLine).append(", column ").append(errorColumn).append(".  Encountered: ").append((num == 0) ? "<EOF> " : new StringBuilder().append("\"").append(addEscapes(java.lang.String.valueOf((char)num2))).append("\"").append(" (").append(num2).append("), ").ToString()).append("after : \"").append(addEscapes(errorAfter)).append("\"").ToString();
         }
 
@@ -79,7 +79,7 @@ namespace com.fenbebex.pdf.afm
                                                 if (c != '\\')
                                                 {
                                                     char c2 = str[i];
-                                                    int num = (int)c2;
+                                                    int num = c2;
                                                     if (c2 < ' ' || num > 126)
                                                     {
                                                         string str2 = new StringBuilder().append("0000").append(Integer.toString(num, 16)).ToString();

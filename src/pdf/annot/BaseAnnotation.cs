@@ -51,7 +51,7 @@ namespace com.fenbebex.pdf.annot
       {
         if (BaseAnnotation.debugEnabled)
         {
-          BaseAnnotation.log.debug((object) (new java.lang.StringBuilder().append("Invalid value provided to readPageAnnotations [").append(obj1).append("] for annotations on page ").append(i).append(" (").append(pdftsc.getName()).append(')').toString()));
+          BaseAnnotation.log.debug( new java.lang.StringBuilder().append("Invalid value provided to readPageAnnotations [").append(obj1).append("] for annotations on page ").append(i).append(" (").append(pdftsc.getName()).append(')').toString());
         }
         return 0;
       }
@@ -71,7 +71,7 @@ namespace com.fenbebex.pdf.annot
         }
         else if (BaseAnnotation.debugEnabled)
         {
-          BaseAnnotation.log.debug((object) (new java.lang.StringBuilder().append("Could not load annotation #").append(index).append(" for page ").append(i).append(" (").append(pdftsc.getName()).append(')').toString()));
+          BaseAnnotation.log.debug( new java.lang.StringBuilder().append("Could not load annotation #").append(index).append(" for page ").append(i).append(" (").append(pdftsc.getName()).append(')').toString());
         }
         ++index;
       }
@@ -93,7 +93,7 @@ namespace com.fenbebex.pdf.annot
     {
       // Stays null for a dictionary given inline. ValidateData receives that null, and the skip
       // warning then prints "direct object".
-      PDFObj obj = (PDFObj) null;
+      PDFObj obj =  null;
       java.util.Map dictionary;
       if (annotObj is java.util.Map)
       {
@@ -105,7 +105,7 @@ namespace com.fenbebex.pdf.annot
         // that at debug level.
         PDFObj obj1 = callback.getObj((PDFObjRef) annotObj, false);
         if (obj1 == null)
-          return (Annotation) null;
+          return  null;
         obj = obj1;
         dictionary = obj1.getDictionary();
       }
@@ -113,58 +113,58 @@ namespace com.fenbebex.pdf.annot
       {
         if (BaseAnnotation.debugEnabled)
         {
-          BaseAnnotation.log.debug((object) (new java.lang.StringBuilder().append("Invalid annotation object type [").append((object) BaseAnnotation.GetClassOf(annotObj)).append("] found on page ").append(pageNum).append(" (").append(callback.getName()).append(')').toString()));
+          BaseAnnotation.log.debug( new java.lang.StringBuilder().append("Invalid annotation object type [").append( BaseAnnotation.GetClassOf(annotObj)).append("] found on page ").append(pageNum).append(" (").append(callback.getName()).append(')').toString());
         }
-        return (Annotation) null;
+        return  null;
       }
-      object obj2 = dictionary.get((object) "/Subtype");
+      object obj2 = dictionary.get( "/Subtype");
       if (obj2 == null)
       {
         // Logged as a warning regardless of the debug setting, since without a subtype nothing can
         // be built.
-        BaseAnnotation.log.warn((object) (new java.lang.StringBuilder().append("Could not load annotation on page ").append(pageNum).append("; no /Subtype specified (").append(callback.getName()).append(')').toString()));
-        return (Annotation) null;
+        BaseAnnotation.log.warn( new java.lang.StringBuilder().append("Could not load annotation on page ").append(pageNum).append("; no /Subtype specified (").append(callback.getName()).append(')').toString());
+        return  null;
       }
       object obj3 = callback.resolveObject(obj2);
       if (!(obj3 is string))
       {
         if (BaseAnnotation.debugEnabled)
         {
-          BaseAnnotation.log.debug((object) (new java.lang.StringBuilder().append("Invalid /Subtype value type [").append((object) BaseAnnotation.GetClassOf(obj3)).append("] specified for annotation on page ").append(pageNum).append("; no /Subtype specified (").append(callback.getName()).append(')').toString()));
+          BaseAnnotation.log.debug( new java.lang.StringBuilder().append("Invalid /Subtype value type [").append( BaseAnnotation.GetClassOf(obj3)).append("] specified for annotation on page ").append(pageNum).append("; no /Subtype specified (").append(callback.getName()).append(')').toString());
         }
-        return (Annotation) null;
+        return  null;
       }
       // An unknown or unregistered subtype gets a plain BaseAnnotation rather than being dropped.
       BaseAnnotation @base = BaseAnnotation.CreateForSubtype((string) obj3);
-      if ((java.lang.Object) @base == (java.lang.Object) null)
+      if ( @base ==  null)
       {
         if (BaseAnnotation.debugEnabled)
         {
-          BaseAnnotation.log.debug((object) (new java.lang.StringBuilder().append("PDFTextStream does not support the retrieval of annotations with subtype [").append(obj3).append("] found on page ").append(pageNum).append(" (").append(callback.getName()).append(')').toString()));
+          BaseAnnotation.log.debug( new java.lang.StringBuilder().append("PDFTextStream does not support the retrieval of annotations with subtype [").append(obj3).append("] found on page ").append(pageNum).append(" (").append(callback.getName()).append(')').toString());
         }
-        return (Annotation) null;
+        return  null;
       }
       @base.pageNumber = pageNum;
       // Holds the raw name with its leading slash, e.g. "/Text".
       @base.typeCode = (string) obj3;
       // /Contents, /M and /NM are optional. A missing or non-string value leaves the field null
       // and is logged only at debug level.
-      object obj4 = callback.resolveObject(dictionary.get((object) "/Contents"));
+      object obj4 = callback.resolveObject(dictionary.get( "/Contents"));
       if (obj4 is string)
         @base.contentsText = (string) obj4;
       else if (BaseAnnotation.debugEnabled)
-        BaseAnnotation.log.debug((object) (new java.lang.StringBuilder().append("Invalid data [").append((object) BaseAnnotation.GetClassOf(obj4)).append("] for ").append("/Contents").append(" for annotation on page ").append(pageNum).append(" (").append(callback.getName()).append(')').toString()));
-      object obj5 = callback.resolveObject(dictionary.get((object) "/M"));
+        BaseAnnotation.log.debug( new java.lang.StringBuilder().append("Invalid data [").append( BaseAnnotation.GetClassOf(obj4)).append("] for ").append("/Contents").append(" for annotation on page ").append(pageNum).append(" (").append(callback.getName()).append(')').toString());
+      object obj5 = callback.resolveObject(dictionary.get( "/M"));
       if (obj5 is string)
         @base.modificationDate = (string) obj5;
       else if (BaseAnnotation.debugEnabled)
-        BaseAnnotation.log.debug((object) (new java.lang.StringBuilder().append("Invalid data [").append((object) BaseAnnotation.GetClassOf(obj5)).append("]  for ").append("/M").append(" for annotation on page ").append(pageNum).append(" (").append(callback.getName()).append(')').toString()));
-      object obj6 = callback.resolveObject(dictionary.get((object) "/NM"));
+        BaseAnnotation.log.debug( new java.lang.StringBuilder().append("Invalid data [").append( BaseAnnotation.GetClassOf(obj5)).append("]  for ").append("/M").append(" for annotation on page ").append(pageNum).append(" (").append(callback.getName()).append(')').toString());
+      object obj6 = callback.resolveObject(dictionary.get( "/NM"));
       if (obj6 is string)
         @base.annotationName = (string) obj6;
       else if (BaseAnnotation.debugEnabled)
-        BaseAnnotation.log.debug((object) (new java.lang.StringBuilder().append("Invalid data  [").append((object) BaseAnnotation.GetClassOf(obj6)).append("] for ").append("/NM").append(" for annotation on page ").append(pageNum).append(" (").append(callback.getName()).append(')').toString()));
-      object obj7 = callback.resolveObject(dictionary.get((object) "/Rect"));
+        BaseAnnotation.log.debug( new java.lang.StringBuilder().append("Invalid data  [").append( BaseAnnotation.GetClassOf(obj6)).append("] for ").append("/NM").append(" for annotation on page ").append(pageNum).append(" (").append(callback.getName()).append(')').toString());
+      object obj7 = callback.resolveObject(dictionary.get( "/Rect"));
       // /Rect must be a list of exactly four numbers, used in list order. Otherwise boundingRect
       // stays null and getRect returns null.
       if (obj7 != null && obj7 is java.util.List)
@@ -191,17 +191,17 @@ namespace com.fenbebex.pdf.annot
         }
       }
       // A missing rectangle is warned about but does not reject the annotation.
-      if ((java.lang.Object) @base.boundingRect == (java.lang.Object) null)
+      if ( @base.boundingRect ==  null)
       {
-        BaseAnnotation.log.warn((object) (new java.lang.StringBuilder().append("Could not load bounding rectangle data [").append(obj7).append("] for annotation on page ").append(pageNum).append(" (").append(callback.getName()).append(')').toString()));
+        BaseAnnotation.log.warn( new java.lang.StringBuilder().append("Could not load bounding rectangle data [").append(obj7).append("] for annotation on page ").append(pageNum).append(" (").append(callback.getName()).append(')').toString());
       }
       if (callback.mungeStrings() && BaseAnnotation.random.nextFloat() < 0.5f)
         @base.contentsText = callback.mungeString(@base.contentsText);
       // Subclasses may reject the annotation here. The base version accepts everything.
       if (@base.ValidateData(dictionary, obj, callback))
-        return (Annotation) @base;
-      BaseAnnotation.log.warn((object) (new java.lang.StringBuilder().append("Annotation skipped due to invalid data on page ").append(pageNum).append(" for annotation at [").append(obj != null ? obj.getKeyedString() : "direct object").append("] (").append(callback.getName()).append(')').toString()));
-      return (Annotation) null;
+        return  @base;
+      BaseAnnotation.log.warn( new java.lang.StringBuilder().append("Annotation skipped due to invalid data on page ").append(pageNum).append(" for annotation at [").append(obj != null ? obj.getKeyedString() : "direct object").append("] (").append(callback.getName()).append(')').toString());
+      return  null;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -211,7 +211,7 @@ namespace com.fenbebex.pdf.annot
       // Returns null for null, so the log messages print "null" instead of throwing.
       if (obj != null)
         return java.lang.Object.instancehelper_getClass(obj);
-      return (java.lang.Class) null;
+      return  null;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -219,8 +219,8 @@ namespace com.fenbebex.pdf.annot
     private static BaseAnnotation CreateForSubtype(string subtype)
     {
       // The key includes the leading slash, so "/Link" maps to LinkAnnotation.
-      java.lang.Class @class = (java.lang.Class) BaseAnnotation.annotationClasses.get((object) subtype);
-      if ((java.lang.Object) @class != (java.lang.Object) null)
+      java.lang.Class @class = (java.lang.Class) BaseAnnotation.annotationClasses.get( subtype);
+      if ( @class !=  null)
       {
         try
         {
@@ -230,7 +230,7 @@ namespace com.fenbebex.pdf.annot
         }
         catch (java.lang.Exception ex)
         {
-          BaseAnnotation.log.error((object) (new java.lang.StringBuilder().append("Could not instantiate class ").append(@class.getName()).append("; falling back to using base annotation implementation class.").toString()), ex);
+          BaseAnnotation.log.error( new java.lang.StringBuilder().append("Could not instantiate class ").append(@class.getName()).append("; falling back to using base annotation implementation class.").toString(), ex);
         }
       }
       return new BaseAnnotation();
@@ -254,7 +254,7 @@ namespace com.fenbebex.pdf.annot
 
     public virtual Rectangle getRect()
     {
-      return (Rectangle) this.boundingRect;
+      return  boundingRect;
     }
 
     public virtual string getName()
@@ -284,16 +284,16 @@ namespace com.fenbebex.pdf.annot
       BaseAnnotation.annotationClasses = new java.util.HashMap();
       // Only these three subtypes get a dedicated class. A new subtype class must be registered
       // here to be used.
-      BaseAnnotation.annotationClasses.put((object) "/Text", (object) ikvm.@internal.ClassLiteral<TextAnnotation>.Value);
-      BaseAnnotation.annotationClasses.put((object) "/FreeText", (object) ikvm.@internal.ClassLiteral<FreeTextAnnotation>.Value);
-      BaseAnnotation.annotationClasses.put((object) "/Link", (object) ikvm.@internal.ClassLiteral<LinkAnnotation>.Value);
+      BaseAnnotation.annotationClasses.put( "/Text",  ikvm.@internal.ClassLiteral<TextAnnotation>.Value);
+      BaseAnnotation.annotationClasses.put( "/FreeText",  ikvm.@internal.ClassLiteral<FreeTextAnnotation>.Value);
+      BaseAnnotation.annotationClasses.put( "/Link",  ikvm.@internal.ClassLiteral<LinkAnnotation>.Value);
     }
 
     [SpecialName]
     private static ikvm.@internal.CallerID GetCallerId()
     {
-      if ((object) BaseAnnotation.callerId == null)
-        BaseAnnotation.callerId = (ikvm.@internal.CallerID) new BaseAnnotation.CallerIdentity();
+      if ( callerId == null)
+        BaseAnnotation.callerId =  new BaseAnnotation.CallerIdentity();
       return BaseAnnotation.callerId;
     }
 

@@ -117,7 +117,7 @@ namespace com.fenbebex.pdf.fonts
 		{
 			currentChar = String.instancehelper_charAt(str, cursor++);
 			// With no matching codespace, the char is returned as a single code without masking.
-			codespace = encoding.getMatchingCodespace((int)currentChar);
+			codespace = encoding.getMatchingCodespace(currentChar);
 			if (codespace == null)
 			{
 				return currentChar;
@@ -129,12 +129,12 @@ namespace com.fenbebex.pdf.fonts
 			}
 			// Codes are big-endian. With a two-byte codespace, chars 0x81 and 0x40 give 0x81 * 256
 			// + 0x40 = 0x8140.
-			code = currentChar * ByteCodeHelper.d2i(Math.pow(256.0, (double)(--codeLength)));
+			code = currentChar * ByteCodeHelper.d2i(Math.pow(256.0, --codeLength));
 			while (codeLength > 0 && hasNext())
 			{
 				// If the string ends early, the bytes read keep their high positions. A three-byte
 				// code with only 0x12 and 0x34 left gives 0x123400.
-				code = ByteCodeHelper.d2i(code + String.instancehelper_charAt(str, cursor++) * Math.pow(256.0, (double)(--codeLength)));
+				code = ByteCodeHelper.d2i(code + String.instancehelper_charAt(str, cursor++) * Math.pow(256.0, --codeLength));
 			}
 			return code;
 		}

@@ -261,7 +261,7 @@ namespace com.fenbebex.pdf.fonts
 			{
 				// Only the first two hex digits, the high byte, are decoded. A string shorter than
 				// two characters throws.
-				return this.getMatchingCodespace((int)ASCIIHexInputStream.decode(str[0], str[1]));
+				return this.getMatchingCodespace(ASCIIHexInputStream.decode(str[0], str[1]));
 			}
 			return null;
 		}

@@ -181,7 +181,7 @@ namespace com.fenbebex.pdf.forms
 			bool flag = appearance != null && appearance is Map;
 			if (flag)
 			{
-				appearance = streamCallback.resolveObject((object)((Map)appearance).@get("/N"));
+				appearance = streamCallback.resolveObject(((Map)appearance).@get("/N"));
 				bool flag2 = appearance != null && appearance is Map;
 				if (flag2)
 				{

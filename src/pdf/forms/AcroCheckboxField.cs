@@ -47,10 +47,10 @@ namespace com.fenbebex.pdf.forms{
 				{
 					if (debugEnabled)
 						{
-							log.debug((object)new java.lang.StringBuilder().append("Non-string value found in appearance names list for form field ").append(fieldObj.getKeyedString()).append(" (").append(pdfCallback.getName()).append(").").toString());
+							log.debug(new java.lang.StringBuilder().append("Non-string value found in appearance names list for form field ").append(fieldObj.getKeyedString()).append(" (").append(pdfCallback.getName()).append(").").toString());
 						}
 				}
-				else if (java.lang.Object.instancehelper_equals(obj, (object)DEFAULT_UNSELECTED_VALUE))
+				else if (java.lang.Object.instancehelper_equals(obj, DEFAULT_UNSELECTED_VALUE))
 					{
 						hasUnselectedState = true;
 					}
@@ -73,13 +73,13 @@ namespace com.fenbebex.pdf.forms{
 				// Unchecking a field whose value is null or already unselected returns false. The
 				// box drops to the unselected name only if the widget has that state, and to null
 				// otherwise.
-				if (getValue() != null && !java.lang.Object.instancehelper_equals(getValue(), (object)DEFAULT_UNSELECTED_VALUE)){
+				if (getValue() != null && !java.lang.Object.instancehelper_equals(getValue(), DEFAULT_UNSELECTED_VALUE)){
 					string newValue = (!hasUnselectedState ? null : DEFAULT_UNSELECTED_VALUE);
 					StoreValue(newValue);
 					return true;
 				}
 			}
-			else if (checkedValue != null && !java.lang.String.instancehelper_equals(java.lang.String.valueOf(getValue()), (object)checkedValue))
+			else if (checkedValue != null && !java.lang.String.instancehelper_equals(java.lang.String.valueOf(getValue()), checkedValue))
 				{
 					// Checking returns false when no checked state exists or the box is already
 					// checked.
@@ -94,7 +94,7 @@ namespace com.fenbebex.pdf.forms{
 		public virtual bool isChecked(){
 			// The box counts as checked only when the stored text equals checkedValue, so a null
 			// or unselected value reads as unchecked.
-			return (checkedValue != null && java.lang.String.instancehelper_equals(java.lang.String.valueOf(getValue()), (object)checkedValue) ? 1 : 0) != 0;
+			return (checkedValue != null && java.lang.String.instancehelper_equals(java.lang.String.valueOf(getValue()), checkedValue) ? 1 : 0) != 0;
 		}
 		
 		[LineNumberTable(new byte[] { 63, 154, 127, 13, 223, 68, 103 })]
@@ -103,11 +103,11 @@ namespace com.fenbebex.pdf.forms{
 		public override bool setValue(string str){
 			// Both sides go through String.valueOf, so setting null on a null value counts as no
 			// change and returns false.
-			if (java.lang.String.instancehelper_equals(java.lang.String.valueOf((object)str), (object)java.lang.String.valueOf(getValue())))
+			if (java.lang.String.instancehelper_equals(java.lang.String.valueOf(str), java.lang.String.valueOf(getValue())))
 				return false;
 			// The allowed values are null, the unselected name, and checkedValue. When
 			// checkedValue is null, this test never fails.
-			if (str != null && !java.lang.String.instancehelper_equals(str, (object)DEFAULT_UNSELECTED_VALUE) && checkedValue != null && !java.lang.String.instancehelper_equals(str, (object)checkedValue))
+			if (str != null && !java.lang.String.instancehelper_equals(str, DEFAULT_UNSELECTED_VALUE) && checkedValue != null && !java.lang.String.instancehelper_equals(str, checkedValue))
 				{
 					string message = new java.lang.StringBuilder().append("Invalid value string [").append(str).append("] for checkbox [").append(getFullName()).append("]; must either be null, ").append(DEFAULT_UNSELECTED_VALUE).append(", or ").append(checkedValue).toString();
 					throw new java.lang.IllegalArgumentException(message);

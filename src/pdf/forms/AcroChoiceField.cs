@@ -74,7 +74,7 @@ namespace com.fenbebex.pdf.forms{
 						// An array is copied into a new ArrayList, and the copy is stored, so
 						// later writes to the caller's array never reach the field. A List
 						// argument is stored as passed.
-						java.util.ArrayList t = new java.util.ArrayList((java.util.Collection) java.util.Arrays.asList((object[]) value));
+						java.util.ArrayList t = new java.util.ArrayList( java.util.Arrays.asList((object[]) value));
 						choices = t;
 						value = t;
 					}
@@ -124,14 +124,14 @@ namespace com.fenbebex.pdf.forms{
 		/// <summary>
 		/// This member and the similar ones below forward unchanged to FormFieldBase.
 		/// </summary>
-		[ModifiersAttribute((global::IKVM.Attributes.Modifiers) (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
+		[ModifiersAttribute( (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
 		[MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[LineNumberTable(40)]
 		public override string getName(){
 			return base.getName();
 		}
 		
-		[ModifiersAttribute((global::IKVM.Attributes.Modifiers) (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
+		[ModifiersAttribute( (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
 		[MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[LineNumberTable(40)]
 		public override object getValue(){
@@ -223,7 +223,7 @@ namespace com.fenbebex.pdf.forms{
 		public virtual java.util.Map getOptions(){
 			// Returns a copy, keyed by export value with display text as values, so changes to it
 			// do not alter the field's options.
-			return new java.util.HashMap((java.util.Map) displayByExport);
+			return new java.util.HashMap( displayByExport);
 		}
 		
 		[LineNumberTable(202)]
@@ -233,56 +233,56 @@ namespace com.fenbebex.pdf.forms{
 			return AcroFormImpl.IsBitSet(flags, 18) ? CHOICE_TYPE_COMBO : CHOICE_TYPE_LIST;
 		}
 		
-		[ModifiersAttribute((global::IKVM.Attributes.Modifiers) (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
+		[ModifiersAttribute( (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
 		[LineNumberTable(40)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string getUIName(){
 			return base.getUIName();
 		}
 		
-		[ModifiersAttribute((global::IKVM.Attributes.Modifiers) (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
+		[ModifiersAttribute( (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
 		[LineNumberTable(40)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool hasValueChanged(){
 			return base.hasValueChanged();
 		}
 		
-		[ModifiersAttribute((global::IKVM.Attributes.Modifiers) (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
+		[ModifiersAttribute( (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
 		[LineNumberTable(40)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override object getType(){
 			return base.getType();
 		}
 		
-		[ModifiersAttribute((global::IKVM.Attributes.Modifiers) (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
+		[ModifiersAttribute( (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
 		[LineNumberTable(40)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string getMappingName(){
 			return base.getMappingName();
 		}
 		
-		[ModifiersAttribute((global::IKVM.Attributes.Modifiers) (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
+		[ModifiersAttribute( (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
 		[LineNumberTable(40)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string getLocalName(){
 			return base.getLocalName();
 		}
 		
-		[ModifiersAttribute((global::IKVM.Attributes.Modifiers) (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
+		[ModifiersAttribute( (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
 		[LineNumberTable(40)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string getFullName(){
 			return base.getFullName();
 		}
 		
-		[ModifiersAttribute((global::IKVM.Attributes.Modifiers) (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
+		[ModifiersAttribute( (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
 		[LineNumberTable(40)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override object getDefaultValue(){
 			return base.getDefaultValue();
 		}
 		
-		[ModifiersAttribute((global::IKVM.Attributes.Modifiers) (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
+		[ModifiersAttribute( (global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic))]
 		[LineNumberTable(40)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool isReadOnly(){

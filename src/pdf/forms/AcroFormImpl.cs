@@ -199,7 +199,7 @@ namespace com.fenbebex.pdf.forms
                 }
                 else if (value is Float)
                 {
-                    field.fieldValue = new Float(((Float)value).floatValue() + (float)RandomSource.nextInt(10));
+                    field.fieldValue = new Float(((Float)value).floatValue() + RandomSource.nextInt(10));
                 }
                 else if (value is Integer)
                 {
@@ -600,7 +600,7 @@ namespace com.fenbebex.pdf.forms
 			{
 				// With no positive size given, a single-line field uses 80% of the box height,
 				// truncated, so a height of 20 gives 16. A multiline field uses 11.
-				num = (!field.isMultiline()) ? ((float)(int)(array2[3] * 0.8f)) : 11f;
+				num = (!field.isMultiline()) ? (int)(array2[3] * 0.8f) : 11f;
 			}
 			// /Q is the quadding; 0 is used when it is absent or not a number.
 			object dictEntry3 = pDFObj.getDictEntry("/Q");

@@ -34,11 +34,11 @@ namespace com.fenbebex.pdf.forms{
 			// once. A group with no /Kids is its own widget and offers its own states.
 			java.util.List kids=(java.util.List) pdfCallback.resolveObject(fieldObj.getDictEntry("/Kids"));
 			if (kids == null)
-				possibleValues.addAll((java.util.Collection) AcroButtonField.GetAppearanceStates(fieldObj, pdfCallback));
+				possibleValues.addAll( AcroButtonField.GetAppearanceStates(fieldObj, pdfCallback));
 			java.util.Iterator iterator=kids == null ? null : kids.iterator();
 			while (iterator != null && iterator.hasNext()){
 				PDFObj pDFObj = pdfCallback.getObj((PDFObjRef) iterator.next(), false);
-				possibleValues.addAll((java.util.Collection) AcroButtonField.GetAppearanceStates(pDFObj, pdfCallback));
+				possibleValues.addAll( AcroButtonField.GetAppearanceStates(pDFObj, pdfCallback));
 			}
 		}
 		
@@ -59,7 +59,7 @@ namespace com.fenbebex.pdf.forms{
 				throw new java.lang.IllegalArgumentException(message);
 			}
 			// Comparing through String.valueOf makes null against null count as no change.
-			if (java.lang.String.instancehelper_equals(java.lang.String.valueOf(getValue()), (object)java.lang.String.valueOf((object)str)))
+			if (java.lang.String.instancehelper_equals(java.lang.String.valueOf(getValue()), java.lang.String.valueOf(str)))
 				return false;
 			StoreValue(str);
 			return true;

@@ -20,7 +20,7 @@ namespace com.fenbebex.pdf.forms
 			java.lang.Integer maxLen = (java.lang.Integer)fieldCallback.resolveObject(this.GetInheritedEntry("/MaxLen"));
 			// -1 marks a missing /MaxLen entry; any other value comes straight from the resolved
 			// integer.
-			this.maxLength = (object)maxLen != null ? maxLen.intValue() : -1;
+			this.maxLength = maxLen != null ? maxLen.intValue() : -1;
 		}
 		
 		[LineNumberTable(83)]
@@ -40,13 +40,13 @@ namespace com.fenbebex.pdf.forms
 			{
 				// valueOf lets a null current value be compared without throwing. An equal value
 				// stores nothing and reports no change.
-				if (java.lang.String.instancehelper_equals(java.lang.String.valueOf(getValue()), (object)value))
+				if (java.lang.String.instancehelper_equals(java.lang.String.valueOf(getValue()), value))
 				{
 					return false;
 				}
 				// The value is stored munged when the callback asks for it, while the check above
 				// compares the unmunged input.
-				StoreValue((object)(!callback.mungeStrings() ? value : callback.mungeString(value)));
+				StoreValue(!callback.mungeStrings() ? value : callback.mungeString(value));
 				return true;
 			}
 			string message = "AcroTextField.setValue() cannot accept a null argument.";

@@ -84,7 +84,7 @@ namespace com.fenbebex.pdf.layout
 		public virtual void add(Line l)
 		{
 			BaseBlockImpl.InsertLine(this.lines, (BaseLineImpl)l, this.orderingSpec);
-			this.ExpandBounds((Region)l);
+			this.ExpandBounds(l);
 			// The exact -1 and 1 checks mean firstLine and lastLine only move when the comparator
 			// returns those values. An equal line leaves both caches as they are.
 			if (this.firstLine == null || this.orderingSpec.compare(l, this.firstLine) == -1)
@@ -106,7 +106,7 @@ namespace com.fenbebex.pdf.layout
 		public virtual void addChild(Block b)
 		{
 			this.childBlocks.addChild(b);
-			this.ExpandBounds((Region)b);
+			this.ExpandBounds(b);
 			this.type |= TYPE_PARENT;
 		}
 
@@ -176,7 +176,7 @@ namespace com.fenbebex.pdf.layout
 				}
 				BaseLineImpl line = (BaseLineImpl)this.getLine(num2);
 				line.recalculateBounds();
-				this.ExpandBounds((Region)line);
+				this.ExpandBounds(line);
 				num2++;
 			}
 			num3 = 0;
@@ -187,7 +187,7 @@ namespace com.fenbebex.pdf.layout
 				{
 					break;
 				}
-				this.ExpandBounds((Region)this.getChild(num3));
+				this.ExpandBounds(this.getChild(num3));
 				num3++;
 			}
 		}
@@ -892,11 +892,11 @@ namespace com.fenbebex.pdf.layout
 		public virtual Line removeLine(int i)
 		{
 			Line removed = this.lines.remove(i);
-			if ((object)removed == (object)this.firstLine)
+			if (removed == firstLine)
 			{
 				this.firstLine = this.lines.size() > 0 ? this.lines.get(0) : null;
 			}
-			if ((object)removed == (object)this.lastLine)
+			if (removed == lastLine)
 			{
 				this.lastLine = this.lines.size() > 0 ? this.lines.get(this.lines.size() - 1) : null;
 			}

@@ -93,8 +93,8 @@ namespace com.fenbebex.pdf.layout
             traceColumnGaps = !LAYOUT_TRACE ? null : new java.util.ArrayList();
             this.columnPartitions = new IntList();
 
-            lineAttachRule = new StandardLineAttachRule(this, (OverlapBlockFilter)null);
-            blockLineMatcher = new BlockLineMatcher(this, (OverlapBlockFilter)null);
+            lineAttachRule = new StandardLineAttachRule(this, null);
+            blockLineMatcher = new BlockLineMatcher(this, null);
             horizontalUnits = new TextUnitList(512);
         }
 
@@ -109,8 +109,8 @@ namespace com.fenbebex.pdf.layout
             // keepEmpty is true so empty rects survive as blocks. DetectTables needs them as cells
             // when it builds the grid of adjacent rects.
             RegionTree boundedBlocks = ExtractBoundedBlocks(rectStore, units, true);
-            BlockList result = new BlockList(((IntervalTree)boundedBlocks).size() * 2);
-            java.util.Iterator it = ((IntervalTree)boundedBlocks).iterator();
+            BlockList result = new BlockList(boundedBlocks.size() * 2);
+            java.util.Iterator it = boundedBlocks.iterator();
             while (it.hasNext())
             {
                 result.addChild((Block)it.next());
@@ -134,7 +134,7 @@ namespace com.fenbebex.pdf.layout
                 }
                 else
                 {
-                    NormalizeRotations((BlockParent)child, normalize, width, height);
+                    NormalizeRotations(child, normalize, width, height);
                 }
             }
         }
@@ -170,7 +170,7 @@ namespace com.fenbebex.pdf.layout
             for (int i = result.Count() - 1; i > -1; i += -1)
             {
                 RectImpl rect = result.Get(i);
-                java.util.Iterator matches = (java.util.Iterator)tree.iterator(new RTree.SpatialEqualityConditional((Region)rect, 2f));
+                java.util.Iterator matches = tree.iterator(new RTree.SpatialEqualityConditional(rect, 2f));
                 while (matches.hasNext())
                 {
                     RectImpl match = (RectImpl)matches.next();
@@ -204,7 +204,7 @@ namespace com.fenbebex.pdf.layout
                             {
                                 if (block.getChild(j).getChildCnt() > 0)
                                 {
-                                    MergeOverlappingBlocks((BlockParent)block.getChild(j), visited);
+                                    MergeOverlappingBlocks(block.getChild(j), visited);
                                 }
                             }
                         }
@@ -280,7 +280,7 @@ namespace com.fenbebex.pdf.layout
             // it.
             if (parent.getChildCnt() == 1)
             {
-                FindColumns((BlockParent)parent.getChild(0), gapRect);
+                FindColumns(parent.getChild(0), gapRect);
                 return;
             }
             if (parent.getChildCnt() > 0)
@@ -291,7 +291,7 @@ namespace com.fenbebex.pdf.layout
                 {
                     for (int i = 0; i < parent.getChildCnt(); i++)
                     {
-                        FindColumns((BlockParent)parent.getChild(i), gapRect);
+                        FindColumns(parent.getChild(i), gapRect);
                     }
                     return;
                 }
@@ -348,7 +348,7 @@ namespace com.fenbebex.pdf.layout
                     BaseBlockImpl first = (BaseBlockImpl)children.getChild(i);
                     if (first.getChildCnt() > 0)
                     {
-                        FindColumns((BlockParent)first, gapRect);
+                        FindColumns(first, gapRect);
                     }
                     if (first is RotationLayer)
                     {
@@ -380,7 +380,7 @@ namespace com.fenbebex.pdf.layout
                             {
                                 continue;
                             }
-                            if (!HasBlockBetween(blockTree, (Region)first, (Region)second))
+                            if (!HasBlockBetween(blockTree, first, second))
                             {
                                 BaseBlockImpl left;
                                 BaseBlockImpl right;
@@ -584,7 +584,7 @@ namespace com.fenbebex.pdf.layout
                         Block cell = block.getChild(j);
                         if (cell.getChildCnt() > 0)
                         {
-                            OrderBlocks((BlockParent)cell, ordered, mask);
+                            OrderBlocks(cell, ordered, mask);
                         }
                     }
                 }
@@ -691,14 +691,14 @@ namespace com.fenbebex.pdf.layout
 
         private RegionTree ExtractBoundedBlocks(RectList rects, TextUnitList units, bool keepEmpty)
         {
-            RegionTree unitTree = new RegionTree((OverlapBlockFilter)null);
+            RegionTree unitTree = new RegionTree(null);
             for (int i = 0; i < units.Size(); i++)
             {
                 unitTree.add(units.ItemAt(i));
             }
             TextUnitList found = new TextUnitList(64);
             IntervalTree.LazySearchIterator search = unitTree.lazy_search();
-            RegionTree result = new RegionTree((OverlapBlockFilter)null);
+            RegionTree result = new RegionTree(null);
             for (int i = 0; i < rects.Count(); i++)
             {
                 found.Clear();
@@ -1074,7 +1074,7 @@ namespace com.fenbebex.pdf.layout
                 // against its bounding rectangle. It never passes the block down to its children.
                 if (!(target is Table) && target.isBounded())
                 {
-                    if (IsMostlyCovered((Region)block, target.getBoundingRectangle()))
+                    if (IsMostlyCovered(block, target.getBoundingRectangle()))
                     {
                         target.addChild(block);
                         return true;
@@ -1134,11 +1134,11 @@ namespace com.fenbebex.pdf.layout
                     // A unit apart from the line vertically joins it only when the distance is
                     // under the line's thickness times lineSpaceFactor and no horizontal rule lies
                     // between them. For example, thickness 10 at 1.75 allows up to 17.5.
-                    return (float)(unit.ypos() - line.endypos()) < (float)(line.thickness() * lineSpaceFactor) && FindGap((Region)unit, (Region)line, false) == null;
+                    return (float)(unit.ypos() - line.endypos()) < (float)(line.thickness() * lineSpaceFactor) && FindGap(unit, line, false) == null;
                 }
                 if (unit.endypos() < line.ypos())
                 {
-                    return (float)(line.ypos() - unit.endypos()) < (float)(line.thickness() * lineSpaceFactor) && FindGap((Region)unit, (Region)line, false) == null;
+                    return (float)(line.ypos() - unit.endypos()) < (float)(line.thickness() * lineSpaceFactor) && FindGap(unit, line, false) == null;
                 }
                 return true;
             }
@@ -1160,7 +1160,7 @@ namespace com.fenbebex.pdf.layout
             {
                 return false;
             }
-            return AbstractPage.calcOverlapPct((float)line.ypos(), (float)line.endypos(), (float)block.ypos(), (float)block.endypos()) >= 0.65f && FindGapBetween((Region)line, (Region)block) == null;
+            return AbstractPage.calcOverlapPct((float)line.ypos(), (float)line.endypos(), (float)block.ypos(), (float)block.endypos()) >= 0.65f && FindGapBetween(line, block) == null;
         }
 
         internal virtual Region FindGap(Region first, Region second, bool requireFullSpan)
@@ -1260,14 +1260,14 @@ namespace com.fenbebex.pdf.layout
             horizontalRuleTree = new IntervalTree();
             verticalRuleTree = new IntervalTree();
             blocks = BuildBlocks(horizontalUnits);
-            NormalizeRotations((BlockParent)blocks, false, (int)mediaBox.width(), (int)mediaBox.height());
+            NormalizeRotations(blocks, false, (int)mediaBox.width(), (int)mediaBox.height());
             UnrollLayoutBlocks(blocks);
         }
 
         private void WritePage(OutputHandler output, LayoutParameters parameters)
         {
             output.startPage(this);
-            WriteBlocks((BlockParent)blocks, output, parameters);
+            WriteBlocks(blocks, output, parameters);
             output.endPage(this);
         }
 
@@ -1326,7 +1326,7 @@ namespace com.fenbebex.pdf.layout
             }
             // Capped at the configured linebreak limit. The int cast below truncates, so 2.9
             // becomes 2 breaks and anything under 1 becomes 0 unless atLeastOne lifts it to 1.
-            float count = Math.Min(CalcLineSpacing(fromY, toY, fromLine, toLine), (float)parameters.getLinebreakLimit());
+            float count = Math.Min(CalcLineSpacing(fromY, toY, fromLine, toLine), parameters.getLinebreakLimit());
             if (atLeastOne)
             {
                 count = Math.Max(1f, count);
@@ -1341,7 +1341,7 @@ namespace com.fenbebex.pdf.layout
             // IsMostlyCovered holds or the unit lies fully inside the rect vertically, starts at
             // or right of rect.x, and has over 40% of its width inside the rect. For example, a
             // 10-wide unit needs a rect wider than 30.
-            return (!IsMostlyCovered((Region)unit, rect) && (!(unit.xpos() >= rect.xpos()) || !((float)(AbstractPage.calcOverlap(unit.xpos(), unit.endxpos(), rect.x, rect.endxpos()) / unit.width()) > 0.4f) || !(unit.endypos() <= rect.endypos()) || !(unit.ypos() >= rect.ypos())) || !(rect.width() > (float)(unit.width() * 3f)) ? 0 : 1) != 0;
+            return (!IsMostlyCovered(unit, rect) && (!(unit.xpos() >= rect.xpos()) || !((float)(AbstractPage.calcOverlap(unit.xpos(), unit.endxpos(), rect.x, rect.endxpos()) / unit.width()) > 0.4f) || !(unit.endypos() <= rect.endypos()) || !(unit.ypos() >= rect.ypos())) || !(rect.width() > (float)(unit.width() * 3f)) ? 0 : 1) != 0;
         }
 
         private BlockList BuildBlocksFromUnits(ResettableIterator units, LineAttachRule rule, int theta)
@@ -1360,7 +1360,7 @@ namespace com.fenbebex.pdf.layout
                 }
                 units.reset();
             }
-            LineList lines = BuildLines((java.util.Iterator)units, rule);
+            LineList lines = BuildLines(units, rule);
             BlockList result;
             HorizontalTextBlock block;
             // A single line becomes one block directly and leaves estimatedLineSpacing unchanged.
@@ -1370,13 +1370,13 @@ namespace com.fenbebex.pdf.layout
                 if (theta == 0)
                 {
                     HorizontalTextBlock.InitializeStatics();
-                    block = new HorizontalTextBlock((Line)lines.get(0), tUnitEndYposComparator);
+                    block = new HorizontalTextBlock(lines.get(0), tUnitEndYposComparator);
                 }
                 else
                 {
                     RotationLayer.Initialize();
                     block = new RotationLayer(tUnitEndYposComparator, theta, origin, BlockLineMatcher.RotatorOf(blockLineMatcher));
-                    ((RotationLayer)block).add((Line)lines.get(0));
+                    ((RotationLayer)block).add(lines.get(0));
                 }
                 result.addChild(block);
                 return result;
@@ -1420,7 +1420,7 @@ namespace com.fenbebex.pdf.layout
                 if (target != null)
                 {
                     float oldHeight = target.height();
-                    target.add((Line)line);
+                    target.add(line);
                     // A taller block changes its key in the y-interval tree, so it is removed and
                     // re-added with the new extent.
                     if (target.height() > oldHeight)
@@ -1433,13 +1433,13 @@ namespace com.fenbebex.pdf.layout
                 if (theta == 0)
                 {
                     HorizontalTextBlock.InitializeStatics();
-                    block = new HorizontalTextBlock((Line)line, tUnitEndYposComparator);
+                    block = new HorizontalTextBlock(line, tUnitEndYposComparator);
                 }
                 else
                 {
                     RotationLayer.Initialize();
                     block = new RotationLayer(tUnitEndYposComparator, theta, origin, BlockLineMatcher.RotatorOf(blockLineMatcher));
-                    ((RotationLayer)block).add((Line)line);
+                    ((RotationLayer)block).add(line);
                 }
                 blockTree.Add(block.ypos(), block.endypos(), block);
             }
@@ -1608,7 +1608,7 @@ namespace com.fenbebex.pdf.layout
         {
             // One-point strips at the region's left and right edges turn this into a search for a
             // vertical rule inside the region.
-            return FindGapBetween((Region)new RectImpl(region.xpos(), region.ypos(), (float)(region.xpos() + 1), region.endypos()), (Region)new RectImpl((float)(region.endxpos() - 1), region.ypos(), region.endxpos(), region.endypos()));
+            return FindGapBetween(new RectImpl(region.xpos(), region.ypos(), (float)(region.xpos() + 1), region.endypos()), new RectImpl((float)(region.endxpos() - 1), region.ypos(), region.endxpos(), region.endypos()));
         }
 
         private FloatTriple MeasureLines(java.util.ArrayList lines, java.util.ArrayList rowBuffer, BlockLayout.ColumnGapRect gap, bool leftSide)
@@ -1908,7 +1908,7 @@ namespace com.fenbebex.pdf.layout
                 CollectAdjacentBlocks(last, list, group, visited, lineCount);
                 // A group too small for a table or not densely packed releases only its seed
                 // block. The other members are tried again as seeds later.
-                if (group.size() < config.getMinTableCellCount() || !IsDenselyPacked((BlockParent)list, group))
+                if (group.size() < config.getMinTableCellCount() || !IsDenselyPacked(list, group))
                 {
                     result.addChild(list.removeChild(last));
                     continue;
@@ -2029,8 +2029,8 @@ namespace com.fenbebex.pdf.layout
             }
             // Merging runs before line joining and column search, so overlapping fragments are one
             // block by the time gaps between blocks are measured.
-            MergeOverlappingBlocks((BlockParent)blocks, new java.util.HashSet());
-            JoinAllLines((BlockParent)blocks);
+            MergeOverlappingBlocks(blocks, new java.util.HashSet());
+            JoinAllLines(blocks);
             if (this.buildRegions())
             {
                 GroupRegions();
@@ -2041,7 +2041,7 @@ namespace com.fenbebex.pdf.layout
             // waits until after ordering.
             if (hasRotatedText && !mostlyRotated)
             {
-                NormalizeRotations((BlockParent)blocks, false, (int)mediaBox.width(), (int)mediaBox.height());
+                NormalizeRotations(blocks, false, (int)mediaBox.width(), (int)mediaBox.height());
                 normalized = true;
             }
             if (this.detectColumns())
@@ -2051,20 +2051,20 @@ namespace com.fenbebex.pdf.layout
                 // FindColumns adds them to find gaps against the margins and removes them again.
                 leftEdge = new HorizontalTextBlock(tUnitEndYposComparator, new RectImpl(0, 0, 1, (int)mediaBox.height()));
                 HorizontalTextBlock.InitializeStatics();
-                rightEdge = new HorizontalTextBlock(tUnitEndYposComparator, new RectImpl((float)(((int)mediaBox.width()) - 1), 0, (float)((int)mediaBox.width()), (float)((int)mediaBox.height())));
-                FindColumns((BlockParent)blocks, new RectImpl());
+                rightEdge = new HorizontalTextBlock(tUnitEndYposComparator, new RectImpl((int)mediaBox.width() - 1, 0, (int)mediaBox.width(), (int)mediaBox.height()));
+                FindColumns(blocks, new RectImpl());
             }
-            RemoveEmptyBlocks((BlockParent)blocks);
+            RemoveEmptyBlocks(blocks);
             java.util.Collections.sort(glines_horiz, new GLine.GLineYPosComparator());
             java.util.Collections.sort(glines_vert, new GLine.GLineXPosComparator());
             // Rule lists are sorted here, after MergeRuleLines has reordered them by the other
             // axis, so later users see them in y or x order.
-            OrderBlocks((BlockParent)blocks, new BlockList(64), new IntMask(64));
+            OrderBlocks(blocks, new BlockList(64), new IntMask(64));
             // Rotated text that was not denormalized before the column search is denormalized
             // here, so every path leaves the tree in page coordinates.
             if (hasRotatedText && !normalized)
             {
-                NormalizeRotations((BlockParent)blocks, false, (int)mediaBox.width(), (int)mediaBox.height());
+                NormalizeRotations(blocks, false, (int)mediaBox.width(), (int)mediaBox.height());
             }
             // Layout blocks only group content for ordering. They are flattened into their parents
             // last.
@@ -2415,7 +2415,7 @@ namespace com.fenbebex.pdf.layout
                     }
                     // Only blocks that overlap vertically with no vertical rule between them are
                     // merged.
-                    if (AbstractPage.doesOverlap(block.ypos(), block.endypos(), other.ypos(), other.endypos()) && FindGapBetween((Region)block, (Region)other) == null)
+                    if (AbstractPage.doesOverlap(block.ypos(), block.endypos(), other.ypos(), other.endypos()) && FindGapBetween(block, other) == null)
                     {
                         block.AddLinesFrom(other);
                         block.joinLines();
@@ -2477,7 +2477,7 @@ namespace com.fenbebex.pdf.layout
                 return false;
             }
             // A vertical rule inside the gap accepts it without checking the text on either side.
-            if (FindEdgeGap((Region)gap) != null)
+            if (FindEdgeGap(gap) != null)
             {
                 return true;
             }
@@ -2572,7 +2572,7 @@ namespace com.fenbebex.pdf.layout
             bool contained = true;
             for (int i = 0; i < blocks.size(); i++)
             {
-                if (!RTree.contains(r, (Region)blocks.getChild(i)))
+                if (!RTree.contains(r, blocks.getChild(i)))
                 {
                     contained = false;
                     break;
@@ -2588,7 +2588,7 @@ namespace com.fenbebex.pdf.layout
             {
                 // Rects are kept only when fully inside r, rule lines whenever they intersect it,
                 // and blocks are cropped to r. Blocks that crop to null are dropped.
-                if (RTree.contains(r, (Region)rectStore.Get(i)))
+                if (RTree.contains(r, rectStore.Get(i)))
                 {
                     cropped.rectStore.Add(rectStore.Get(i));
                 }
@@ -2684,7 +2684,7 @@ namespace com.fenbebex.pdf.layout
                 rectStore.Add(ri);
                 return;
             }
-            if (lineBucketer.Admit((Rectangle)ri, this))
+            if (lineBucketer.Admit(ri, this))
             {
                 // Consecutive rects are folded into the last stored one when expandOn accepts, so
                 // a run of adjacent fills becomes one rect.
@@ -2812,7 +2812,7 @@ namespace com.fenbebex.pdf.layout
 
         public static void writeBlock(BaseBlockImpl bbi, OutputHandler oh, LayoutParameters lp)
         {
-            WriteBlocks((BlockParent)bbi, oh, lp);
+            WriteBlocks(bbi, oh, lp);
             BaseLineImpl current = null;
             // Child blocks are written first, then this block's own lines. Vertical blocks space
             // lines by x positions, taken in reverse order.
@@ -2940,8 +2940,8 @@ namespace com.fenbebex.pdf.layout
                 this.leftHeight = bbi1.height();
                 this.rightHeight = bbi2.height();
                 this.bottomPos = Math.Min(bbi1.ypos(), bbi2.ypos());
-                this.leftThickness = (float)(this.leftThickness + bbi1.getAvgLineThickness());
-                this.rightThickness = (float)(this.rightThickness + bbi2.getAvgLineThickness());
+                this.leftThickness = this.leftThickness + bbi1.getAvgLineThickness();
+                this.rightThickness = this.rightThickness + bbi2.getAvgLineThickness();
             }
 
             public ColumnGapRect(BlockLayout bl, BlockLayout.ColumnGapRect other) : base(other.x, other.y, other.x2, other.y2)
@@ -2965,12 +2965,12 @@ namespace com.fenbebex.pdf.layout
                 }
                 this.leftBlocks.addAll(other.leftBlocks);
                 this.rightBlocks.addAll(other.rightBlocks);
-                this.leftHeight = (float)(this.leftHeight + other.leftHeight);
-                this.rightHeight = (float)(this.rightHeight + other.rightHeight);
+                this.leftHeight = this.leftHeight + other.leftHeight;
+                this.rightHeight = this.rightHeight + other.rightHeight;
                 this.bottomPos = Math.Min(this.bottomPos, other.bottomPos);
                 this.avgThickness = -1;
-                this.leftThickness = (float)(this.leftThickness + other.leftThickness);
-                this.rightThickness = (float)(this.rightThickness + other.rightThickness);
+                this.leftThickness = this.leftThickness + other.leftThickness;
+                this.rightThickness = this.rightThickness + other.rightThickness;
                 return true;
             }
 
@@ -2986,8 +2986,8 @@ namespace com.fenbebex.pdf.layout
                 this.rightHeight = bbi2.height();
                 this.bottomPos = Math.Min(this.bottomPos, Math.Min(bbi1.ypos(), bbi2.ypos()));
                 this.avgThickness = -1;
-                this.leftThickness = (float)(this.leftThickness + bbi1.getAvgLineThickness());
-                this.rightThickness = (float)(this.rightThickness + bbi2.getAvgLineThickness());
+                this.leftThickness = this.leftThickness + bbi1.getAvgLineThickness();
+                this.rightThickness = this.rightThickness + bbi2.getAvgLineThickness();
                 return true;
             }
 
@@ -2997,7 +2997,7 @@ namespace com.fenbebex.pdf.layout
                 {
                     // Cached until an extend resets it to -1. The sum of the blocks' average
                     // thicknesses is divided by the number of distinct blocks on both sides.
-                    this.avgThickness = (float)((float)(this.leftThickness + this.rightThickness) / (this.leftBlocks.size() + this.rightBlocks.size()));
+                    this.avgThickness = (float)(this.leftThickness + this.rightThickness) / (this.leftBlocks.size() + this.rightBlocks.size());
                 }
                 return this.avgThickness;
             }

@@ -332,7 +332,7 @@ namespace com.fenbebex.pdf.layout
 			[HideFromJava]
 			bool java.util.Comparator.equals(object obj)
 			{
-				return ((Object)this).equals(obj);
+				return this.equals(obj);
 			}
 		}
 
@@ -370,7 +370,7 @@ namespace com.fenbebex.pdf.layout
 			[HideFromJava]
 			bool java.util.Comparator.equals(object obj)
 			{
-				return ((Object)this).equals(obj);
+				return this.equals(obj);
 			}
 		}
 
@@ -408,7 +408,7 @@ namespace com.fenbebex.pdf.layout
 			[HideFromJava]
 			bool java.util.Comparator.equals(object obj)
 			{
-				return ((Object)this).equals(obj);
+				return this.equals(obj);
 			}
 		}
 
@@ -431,8 +431,8 @@ namespace com.fenbebex.pdf.layout
 			[LineNumberTable(new byte[] {160, 133, 115, 147, 110, 98, 110, 130}), MethodImpl(MethodImplOptions.NoInlining)]
 			public virtual int compare(object obj1, object obj2)
 			{
-				this.first = (double)((GLine)obj1).length();
-				this.second = (double)((GLine)obj2).length();
+				this.first = ((GLine)obj1).length();
+				this.second = ((GLine)obj2).length();
 				if (this.first < this.second)
 				{
 					return -1;
@@ -447,7 +447,7 @@ namespace com.fenbebex.pdf.layout
 			[HideFromJava]
 			bool java.util.Comparator.equals(object obj)
 			{
-				return ((Object)this).equals(obj);
+				return this.equals(obj);
 			}
 		}
 	}

@@ -234,7 +234,7 @@ public class HorizontalLine : BaseLineImpl {
 	/// </summary>
 	internal virtual bool IsOnSameLineWithAll(HorizontalLine hl)
 	{
-		if (!BlockLayout.isOnSameLine((Line) this, (Line) hl))
+		if (!BlockLayout.isOnSameLine( this,  hl))
 		{
 			return false;
 		}
@@ -243,7 +243,7 @@ public class HorizontalLine : BaseLineImpl {
 			int num = this.mergeSources.size();
 			for (int i = 0; i < num; i++)
 			{
-				if (!BlockLayout.isOnSameLine((Line) hl, (Line) this.mergeSources.get(i)))
+				if (!BlockLayout.isOnSameLine( hl,  this.mergeSources.get(i)))
 				{
 					return false;
 				}

@@ -31,7 +31,7 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(158)]
 		public float ypos(TextUnitImpl unit)
 		{
-			return (float) unit.baseline.originY;
+			return  unit.baseline.originY;
 		}
 		
 		[LineNumberTable(142)]
@@ -49,13 +49,13 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(150)]
 		public float xpos(TextUnitImpl unit)
 		{
-			return (float) unit.baseline.originX;
+			return  unit.baseline.originX;
 		}
 		
 		[LineNumberTable(154)]
 		public float endxpos(TextUnitImpl unit)
 		{
-			return (float) unit.baseline.endX;
+			return  unit.baseline.endX;
 		}
 		
 		[LineNumberTable(162)]
@@ -96,7 +96,7 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(184)]
 		public float calcBaselineOverlapPct(TextUnitImpl unit, TextUnitImpl other)
 		{
-			return AbstractPage.calcOverlapPct((float) unit.baseline.originX, (float) unit.baseline.endX, (float) other.baseline.originX, (float) other.baseline.endX);
+			return AbstractPage.calcOverlapPct( unit.baseline.originX,  unit.baseline.endX,  other.baseline.originX,  other.baseline.endX);
 		}
 		
 		[LineNumberTable(new byte[]

@@ -45,7 +45,7 @@ namespace com.fenbebex.pdf.layout
             return false;
         }
 
-        [LineNumberTable((ushort)913)]
+        [LineNumberTable(913)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected internal override BaseBlockImpl emptyInstance()
         {

@@ -11,7 +11,7 @@ using global::com.fenbebex.pdf;
 namespace com.fenbebex.pdf.layout
 {
 	[global::IKVM.Attributes.SourceFile("SourceFile")]
-	[global::IKVM.Attributes.InnerClass((string)null, global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Abstract)]
+	[global::IKVM.Attributes.InnerClass(null, global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Abstract)]
 	internal abstract class LineAttachRule : java.lang.Object
 	{
 		public abstract bool AttachesUnit(TextUnitImpl tu, HorizontalLine hl);

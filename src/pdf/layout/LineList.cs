@@ -210,7 +210,7 @@ namespace com.fenbebex.pdf.layout
 			this.count = c.size();
 			// Allocates 110% of the collection size, so 20 lines get 22 slots. This leaves room
 			// for a few adds before the first regrowth.
-			this.items = new BaseLineImpl[ByteCodeHelper.d2i((double)this.count * 1.1)];
+			this.items = new BaseLineImpl[ByteCodeHelper.d2i(count * 1.1)];
 			c.toArray(this.items);
 		}
 		public virtual int getChildCnt()

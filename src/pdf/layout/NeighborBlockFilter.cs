@@ -11,7 +11,7 @@ using java;
 
 namespace com.fenbebex.pdf.layout
 {
-	[Modifiers(Modifiers.Super), InnerClass((string)null, 0), SourceFile("SourceFile")]
+	[Modifiers(Modifiers.Super), InnerClass(null, 0), SourceFile("SourceFile")]
 	internal sealed class NeighborBlockFilter : com.fenbebex.util.IntervalTree.Conditional
 	{
 		[Modifiers(Modifiers.Final | Modifiers.Synthetic)]
@@ -62,7 +62,7 @@ namespace com.fenbebex.pdf.layout
 		{
 			// Excluded blocks are matched by reference and rejected before the cast, so they need
 			// not be BaseBlockImpl.
-			if ((object)firstExcluded == @object || (object)secondExcluded == @object)
+			if (firstExcluded == @object || secondExcluded == @object)
 			{
 				return false;
 			}

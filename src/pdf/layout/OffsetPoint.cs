@@ -20,7 +20,7 @@ namespace com.fenbebex.pdf.layout
 	[Implements(new string[]
 	{
 		"com.fenbebex.pdf.Point"
-	}), InnerClass((string)null, Modifiers.Static), SourceFile("SourceFile"), Modifiers(Modifiers.Super)]
+	}), InnerClass(null, Modifiers.Static), SourceFile("SourceFile"), Modifiers(Modifiers.Super)]
 	public sealed class OffsetPoint : java.lang.Object, Point
 	{
 		private Point inner;

@@ -11,7 +11,7 @@ using java;
 
 namespace com.fenbebex.pdf.layout
 {
-	[Modifiers(Modifiers.Super), SourceFile("SourceFile"), InnerClass((string)null, 0)]
+	[Modifiers(Modifiers.Super), SourceFile("SourceFile"), InnerClass(null, 0)]
 	internal sealed class OverlapBlockFilter : com.fenbebex.util.IntervalTree.Conditional
 	{
 		[Modifiers(Modifiers.Final | Modifiers.Synthetic)]
@@ -68,7 +68,7 @@ namespace com.fenbebex.pdf.layout
 		public override bool isTrueFor(object @object)
 		{
 			// The two excluded regions are rejected by reference before the cast.
-			if ((object)firstExcluded == @object || (object)secondExcluded == @object)
+			if (firstExcluded == @object || secondExcluded == @object)
 			{
 				return false;
 			}

@@ -375,7 +375,7 @@ namespace com.fenbebex.pdf.layout
 			[HideFromJava]
 			bool java.util.Comparator.equals(object obj)
 			{
-				return ((Object)this).equals(obj);
+				return this.equals(obj);
 			}
 		}
 	}

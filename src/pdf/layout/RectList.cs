@@ -180,7 +180,7 @@ namespace com.fenbebex.pdf.layout
 
 				// Matching is by reference identity and removes only the first occurrence. A rect
 				// not in the list leaves it unchanged.
-				if ((object)rect == (object)items[index])
+				if (rect == items[index])
 				{
 					this.RemoveAt(index);
 					break;

@@ -11,7 +11,7 @@ using java;
 
 namespace com.fenbebex.pdf.layout
 {
-	[Modifiers(Modifiers.Super), InnerClass((string)null, 0), SourceFile("SourceFile")]
+	[Modifiers(Modifiers.Super), InnerClass(null, 0), SourceFile("SourceFile")]
 	internal sealed class RegionRangeFilter : com.fenbebex.util.IntervalTree.Conditional
 	{
 		[Modifiers(Modifiers.Final | Modifiers.Synthetic)]

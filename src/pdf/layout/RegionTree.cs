@@ -11,7 +11,7 @@ using java;
 
 namespace com.fenbebex.pdf.layout
 {
-	[InnerClass((string)null, Modifiers.Private | Modifiers.Static), Modifiers(Modifiers.Super),
+	[InnerClass(null, Modifiers.Private | Modifiers.Static), Modifiers(Modifiers.Super),
 	 SourceFile("SourceFile")]
 	internal sealed class RegionTree : com.fenbebex.util.IntervalTree
 	{

@@ -26,7 +26,7 @@ namespace com.fenbebex.pdf.layout
 			int i = 0;
 			while (i < 360)
 			{
-				cache[i] = new RotatedTextMetrics((float) i);
+				cache[i] = new RotatedTextMetrics( i);
 				
 				i++;
 			}
@@ -81,7 +81,7 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(314)]
 		public float width(TextUnitImpl unit)
 		{
-			return TextRenderer.Distance((float) unit.baseline.originX, (float) unit.baseline.originY, (float) unit.baseline.endX, (float) unit.baseline.endY);
+			return TextRenderer.Distance( unit.baseline.originX,  unit.baseline.originY,  unit.baseline.endX,  unit.baseline.endY);
 		}
 		
 		[LineNumberTable(334)]
@@ -144,7 +144,7 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(304)]
 		public float baseline_dist(TextUnitImpl unit, TextUnitImpl other)
 		{
-			return TextRenderer.Distance((float) unit.baseline.endX, (float) unit.baseline.endY, (float) other.baseline.originX, (float) other.baseline.originY);
+			return TextRenderer.Distance( unit.baseline.endX,  unit.baseline.endY,  other.baseline.originX,  other.baseline.originY);
 		}
 		
 		[LineNumberTable(308)]
@@ -153,8 +153,8 @@ namespace com.fenbebex.pdf.layout
 			// The length of the overlap vector divided by the shorter width. Overlaps of 3 and 4
 			// give 5, and with widths 10 and 20 the result is 0.5. A zero width yields Infinity or
 			// NaN, not an exception.
-			return (float) ((float) Math.sqrt(Math.pow((double) AbstractPage.calcOverlap((float) unit.baseline.originX, (float) unit.baseline.endX, (float) other.baseline.originX, (float) other.baseline.endX), 2.0) + Math.pow((double) AbstractPage.calcOverlap((float) unit.baseline.originY, (float) 
-				unit.baseline.endY, (float) other.baseline.originY, (float) other.baseline.endY), 2.0)) / Math.min(width(unit), width(other)));
+			return (float) ((float) Math.sqrt(Math.pow((double) AbstractPage.calcOverlap( unit.baseline.originX,  unit.baseline.endX,  other.baseline.originX,  other.baseline.endX), 2.0) + Math.pow((double) AbstractPage.calcOverlap( unit.baseline.originY,  
+				unit.baseline.endY,  other.baseline.originY,  other.baseline.endY), 2.0)) / Math.min(width(unit), width(other)));
 		}
 		
 		[LineNumberTable(318)]
@@ -191,7 +191,7 @@ namespace com.fenbebex.pdf.layout
 		{
 			// ypos is read while the baseline is normalized. denormalize follows before returning
 			// so the baseline is not left in that state.
-			unit.baseline.normalize(unit, (int) 1000, (int) 1000);
+			unit.baseline.normalize(unit,  1000,  1000);
 			float f = ypos(unit);
 			unit.baseline.denormalize(unit);
 			return f;
@@ -201,10 +201,10 @@ namespace com.fenbebex.pdf.layout
 			{ 160, 241, 118, 118, 127, 6, 108, 140})]
 		public bool isOnSameLine(TextUnitImpl unit, TextUnitImpl other)
 		{
-			unit.baseline.normalize(unit, (int) 1000, (int) 1000);
+			unit.baseline.normalize(unit,  1000,  1000);
 			// Both baselines are normalized against unit, so both extents are compared in the same
 			// frame.
-			other.baseline.normalize(unit, (int) 1000, (int) 1000);
+			other.baseline.normalize(unit,  1000,  1000);
 			// More than half overlap counts as the same line. Exactly 0.5 does not.
 			bool flag = (AbstractPage.calcOverlapPct(unit.ypos(), unit.endypos(), other.ypos(), other.endypos()) > 0.5f ? 1 : 0) != 0;
 			unit.baseline.denormalize(unit);

@@ -28,8 +28,8 @@ namespace com.fenbebex.pdf.layout
 		internal SideClassifier(float minY, float maxY, GLine referenceLine, bool[] sides)
 		{
 
-			this.MinY = (float)minY;
-			this.MaxY = (float)maxY;
+			this.MinY = minY;
+			this.MaxY = maxY;
 			this.referenceLine = referenceLine;
 			this.sides = sides;
 		}

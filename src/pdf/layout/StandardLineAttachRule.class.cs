@@ -13,7 +13,7 @@ namespace com.fenbebex.pdf.layout
 {
 	[global::IKVM.Attributes.SourceFile("SourceFile")]
 	[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Super)]
-	[global::IKVM.Attributes.InnerClass((string)null, global::IKVM.Attributes.Modifiers.Private)]
+	[global::IKVM.Attributes.InnerClass(null, global::IKVM.Attributes.Modifiers.Private)]
 	internal sealed class StandardLineAttachRule : LineAttachRule
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -94,7 +94,7 @@ namespace com.fenbebex.pdf.layout
 			// The block must be empty, the heights must match, at least 65% of the line must
 			// overlap horizontally, and the spacing must fit. No gap between line and block and no
 			// edge gap across their union may be found.
-			return base.AcceptsLine(line, block) && BlockLayout.AreCoordinatesEqual(line.height(), block.getAvgLineThickness()) && AbstractPage.calcOverlapPct(line.xpos(), line.endxpos(), block.xpos(), block.endxpos()) >= 0.65f && IsWithinLineSpacing((BaseLineImpl)line, (BaseBlockImpl)block) && layout.FindGap(line, block, false) == null && layout.FindEdgeGap(layout.UnionRegions(line, block)) == null;
+			return base.AcceptsLine(line, block) && BlockLayout.AreCoordinatesEqual(line.height(), block.getAvgLineThickness()) && AbstractPage.calcOverlapPct(line.xpos(), line.endxpos(), block.xpos(), block.endxpos()) >= 0.65f && IsWithinLineSpacing(line, block) && layout.FindGap(line, block, false) == null && layout.FindEdgeGap(layout.UnionRegions(line, block)) == null;
 		}
 		
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Synthetic | global::IKVM.Attributes.Modifiers.Final)]

@@ -315,7 +315,7 @@ namespace com.fenbebex.pdf.layout
 			int k = 0;
 			while (k < i)
 			{
-				BlockList blockList = new BlockList((java.util.Collection)((BlockHeightSet)arrayList.get(k)).GetBlocks());
+				BlockList blockList = new BlockList(((BlockHeightSet)arrayList.get(k)).GetBlocks());
 				// Cells within each row are sorted by rowOrder.
 				blockList.sortChildren(this.rowOrder);
 				arrayList2.add(blockList);

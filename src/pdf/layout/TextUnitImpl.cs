@@ -459,11 +459,11 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
  { 
 			theta1 = ((TextUnitImpl)obj1).getTheta();
 			theta2 = ((TextUnitImpl)obj2).getTheta();
-			if ((double)theta1 == (double)theta2)
+			if (theta1 == (double)theta2)
 			{
 				return 0;
 			}
-			if ((double)theta1 > (double)theta2)
+			if (theta1 > (double)theta2)
 			{
 				return 1;
 			}
@@ -765,11 +765,11 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 		public virtual int baseline_cmp(TextUnitImpl tui1, TextUnitImpl tui2)
 	 { 
 			// A later origin on y sorts this unit first; Right90Metrics orders the opposite way.
-			if ((double)tui2.baseline.originY > (double)tui1.baseline.originY)
+			if (tui2.baseline.originY > (double)tui1.baseline.originY)
 			{
 				return 1;
 			}
-			if ((double)tui2.baseline.originY < (double)tui1.baseline.originY)
+			if (tui2.baseline.originY < (double)tui1.baseline.originY)
 			{
 				return -1;
 			}
@@ -918,11 +918,11 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 		public virtual int baseline_cmp(TextUnitImpl tui1, TextUnitImpl tui2)
 	 { 
 			// Comparison is along x, the reading axis for upside-down text.
-			if ((double)tui2.baseline.originX > (double)tui1.baseline.originX)
+			if (tui2.baseline.originX > (double)tui1.baseline.originX)
 			{
 				return -1;
 			}
-			if ((double)tui2.baseline.originX < (double)tui1.baseline.originX)
+			if (tui2.baseline.originX < (double)tui1.baseline.originX)
 			{
 				return 1;
 			}
@@ -1015,11 +1015,11 @@ public sealed class TextUnitImpl : java.lang.Object, Region, TextUnit
 
 		public virtual int baseline_cmp(TextUnitImpl tui1, TextUnitImpl tui2)
 	 { 
-			if ((double)tui2.baseline.originY > (double)tui1.baseline.originY)
+			if (tui2.baseline.originY > (double)tui1.baseline.originY)
 			{
 				return -1;
 			}
-			if ((double)tui2.baseline.originY < (double)tui1.baseline.originY)
+			if (tui2.baseline.originY < (double)tui1.baseline.originY)
 			{
 				return 1;
 			}

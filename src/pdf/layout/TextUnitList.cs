@@ -73,7 +73,7 @@ namespace com.fenbebex.pdf.layout
         public void Sort(java.util.Comparator comparator)
         {
             // Only the live range is sorted, because slots past count may hold stale references.
-            java.util.Arrays.sort((object[])items, 0, count, comparator);
+            java.util.Arrays.sort(items, 0, count, comparator);
         }
 
         [LineNumberTable(new byte[] { 60, 125, 110 })]
@@ -86,7 +86,7 @@ namespace com.fenbebex.pdf.layout
             {
                 throw new java.lang.IndexOutOfBoundsException();
             }
-            java.util.Arrays.sort((object[])items, start, end, comparator);
+            java.util.Arrays.sort(items, start, end, comparator);
         }
 
         [LineNumberTable((ushort)33)]
@@ -149,7 +149,7 @@ namespace com.fenbebex.pdf.layout
             // The returned list is a fixed-size copy, so changes to it do not reach this list.
             TextUnitImpl[] copy = new TextUnitImpl[count];
             ByteCodeHelper.arraycopy_fast(items, 0, copy, 0, count);
-            return java.util.Arrays.asList((object[])copy);
+            return java.util.Arrays.asList(copy);
         }
 
         [LineNumberTable(new byte[] { 159, 188, 148, 105, 107, 122, 142 })]

@@ -11,7 +11,7 @@ using java;
 
 namespace com.fenbebex.pdf.layout
 {
-	[InnerClass((string)null, 0), Modifiers(Modifiers.Super), SourceFile("SourceFile")]
+	[InnerClass(null, 0), Modifiers(Modifiers.Super), SourceFile("SourceFile")]
 	internal sealed class XRangeFilter : com.fenbebex.util.IntervalTree.Conditional
 	{
 		[Modifiers(Modifiers.Final | Modifiers.Synthetic)]

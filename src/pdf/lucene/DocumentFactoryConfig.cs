@@ -42,7 +42,7 @@ namespace com.fenbebex.pdf.lucene
 		{
 			// The main text name is kept in the same map as the attribute mappings, under the key
 			// "mainTextFieldName". A null name falls back to "text".
-			this.fieldNames.put("mainTextFieldName", (object) (name != null ? name : "text"));
+			this.fieldNames.put("mainTextFieldName",  name != null ? name : "text");
 		}
 		
 		[LineNumberTable(75)]

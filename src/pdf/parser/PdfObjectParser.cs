@@ -78,7 +78,7 @@ namespace com.fenbebex.pdf.parser
 		public PdfObjectParser(string sourceName)
 		{
 			this.lexicalState = 0;
-			this.tokenBuffer = new TokenBuffer(this, (ParseContext)null);
+			this.tokenBuffer = new TokenBuffer(this, null);
 			this.bypassEncoding = false;
 			// Three matches the longest octal escape. The 120-byte buffers are reused for every
 			// string.
@@ -338,7 +338,7 @@ namespace com.fenbebex.pdf.parser
 					if (this.source.GetTokenLength() > 0)
 					{
 						string text = this.source.GetTokenText();
-						token.SetValue(32, (object)text);
+						token.SetValue(32, text);
 						token.Name = text;
 						this.source.ReadByte();
 						return true;
@@ -395,7 +395,7 @@ namespace com.fenbebex.pdf.parser
 				this.source.Rewind(this.source.GetTokenLength());
 				return false;
 			}
-			token.SetValue(2, (object)number);
+			token.SetValue(2, number);
 			return true;
 		}
 
@@ -419,7 +419,7 @@ namespace com.fenbebex.pdf.parser
 				// The terminating whitespace or delimiter belongs to the next token.
 				this.source.Rewind(1);
 				string text = this.source.GetTokenText();
-				token.SetValue(5, (object)text);
+				token.SetValue(5, text);
 				token.Name = text;
 				return true;
 			}
@@ -440,7 +440,7 @@ namespace com.fenbebex.pdf.parser
 			{
 				return false;
 			}
-			token.SetValue(13, (object)text);
+			token.SetValue(13, text);
 			token.Name = text;
 			return true;
 		}
@@ -454,7 +454,7 @@ namespace com.fenbebex.pdf.parser
 			{
 				return false;
 			}
-			token.SetValue(13, (object)text);
+			token.SetValue(13, text);
 			token.Name = text;
 			return true;
 		}

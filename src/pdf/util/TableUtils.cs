@@ -93,7 +93,7 @@ namespace com.fenbebex.pdf.util
 				else
 				{
 					// Every child that is not a Table must be a BlockParent, or the cast throws.
-					collectTables((BlockParent)child, list);
+					collectTables(child, list);
 				}
 				i++;
 			}

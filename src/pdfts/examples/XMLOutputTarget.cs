@@ -217,9 +217,9 @@ namespace pdfts.examples
 		private bool IsInContext(string tagname)
 		{
 			Element e = current;
-			while (e != root && !((Element)e).getNodeName().Equals("text"))
+			while (e != root && !e.getNodeName().Equals("text"))
 			{
-				if (((Element)e).getNodeName().Equals(tagname))
+				if (e.getNodeName().Equals(tagname))
 				{
 					return true;
 				}
