@@ -45,25 +45,21 @@ namespace com
 				{
 					if (file == null)
 					{
-						global::System.String value = "Cannot read from null File reference.";
-						throw new global::java.io.IOException(value);
+						throw new global::java.io.IOException("Cannot read from null File reference.");
 					}
 					if (!file.exists())
 					{
-						global::System.String value2 = new global::java.lang.StringBuilder().append("File '").append(file.getAbsolutePath()).append("' does not exist.").toString();
-						throw new global::java.io.IOException(value2);
+						throw new global::java.io.IOException(new global::java.lang.StringBuilder().append("File '").append(file.getAbsolutePath()).append("' does not exist.").toString());
 					}
 					if (file.isDirectory())
 					{
-						global::System.String value3 = new global::java.lang.StringBuilder().append(file.getAbsolutePath()).append(" is a directory, cannot be read.").toString();
-						throw new global::java.io.IOException(value3);
+						throw new global::java.io.IOException(new global::java.lang.StringBuilder().append(file.getAbsolutePath()).append(" is a directory, cannot be read.").toString());
 					}
 					if (file.canRead())
 					{
 						return;
 					}
-					global::System.String value4 = new global::java.lang.StringBuilder().append("Cannot read ").append(file.getAbsolutePath()).append(", check permissions.").toString();
-					throw new global::java.io.IOException(value4);
+					throw new global::java.io.IOException(new global::java.lang.StringBuilder().append("Cannot read ").append(file.getAbsolutePath()).append(", check permissions.").toString());
 				}
 
 				/// <summary>
@@ -94,8 +90,7 @@ namespace com
 					{
 						if (source == null)
 						{
-							global::System.String value = "Cannot read from null inputstream.";
-							throw new global::java.lang.IllegalArgumentException(value);
+							throw new global::java.lang.IllegalArgumentException("Cannot read from null inputstream.");
 						}
 						global::System.Byte[] array = new global::System.Byte[1024];
 						global::System.Int64 num = default(global::System.Int64);
@@ -188,13 +183,11 @@ namespace com
 				{
 					if (content == null)
 					{
-						global::System.String value = "Cannot write null content.";
-						throw new global::java.io.IOException(value);
+						throw new global::java.io.IOException("Cannot write null content.");
 					}
 					if (file == null)
 					{
-						global::System.String value2 = "Cannot write using null File reference.";
-						throw new global::java.io.IOException(value2);
+						throw new global::java.io.IOException("Cannot write using null File reference.");
 					}
 					global::java.io.FileOutputStream fileOutputStream = new global::java.io.FileOutputStream(file);
 					fileOutputStream.write(content, 0, content.Length);
@@ -252,8 +245,7 @@ namespace com
 					global::com.fenbebex.io.CommonOps.checkReadable(file);
 					if (encoding == null)
 					{
-						global::System.String value = "Cannot read file with null encoding.";
-						throw new global::java.io.IOException(value);
+						throw new global::java.io.IOException("Cannot read file with null encoding.");
 					}
 					global::java.io.BufferedReader bufferedReader = new global::java.io.BufferedReader(new global::java.io.InputStreamReader(new global::java.io.FileInputStream(file), encoding));
 					try

@@ -75,8 +75,7 @@ namespace com
 					// Steps back bytes.Length positions and throws if that would pass position 0.
 					if (this.pos < bytes.Length)
 					{
-						global::System.String value = new global::java.lang.StringBuilder().append("Cannot back up ").append(bytes.Length).append(", cursor already at ").append(this.pos).toString();
-						throw new global::java.io.IOException(value);
+						throw new global::java.io.IOException(new global::java.lang.StringBuilder().append("Cannot back up ").append(bytes.Length).append(", cursor already at ").append(this.pos).toString());
 					}
 					this.pos -= bytes.Length;
 				}
@@ -99,8 +98,7 @@ namespace com
 					// Only length counts; bytes and offset are ignored.
 					if (this.pos < length)
 					{
-						global::System.String value = new global::java.lang.StringBuilder().append("Cannot back up ").append(length).append(", cursor already at ").append(this.pos).toString();
-						throw new global::java.io.IOException(value);
+						throw new global::java.io.IOException(new global::java.lang.StringBuilder().append("Cannot back up ").append(length).append(", cursor already at ").append(this.pos).toString());
 					}
 					this.pos -= length;
 				}
@@ -123,8 +121,7 @@ namespace com
 					// Steps back exactly one position; value is ignored.
 					if (this.pos == 0)
 					{
-						global::System.String message = new global::java.lang.StringBuilder().append("Cannot back up 1, cursor already at ").append(this.pos).toString();
-						throw new global::java.io.IOException(message);
+						throw new global::java.io.IOException(new global::java.lang.StringBuilder().append("Cannot back up 1, cursor already at ").append(this.pos).toString());
 					}
 					this.pos--;
 				}

@@ -39,8 +39,7 @@ namespace com
 					// IllegalStateException.
 					if (this.buffer != null)
 					{
-						global::System.String value = "Cannot reset inputstream with new ByteBuffer";
-						throw new global::java.lang.IllegalStateException(value);
+						throw new global::java.lang.IllegalStateException("Cannot reset inputstream with new ByteBuffer");
 					}
 					this.buffer = byteBuffer;
 					byteBuffer.clear();
@@ -212,8 +211,7 @@ namespace com
 					// unchanged, and the bytes passed in are not used.
 					if (buffer.position() < array.Length)
 					{
-						global::System.String value = new global::java.lang.StringBuilder().append("Cannot back up ").append(array.Length).append("; cursor already at ").append(buffer.position()).toString();
-						throw new global::java.io.IOException(value);
+						throw new global::java.io.IOException(new global::java.lang.StringBuilder().append("Cannot back up ").append(array.Length).append("; cursor already at ").append(buffer.position()).toString());
 					}
 					buffer.position(buffer.position() - array.Length);
 				}
@@ -234,8 +232,7 @@ namespace com
 				{
 					if (buffer.position() < length)
 					{
-						global::System.String value = new global::java.lang.StringBuilder().append("Cannot back up ").append(length).append("; cursor already at ").append(buffer.position()).toString();
-						throw new global::java.io.IOException(value);
+						throw new global::java.io.IOException(new global::java.lang.StringBuilder().append("Cannot back up ").append(length).append("; cursor already at ").append(buffer.position()).toString());
 					}
 					buffer.position(buffer.position() - length);
 				}

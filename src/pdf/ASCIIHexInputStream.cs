@@ -121,8 +121,7 @@ namespace com.fenbebex.pdf
 					return 15;
 				
 				default: 
-					string message = "Illegal hex byte: " + code + '(' + code + ')';
-					throw new global::java.lang.NumberFormatException(message);
+					throw new global::java.lang.NumberFormatException("Illegal hex byte: " + code + '(' + code + ')');
 				
 			}
 		}
@@ -155,8 +154,7 @@ namespace com.fenbebex.pdf
 			{
 				// The high digit is multiplied by 16, so digits 10 and 15 give 175. The mask keeps
 				// the result in 0..255.
-				int value = HexValue((byte) highDigit) * 16 + HexValue((byte) lowDigit) & 255;
-				return value;
+				return HexValue((byte) highDigit) * 16 + HexValue((byte) lowDigit) & 255;
 			}
 			catch (global::java.lang.NumberFormatException caught)
 			{
@@ -188,9 +186,7 @@ namespace com.fenbebex.pdf
 		[global::IKVM.Attributes.LineNumberTableAttribute(63)]
 		public static char decode(char ch1, char ch2)
 		{
-			int high = ch1;
-			int low = ch2;
-			return (char) (HexValue((byte) high) * 16 + HexValue((byte) low));
+			return (char) (HexValue((byte) ch1) * 16 + HexValue((byte) ch2));
 		}
 	}
 }

@@ -652,8 +652,7 @@ namespace com.fenbebex.pdf
 		{
 			if (this.DecodedStream != null)
 			{
-				string text = "Cannot back up PDFInputStream while it's reading out of a decoded stream.";
-				throw new IOException(text);
+				throw new IOException("Cannot back up PDFInputStream while it's reading out of a decoded stream.");
 			}
 			this.PushbackInput.unread(bytes);
 		}
@@ -666,8 +665,7 @@ namespace com.fenbebex.pdf
 		{
 			if (this.DecodedStream != null)
 			{
-				string text = "Cannot back up PDFInputStream while it's reading out of a decoded stream.";
-				throw new IOException(text);
+				throw new IOException("Cannot back up PDFInputStream while it's reading out of a decoded stream.");
 			}
 			this.PushbackInput.unread(bytes, offset, length);
 		}
@@ -680,8 +678,7 @@ namespace com.fenbebex.pdf
 		{
 			if (this.DecodedStream != null)
 			{
-				string text = "Cannot back up PDFInputStream while it's reading out of a decoded stream.";
-				throw new IOException(text);
+				throw new IOException("Cannot back up PDFInputStream while it's reading out of a decoded stream.");
 			}
 			this.PushbackInput.unread(b);
 		}

@@ -28,8 +28,7 @@ namespace com.fenbebex.pdf
 			MessageDigest messageDigest = MiscUtilities.createMD5Digester();
 			if (messageDigest == null)
 			{
-				string message = "Could not merge documents -- no MD5 digester implementation available.";
-				throw new IOException(message);
+				throw new IOException("Could not merge documents -- no MD5 digester implementation available.");
 			}
 			// The digest is fed each source's two file ids, or its name when it has none; the
 			// result becomes the trailer /ID.
@@ -175,8 +174,7 @@ namespace com.fenbebex.pdf
 					Number leafCount = (Number)document.ResolveObject(document.pageTreeRoot.getDictEntry("/Count"));
 					if (leafCount == null)
 					{
-						string message2 = "No leaf count available for page tree root";
-						throw new IOException(message2);
+						throw new IOException("No leaf count available for page tree root");
 					}
 					pageCount += leafCount.intValue();
 					// Separates one document's objects from the next; the byte is counted in
@@ -192,11 +190,9 @@ namespace com.fenbebex.pdf
 					output.close();
 					if (ex is EncryptedPDFException)
 					{
-						string message3 = "Could not perform document merge -- PDF file #" + j + " is encrypted (" + documents[j].getPDFFile().getAbsolutePath() + ")";
-						throw new IOException(message3);
+						throw new IOException("Could not perform document merge -- PDF file #" + j + " is encrypted (" + documents[j].getPDFFile().getAbsolutePath() + ")");
 					}
-					string message4 = "Could not perform document merge -- error occurred processing PDF file #" + j + " (" + documents[j].getPDFFile().getAbsolutePath() + ")";
-					throw new IOException(message4);
+					throw new IOException("Could not perform document merge -- error occurred processing PDF file #" + j + " (" + documents[j].getPDFFile().getAbsolutePath() + ")");
 				}
 				finally
 				{
@@ -377,8 +373,7 @@ namespace com.fenbebex.pdf
 				MergeUtil.WriteDictionary((Map)value, output, writer);
 				return;
 			}
-			string message = "Invalid dictionary value encountered [" + ikvm.runtime.Util.getClassFromObject(value) + ", " + value + "]";
-			throw new IOException(message);
+			throw new IOException("Invalid dictionary value encountered [" + ikvm.runtime.Util.getClassFromObject(value) + ", " + value + "]");
 		}
 		private static void WriteText(CharSequence value, OutputStream output, OutputStreamWriter writer)
 		{

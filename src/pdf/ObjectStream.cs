@@ -8,15 +8,13 @@ namespace com.fenbebex.pdf
 			java.lang.Number count = (java.lang.Number)streamObject.getDictEntry("/N");
 			if (count == null)
 			{
-				string message = new java.lang.StringBuilder().append("No object count specified for object stream [").append(streamObject.getKeyedString()).append("] (").append(description).append(')').toString();
-				throw new java.io.IOException(message);
+				throw new java.io.IOException(new java.lang.StringBuilder().append("No object count specified for object stream [").append(streamObject.getKeyedString()).append("] (").append(description).append(')').toString());
 			}
 			this.objectCount = count.intValue();
 			// A count of zero is allowed and gives an empty stream.
 			if (this.objectCount < 0)
 			{
-				string message = new java.lang.StringBuilder().append("Invalid object count [").append(this.objectCount).append("] for object stream [").append(streamObject.getKeyedString()).append("] (").append(description).append(')').toString();
-				throw new java.io.IOException(message);
+				throw new java.io.IOException(new java.lang.StringBuilder().append("Invalid object count [").append(this.objectCount).append("] for object stream [").append(streamObject.getKeyedString()).append("] (").append(description).append(')').toString());
 			}
 			this.objects = new java.util.ArrayList();
 			this.description = description;
@@ -87,9 +85,8 @@ namespace com.fenbebex.pdf
 					return obj;
 				}
 			}
-			PDFObj result = (PDFObj)this.objectsById.get(new java.lang.Integer(objectId));
 			// This is null when no object matches.
-			return result;
+			return (PDFObj)this.objectsById.get(new java.lang.Integer(objectId));
 		}
 
 		public override string toString()

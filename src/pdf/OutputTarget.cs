@@ -119,8 +119,7 @@ namespace com.fenbebex.pdf
             // and linebreak unchanged.
             if (newConfig == null)
             {
-                string message = "Cannot set null PDFTextStreamConfig";
-                throw new NullPointerException(message);
+                throw new NullPointerException("Cannot set null PDFTextStreamConfig");
             }
             this.config = newConfig;
             // The string is read once here. linebreaks writes this copy, not a fresh value from
@@ -146,8 +145,7 @@ namespace com.fenbebex.pdf
             catch (IOException ex)
             {
                 log.error("Encountered IOException while writing line breaks", ex);
-                string message = "Encountered IOException while writing line breaks: " + ex.getMessage();
-                throw new IllegalStateException(message);
+                throw new IllegalStateException("Encountered IOException while writing line breaks: " + ex.getMessage());
             }
         }
 
@@ -266,8 +264,7 @@ namespace com.fenbebex.pdf
             catch (IOException ex)
             {
                 log.error("Encountered IOException while writing text unit", ex);
-                string message = "Encountered IOException while writing textunit: " + ex.getMessage();
-                throw new IllegalStateException(message);
+                throw new IllegalStateException("Encountered IOException while writing textunit: " + ex.getMessage());
             }
         }
 
@@ -287,8 +284,7 @@ namespace com.fenbebex.pdf
             catch (IOException ex)
             {
                 log.error("Encountered IOException while writing whitespace", ex);
-                string message = "Encountered IOException while writing whitespace: " + ex.getMessage();
-                throw new IllegalStateException(message);
+                throw new IllegalStateException("Encountered IOException while writing whitespace: " + ex.getMessage());
             }
         }
 

@@ -24,8 +24,7 @@ namespace com.fenbebex.pdf
 			// Null is rejected so GetValue never returns a null that was set.
 			if (value == null)
 			{
-				string message = "Cannot set null value on configuration property " + this.name;
-				throw new java.lang.IllegalArgumentException(message);
+				throw new java.lang.IllegalArgumentException("Cannot set null value on configuration property " + this.name);
 			}
 			this.value = value;
 		}

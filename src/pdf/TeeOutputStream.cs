@@ -21,8 +21,7 @@ namespace com.fenbebex.pdf
 				// IOException from the trace side.
 				IOException ex = ByteCodeHelper.MapException<IOException>(caught, ByteCodeHelper.MapFlags.NoRemapping);
 				PDFTextStream.log.error(ex, ex);
-				string message = "IOException thrown in TmpTraceInputStream";
-				throw new java.lang.IllegalStateException(message);
+				throw new java.lang.IllegalStateException("IOException thrown in TmpTraceInputStream");
 			}
 		}
 
@@ -49,8 +48,7 @@ namespace com.fenbebex.pdf
 			{
 				IOException ex = ByteCodeHelper.MapException<IOException>(caught, ByteCodeHelper.MapFlags.NoRemapping);
 				PDFTextStream.log.error(ex, ex);
-				string message = "IOException thrown in TmpTraceInputStream";
-				throw new java.lang.IllegalStateException(message);
+				throw new java.lang.IllegalStateException("IOException thrown in TmpTraceInputStream");
 			}
 		}
 

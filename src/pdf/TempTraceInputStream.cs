@@ -33,8 +33,7 @@ namespace com
             public override int read()
             {
                 lastByte = source.read();
-                int value = lastByte;
-                if (value == -1)
+                if (lastByte == -1)
                 {
                     traceOutput.flush();
                     return -1;

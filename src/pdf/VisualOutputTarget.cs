@@ -143,8 +143,7 @@ namespace com.fenbebex.pdf
 		
 		public virtual void setIncludingRotatedChars(bool b)
 		{
-			int flag = b ? 1 : 0;
-			includingRotatedChars = flag != 0;
+			includingRotatedChars = b;
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -133,8 +133,7 @@ namespace com.fenbebex.util
 				{
 					return (Number)this.next();
 				}
-				string message = new StringBuilder().append("Number requested from capped list; encountered [").append(Object.instancehelper_getClass(this.pos.Value).getName()).append("] instead (").append(CappedLinkedList.GetName(this.owner)).append(')').toString();
-				throw new IllegalStateException(message);
+				throw new IllegalStateException(new StringBuilder().append("Number requested from capped list; encountered [").append(Object.instancehelper_getClass(this.pos.Value).getName()).append("] instead (").append(CappedLinkedList.GetName(this.owner)).append(')').toString());
 			}
 
 			public virtual string nextString()
@@ -143,22 +142,17 @@ namespace com.fenbebex.util
 				{
 					return (string)this.next();
 				}
-				string message = new StringBuilder().append("String requested from capped list; encountered [").append(Object.instancehelper_getClass(this.pos.Value).getName()).append("] instead (").append(CappedLinkedList.GetName(this.owner)).append(')').toString();
-				throw new IllegalStateException(message);
+				throw new IllegalStateException(new StringBuilder().append("String requested from capped list; encountered [").append(Object.instancehelper_getClass(this.pos.Value).getName()).append("] instead (").append(CappedLinkedList.GetName(this.owner)).append(')').toString());
 			}
 
 			public virtual bool hasNext()
 			{
-				bool result = (this.pos != null);
-
-				return result;
+				return this.pos != null;
 			}
 
 			public virtual bool isNumberNext()
 			{
-				bool result = (this.hasNext() && this.pos.Value is Number);
-
-				return result;
+				return this.hasNext() && this.pos.Value is Number;
 			}
 
 			public TypedIterator(CappedLinkedList cll)
@@ -193,9 +187,7 @@ namespace com.fenbebex.util
 
 			public virtual bool isStringNext()
 			{
-				bool result = (this.hasNext() && this.pos.Value is string);
-
-				return result;
+				return this.hasNext() && this.pos.Value is string;
 			}
 
 			public virtual void remove()

@@ -69,15 +69,13 @@ namespace com.fenbebex.util
 		[Obsolete]
 		public override void put(int i, object obj)
 		{
-			string message = "IntFloatMap doesn't map ints to objects";
-			throw new java.lang.UnsupportedOperationException(message);
+			throw new java.lang.UnsupportedOperationException("IntFloatMap doesn't map ints to objects");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), Obsolete, LineNumberTable(42)]
 		public override object @get(int i)
 		{
-			string message = "IntFloatMap doesn't map ints to objects";
-			throw new java.lang.UnsupportedOperationException(message);
+			throw new java.lang.UnsupportedOperationException("IntFloatMap doesn't map ints to objects");
 		}
 	}
 }

@@ -84,15 +84,13 @@ namespace com.fenbebex.util
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(41), Obsolete]
 		public override void put(int i, object obj)
 		{
-			string message = "IntIntMap doesn't map ints to objects";
-			throw new java.lang.UnsupportedOperationException(message);
+			throw new java.lang.UnsupportedOperationException("IntIntMap doesn't map ints to objects");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), Obsolete, LineNumberTable(49)]
 		public override object @get(int i)
 		{
-			string message = "IntIntMap doesn't map ints to objects";
-			throw new java.lang.UnsupportedOperationException(message);
+			throw new java.lang.UnsupportedOperationException("IntIntMap doesn't map ints to objects");
 		}
 	}
 }

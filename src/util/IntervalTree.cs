@@ -140,8 +140,7 @@ namespace com.fenbebex.util
 
         public virtual IntervalTree.LazySearchIterator lazy_search(bool ascending)
         {
-            int num = ascending ? 1 : 0;
-            return new IntervalTree.LazySearchIterator(this, num != 0);
+            return new IntervalTree.LazySearchIterator(this, ascending);
         }
 
         public virtual IntervalTree.NodeIterator nodeiterator()

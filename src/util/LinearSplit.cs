@@ -93,8 +93,7 @@ namespace com.fenbebex.util
 				// Both extremes came from the same region, so there is no pair to split on.
 				if (maxLowXIndex == minHighXIndex)
 				{
-					string message = "Duplicate x separation indices.";
-					throw new java.lang.IllegalStateException(message);
+					throw new java.lang.IllegalStateException("Duplicate x separation indices.");
 				}
 				if (maxLowXIndex < minHighXIndex)
 				{
@@ -111,8 +110,7 @@ namespace com.fenbebex.util
 			{
 				if (maxLowYIndex == minHighYIndex)
 				{
-					string message2 = "Duplicate y separation indices.";
-					throw new java.lang.IllegalStateException(message2);
+					throw new java.lang.IllegalStateException("Duplicate y separation indices.");
 				}
 				if (maxLowYIndex < minHighYIndex)
 				{

@@ -352,8 +352,7 @@ namespace com.fenbebex.util
 		{
 			if (this.lastReturned == null)
 			{
-				string message = "No entry to remove";
-				throw new IllegalStateException(message);
+				throw new IllegalStateException("No entry to remove");
 			}
 			SkipList.RemoveEntry(this.owner, this.lastReturned);
 			this.lastReturned = null;

@@ -111,8 +111,7 @@ namespace com.fenbebex.util
 			// was recorded, which happens when rl has fewer than two regions.
 			if (firstSeed == 0 && secondSeed == 0)
 			{
-				string message = "Could not find seeds from list of size [" + rl.size() + "]";
-				throw new java.lang.IllegalStateException(message);
+				throw new java.lang.IllegalStateException("Could not find seeds from list of size [" + rl.size() + "]");
 			}
 			Region seed2 = rl.remove(secondSeed);
 			node2.AddChild(seed2);

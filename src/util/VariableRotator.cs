@@ -167,8 +167,7 @@ namespace com.fenbebex.pdf
 			// is used.
 			var  i = ByteCodeHelper.f2i(theta);
 
-			var  n = 90;
-			int num = i % n;
+			int num = i % 90;
 			// A remainder of zero covers 0, ±90, ±180, ±270 and further multiples; those come from
 			// Rotator.getRotator.
 			if (num == 0)

@@ -317,9 +317,7 @@ namespace com.fenbebex.pdf.afm
 			// leaves LexState as it was.
 			if (i >= 5 || i < 0)
 			{
-				string message = new java.lang.StringBuilder().append("Error: Ignoring invalid lexical state : ").append(i).append(". State unchanged.").toString();
-				int reason = 2;
-				throw new TokenMgrError(message, reason);
+				throw new TokenMgrError(new java.lang.StringBuilder().append("Error: Ignoring invalid lexical state : ").append(i).append(". State unchanged.").toString(), 2);
 			}
 			this.LexState = i;
 		}

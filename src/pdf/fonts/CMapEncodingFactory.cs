@@ -238,7 +238,6 @@ namespace com
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 public virtual global::com.fenbebex.pdf.fonts.MultiByteEncoding getCMapEncoding(string str, bool copy)
                 {
-                    bool flag = copy;
                     global::com.fenbebex.pdf.fonts.MultiByteEncoding encoding = null;
                     if (str != null && str.Length > 0)
                     {
@@ -247,7 +246,7 @@ namespace com
                         if (obj is global::com.fenbebex.pdf.fonts.CMapDescriptor && !this.loadingSuppressed)
                         {
                             LoadCMap((global::com.fenbebex.pdf.fonts.CMapDescriptor)obj);
-                            return getCMapEncoding(str, flag);
+                            return getCMapEncoding(str, copy);
                         }
                         encoding = (global::com.fenbebex.pdf.fonts.MultiByteEncoding)obj;
                     }
@@ -259,7 +258,7 @@ namespace com
                         }
                         return null;
                     }
-                    else if (flag)
+                    else if (copy)
                     {
                         return encoding.CreateCopy();
                     }

@@ -67,8 +67,7 @@ namespace com.fenbebex.pdf.fonts
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(98)]
 		public void remove()
 		{
-			string message = "Cannot remove items from a SingleByteEncoding.";
-			throw new UnsupportedOperationException(message);
+			throw new UnsupportedOperationException("Cannot remove items from a SingleByteEncoding.");
 		}
 	}
 }

@@ -56,16 +56,14 @@ namespace com.fenbebex.pdf.forms
 		{
 			// The radio flag is tested before the pushbutton flag, so radio wins when both are
 			// set. A field with neither flag counts as a checkbox.
-			bool flag = AcroFormImpl.IsBitSet(fieldFlags, 16);
 			int result;
-			if (flag)
+			if (AcroFormImpl.IsBitSet(fieldFlags, 16))
 			{
 				result = BUTTON_TYPE_RADIO_GROUP;
 			}
 			else
 			{
-				bool flag2 = AcroFormImpl.IsBitSet(fieldFlags, 17);
-				if (flag2)
+				if (AcroFormImpl.IsBitSet(fieldFlags, 17))
 				{
 					result = BUTTON_TYPE_PUSHBUTTON;
 				}
@@ -100,31 +98,27 @@ namespace com.fenbebex.pdf.forms
 			// The export values are the /Opt list, which may be inherited. Without one,
 			// exportValue stays null.
 			this.exportValues = this.options;
-			bool flag = this.exportValues == null;
-			if (flag)
+			if (this.exportValues == null)
 			{
 				this.exportValue = null;
 			}
 			else
 			{
 				object value = this.getValue();
-				bool flag2 = value != null;
-				if (flag2)
+				if (value != null)
 				{
 					string text = java.lang.String.valueOf(value);
 					// Only values of the form "/" followed by an index are used, for example "/2"
 					// with /Opt [a, b, c] gives "c". A bare "/" or a value without a leading slash
 					// is skipped.
-					bool flag3 = java.lang.String.instancehelper_length(text) > 1 && java.lang.String.instancehelper_charAt(text, 0) == '/';
-					if (flag3)
+					if (java.lang.String.instancehelper_length(text) > 1 && java.lang.String.instancehelper_charAt(text, 0) == '/')
 					{
 						try
 						{
 							// A non-numeric name such as "/Off" throws NumberFormatException. That
 							// case is logged only at debug level and leaves exportValue null.
 							int num = Integer.parseInt(java.lang.String.instancehelper_substring(text, 1));
-							bool flag4 = num < this.exportValues.size();
-							if (flag4)
+							if (num < this.exportValues.size())
 							{
 								this.exportValue = java.lang.String.valueOf(this.exportValues.@get(num));
 							}
@@ -178,12 +172,10 @@ namespace com.fenbebex.pdf.forms
 			// Returns the state names keyed in /AP /N, as the map's live key view. If either level
 			// is missing or is not a dictionary, a new empty set is returned.
 			object appearance = streamCallback.resolveObject(fieldDictionary.getDictEntry("/AP"));
-			bool flag = appearance != null && appearance is Map;
-			if (flag)
+			if (appearance != null && appearance is Map)
 			{
 				appearance = streamCallback.resolveObject(((Map)appearance).@get("/N"));
-				bool flag2 = appearance != null && appearance is Map;
-				if (flag2)
+				if (appearance != null && appearance is Map)
 				{
 					return ((Map)appearance).keySet();
 				}

@@ -109,8 +109,7 @@ namespace com.fenbebex.pdf.forms{
 			// checkedValue is null, this test never fails.
 			if (str != null && !java.lang.String.instancehelper_equals(str, DEFAULT_UNSELECTED_VALUE) && checkedValue != null && !java.lang.String.instancehelper_equals(str, checkedValue))
 				{
-					string message = new java.lang.StringBuilder().append("Invalid value string [").append(str).append("] for checkbox [").append(getFullName()).append("]; must either be null, ").append(DEFAULT_UNSELECTED_VALUE).append(", or ").append(checkedValue).toString();
-					throw new java.lang.IllegalArgumentException(message);
+					throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append("Invalid value string [").append(str).append("] for checkbox [").append(getFullName()).append("]; must either be null, ").append(DEFAULT_UNSELECTED_VALUE).append(", or ").append(checkedValue).toString());
 				}
 			else
 				{

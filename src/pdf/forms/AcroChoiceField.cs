@@ -66,8 +66,7 @@ namespace com.fenbebex.pdf.forms{
 					// Any list or array needs the multiple-choice flag, even with a single entry.
 					// This includes input from setValue(string[]).
 					if (!allowsMultipleChoices()){
-						string s = new java.lang.StringBuilder().append("Array or List argument provided to AcroChoiceField.setValue(); field [").append(getName()).append("] does not allow multiple values.").toString();
-						throw new java.lang.IllegalArgumentException(s);
+						throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append("Array or List argument provided to AcroChoiceField.setValue(); field [").append(getName()).append("] does not allow multiple values.").toString());
 					}
 					java.util.List choices;
 					if (value is object[]){
@@ -87,20 +86,17 @@ namespace com.fenbebex.pdf.forms{
 						object choice = iterator.next();
 						if (choice == null)
 						{
-							string t2 = "Array or list provided to AcroChoiceField.setValue() contains null value.";
-							throw new java.lang.IllegalArgumentException(t2);
+							throw new java.lang.IllegalArgumentException("Array or list provided to AcroChoiceField.setValue() contains null value.");
 						}
 						if (!(choice is string))
 						{
-							string t3 = new java.lang.StringBuilder().append("Array or list provided to AcroChoiceField.setValue() contains non-String [").append(java.lang.Object.instancehelper_getClass(choice).getName()).append("].").toString();
-							throw new java.lang.IllegalArgumentException(t3);
+							throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append("Array or list provided to AcroChoiceField.setValue() contains non-String [").append(java.lang.Object.instancehelper_getClass(choice).getName()).append("].").toString());
 						}
 						// Each entry must be an export value, meaning a key of displayByExport,
 						// not a display text.
 						if (!displayByExport.containsKey(choice))
 						{
-							string t4 = new java.lang.StringBuilder().append("Array or List argument provided to AcroChoiceField.setValue() contains value not found in available options; field [").append(getName()).append("].").toString();
-							throw new java.lang.IllegalArgumentException(t4);
+							throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append("Array or List argument provided to AcroChoiceField.setValue() contains value not found in available options; field [").append(getName()).append("].").toString());
 						}
 					}
 				}
@@ -108,13 +104,11 @@ namespace com.fenbebex.pdf.forms{
 					// A single string outside the options is accepted only when the field is
 					// editable.
 					if (!isEditable() && !displayByExport.containsKey(value)){
-						string t5 = new java.lang.StringBuilder().append("String argument provided to AcroChoiceField.setValue() is not in available options; field [").append(getName()).append("] is not editable, does not allow custom values.").toString();
-						throw new java.lang.IllegalArgumentException(t5);
+						throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append("String argument provided to AcroChoiceField.setValue() is not in available options; field [").append(getName()).append("] is not editable, does not allow custom values.").toString());
 					}
 				}
 				else{
-					string t6 = "Argument provided to AcroChoiceField.setValue() is not a String, list, or array.";
-					throw new java.lang.IllegalArgumentException(t6);
+					throw new java.lang.IllegalArgumentException("Argument provided to AcroChoiceField.setValue() is not a String, list, or array.");
 				}
 			}
 			StoreValue(value);

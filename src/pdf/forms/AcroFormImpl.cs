@@ -253,8 +253,7 @@ namespace com.fenbebex.pdf.forms
                 {
                     if (!(dictEntry is Map))
                     {
-                        string message = "/AcroForm value in catalog object of invalid type, even though we're in a form now: " + Object.instancehelper_getClass(dictEntry) + " (" + this.callback.getName() + ')';
-                        throw new IllegalStateException(message);
+                        throw new IllegalStateException("/AcroForm value in catalog object of invalid type, even though we're in a form now: " + Object.instancehelper_getClass(dictEntry) + " (" + this.callback.getName() + ')');
                     }
                     ((Map)dictEntry).remove("/XFA");
                 }

@@ -55,8 +55,7 @@ namespace com.fenbebex.pdf.forms{
 			// null skips this check and is always allowed. Any other value must be a known
 			// appearance state, or IllegalArgumentException is thrown before anything is stored.
 			if (str != null && !possibleValues.contains(str)){
-				string message = new java.lang.StringBuilder().append("Value [").append(str).append("] is not a possible value for the AcroRadioButtonGroupField named [").append(getName()).append("]").toString();
-				throw new java.lang.IllegalArgumentException(message);
+				throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append("Value [").append(str).append("] is not a possible value for the AcroRadioButtonGroupField named [").append(getName()).append("]").toString());
 			}
 			// Comparing through String.valueOf makes null against null count as no change.
 			if (java.lang.String.instancehelper_equals(java.lang.String.valueOf(getValue()), java.lang.String.valueOf(str)))

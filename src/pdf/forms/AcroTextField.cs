@@ -49,8 +49,7 @@ namespace com.fenbebex.pdf.forms
 				StoreValue(!callback.mungeStrings() ? value : callback.mungeString(value));
 				return true;
 			}
-			string message = "AcroTextField.setValue() cannot accept a null argument.";
-			throw new java.lang.IllegalArgumentException(message);
+			throw new java.lang.IllegalArgumentException("AcroTextField.setValue() cannot accept a null argument.");
 		}
 		
 		public override bool canChangeValue()

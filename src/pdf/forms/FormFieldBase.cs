@@ -70,17 +70,15 @@ namespace com.fenbebex.pdf.forms
 			// A /Ff entry on this field wins even when it is 0. The parent's flags are used only
 			// when the entry is absent, and a top-level field without /Ff gets 0.
 			Number number = (Number)streamCallback.resolveObject(fieldDictionary.getDictEntry("/Ff"));
-			bool flag = number != null;
 			int result;
-			if (flag)
+			if (number != null)
 			{
 				result = number.intValue();
 			}
 			else
 			{
 				result = 0;
-				bool flag2 = parentField != null;
-				if (flag2)
+				if (parentField != null)
 				{
 					result = parentField.GetFlags();
 				}
@@ -97,16 +95,14 @@ namespace com.fenbebex.pdf.forms
 		{
 			// For example, parent "address" and local name "zip" give "address.zip". A nameless
 			// child takes its parent's full name, and a nameless top-level field gets null.
-			bool flag = parentField == null;
 			string result;
-			if (flag)
+			if (parentField == null)
 			{
 				result = name;
 			}
 			else
 			{
-				bool flag2 = name == null;
-				if (flag2)
+				if (name == null)
 				{
 					result = parentField.getFullName();
 				}
@@ -127,9 +123,8 @@ namespace com.fenbebex.pdf.forms
 			// Walks up the parent chain until some dictionary holds the key. Returns null if none
 			// does.
 			object entry = this.dictionary.getDictEntry(key);
-			bool flag = entry == null && this.parent != null;
 			object result;
-			if (flag)
+			if (entry == null && this.parent != null)
 			{
 				result = this.parent.GetInheritedEntry(key);
 			}
@@ -150,19 +145,16 @@ namespace com.fenbebex.pdf.forms
 		{
 			// The checkbox and radio-group checks run only for buttons. Any other button reports
 			// "Button".
-			bool flag = this is AcroButtonField;
 			string result;
-			if (flag)
+			if (this is AcroButtonField)
 			{
-				bool flag2 = this is AcroCheckboxField;
-				if (flag2)
+				if (this is AcroCheckboxField)
 				{
 					result = "Checkbox";
 				}
 				else
 				{
-					bool flag3 = this is AcroRadioButtonGroupField;
-					if (flag3)
+					if (this is AcroRadioButtonGroupField)
 					{
 						result = "Radio Group";
 					}
@@ -174,22 +166,19 @@ namespace com.fenbebex.pdf.forms
 			}
 			else
 			{
-				bool flag4 = this is AcroTextField;
-				if (flag4)
+				if (this is AcroTextField)
 				{
 					result = "Text";
 				}
 				else
 				{
-					bool flag5 = this is AcroChoiceField;
-					if (flag5)
+					if (this is AcroChoiceField)
 					{
 						result = "Choice";
 					}
 					else
 					{
-						bool flag6 = this is AcroSignatureField;
-						if (flag6)
+						if (this is AcroSignatureField)
 						{
 							result = "Signature";
 						}
@@ -256,38 +245,33 @@ namespace com.fenbebex.pdf.forms
 			// order were reversed, a nameless child would get the parent's local name appended to
 			// the parent's full name.
 			this.fullName = FormFieldBase.BuildFullName(parentField, this.localName);
-			bool flag = this.localName == null && parentField != null;
-			if (flag)
+			if (this.localName == null && parentField != null)
 			{
 				this.localName = parentField.getLocalName();
 			}
 			this.uiName = (string)streamCallback.resolveObject(fieldDictionary.getDictEntry("/TU"));
 			this.mappingName = (string)streamCallback.resolveObject(fieldDictionary.getDictEntry("/TM"));
 			this.fieldValue = streamCallback.resolveObject(fieldDictionary.getDictEntry("/V"));
-			bool flag2 = this.fieldValue == null && parentField != null;
-			if (flag2)
+			if (this.fieldValue == null && parentField != null)
 			{
 				this.fieldValue = parentField.getValue();
 			}
 			// A multi-valued /V is turned into an Object[], so callers see an array and never a
 			// List. An inherited value was already converted by the parent.
-			bool flag3 = this.fieldValue != null && this.fieldValue is List;
-			if (flag3)
+			if (this.fieldValue != null && this.fieldValue is List)
 			{
 				List valueList = (List)this.fieldValue;
 				this.fieldValue = valueList.toArray(new object[valueList.size()]);
 			}
 			this.defaultValue = streamCallback.resolveObject(fieldDictionary.getDictEntry("/DV"));
-			bool flag4 = this.defaultValue == null && parentField != null;
-			if (flag4)
+			if (this.defaultValue == null && parentField != null)
 			{
 				this.defaultValue = parentField.getDefaultValue();
 			}
 			// An inherited options list is the parent's own List instance, shared rather than
 			// copied.
 			this.options = (List)streamCallback.resolveObject(fieldDictionary.getDictEntry("/Opt"));
-			bool flag5 = this.options == null && parentField != null;
-			if (flag5)
+			if (this.options == null && parentField != null)
 			{
 				this.options = parentField.options;
 			}
@@ -323,30 +307,26 @@ namespace com.fenbebex.pdf.forms
 		})]
 		public virtual object getType()
 		{
-			bool flag = this is AcroButtonField;
 			object result;
-			if (flag)
+			if (this is AcroButtonField)
 			{
 				result = AcroFormField.FIELD_TYPE_BUTTON;
 			}
 			else
 			{
-				bool flag2 = this is AcroTextField;
-				if (flag2)
+				if (this is AcroTextField)
 				{
 					result = AcroFormField.FIELD_TYPE_TEXT;
 				}
 				else
 				{
-					bool flag3 = this is AcroChoiceField;
-					if (flag3)
+					if (this is AcroChoiceField)
 					{
 						result = AcroFormField.FIELD_TYPE_CHOICE;
 					}
 					else
 					{
-						bool flag4 = this is AcroSignatureField;
-						if (flag4)
+						if (this is AcroSignatureField)
 						{
 							result = AcroFormField.FIELD_TYPE_SIGNATURE;
 						}
@@ -368,8 +348,7 @@ namespace com.fenbebex.pdf.forms
 		{
 			// The base class supports no updates and always throws. The message names the field
 			// kind from GetTypeName().
-			string message = new StringBuilder().append("PDFTextStream does not support updating ").append(this.GetTypeName()).append(" form fields.").toString();
-			throw new UnsupportedOperationException(message);
+			throw new UnsupportedOperationException(new StringBuilder().append("PDFTextStream does not support updating ").append(this.GetTypeName()).append(" form fields.").toString());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]

@@ -121,7 +121,6 @@ namespace com.fenbebex.pdf.layout
 		{
 			// Walks bp from its last child to its first. When b is true, bp's children are removed
 			// only after all of them have been added here.
-			bool flag = b;
 			int num = bp.getChildCnt() - 1;
 			while (true)
 			{
@@ -132,7 +131,7 @@ namespace com.fenbebex.pdf.layout
 				this.addChild(bp.getChild(num));
 				num += -1;
 			}
-			if (flag)
+			if (b)
 			{
 				bp.removeAllChildren();
 			}

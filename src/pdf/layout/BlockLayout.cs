@@ -2889,14 +2889,12 @@ namespace com.fenbebex.pdf.layout
         {
             // The page exposes its blocks for reading and removal only. Additions and sorting go
             // through the block list itself.
-            string message = "Page implementation does not support addition to block hierarchy.";
-            throw new java.lang.UnsupportedOperationException(message);
+            throw new java.lang.UnsupportedOperationException("Page implementation does not support addition to block hierarchy.");
         }
 
         public virtual void sortChildren(java.util.Comparator c)
         {
-            string message = "Page implementation does not support sorting of member blocks.";
-            throw new java.lang.UnsupportedOperationException(message);
+            throw new java.lang.UnsupportedOperationException("Page implementation does not support sorting of member blocks.");
         }
 
         public virtual void removeAllChildren()

@@ -60,9 +60,8 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(new byte[] {21, 151, 143, 143}), MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual float length()
 		{
-			int num = this.lineType;
 			float result;
-			switch (num)
+			switch (this.lineType)
 			{
 				case TYPE_HORIZ:
 				{
@@ -175,8 +174,7 @@ namespace com.fenbebex.pdf.layout
 		[LineNumberTable(new byte[] {39, 151, 148, 148}), MethodImpl(MethodImplOptions.NoInlining)]
 		private void normalizeDirection()
 		{
-			int num = this.lineType;
-			switch (num)
+			switch (this.lineType)
 			{
 				case TYPE_HORIZ:
 				{

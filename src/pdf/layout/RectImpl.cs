@@ -302,8 +302,7 @@ namespace com.fenbebex.pdf.layout
 		public virtual bool expandOn(RectImpl ri)
 		{
 			// Only this rectangle grows; ri is left unchanged.
-			int num = checkExpandOn(ri);
-			switch (num)
+			switch (checkExpandOn(ri))
 			{
 				case 1:
 				{
@@ -324,8 +323,7 @@ namespace com.fenbebex.pdf.layout
 				// checkExpandOn only returns 0, 1 or 2.
 				default:
 				{
-					string text = "Invalid return value from checkExpandOn(Rect)";
-					throw new IllegalStateException(text);
+					throw new IllegalStateException("Invalid return value from checkExpandOn(Rect)");
 				}
 			}
 		}

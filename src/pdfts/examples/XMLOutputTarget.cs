@@ -75,48 +75,44 @@ namespace pdfts.examples
 		/// </summary>
 		private void SyncStyle(bool bold, bool italic, bool underline, bool strike)
 		{
-			int bi = (bold) ? 1 : 0;
-			int ii = (italic) ? 1 : 0;
-			int ui = (underline) ? 1 : 0;
-			int si = (strike) ? 1 : 0;
-			if (this.bold && (bi == 0))
+			if (this.bold && !bold)
 			{
 				CloseStyleContext("bold");
 			}
-			if (this.italic && (ii == 0))
+			if (this.italic && !italic)
 			{
 				CloseStyleContext("italic");
 			}
-			if (this.underline && (ui == 0))
+			if (this.underline && !underline)
 			{
 				CloseStyleContext("underlined");
 			}
-			if (this.strike && (si == 0))
+			if (this.strike && !strike)
 			{
 				CloseStyleContext("strikethrough");
 			}
-			if (bi > 0 && ((!this.bold) || (!IsInContext("bold"))))
+			if (bold && ((!this.bold) || (!IsInContext("bold"))))
 			{
 				OpenContext("bold");
 			}
-			if (ui > 0 && ((!this.underline) || (!IsInContext("underlined"))))
+			if (underline && ((!this.underline) || (!IsInContext("underlined"))))
 			{
 				OpenContext("underlined");
 			}
-			if (si > 0 && ((!this.strike) || (!IsInContext("strikethrough"))))
+			if (strike && ((!this.strike) || (!IsInContext("strikethrough"))))
 			{
 				OpenContext("strikethrough");
 			}
-			if (ii > 0 && ((!this.italic) || (!IsInContext("italic"))))
+			if (italic && ((!this.italic) || (!IsInContext("italic"))))
 			{
 				OpenContext("italic");
 			}
 			// Flags are recorded only after the tree matches them, because the checks above
 			// compare old and new values.
-			this.italic = (ii > 0);
-			this.bold = (bi > 0);
-			this.underline = (ui > 0);
-			this.strike = (si > 0);
+			this.italic = italic;
+			this.bold = bold;
+			this.underline = underline;
+			this.strike = strike;
 		}
 
 		/// <summary>
