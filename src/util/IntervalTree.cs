@@ -6,7 +6,7 @@ namespace com.fenbebex.util
     /// <summary>
     /// Red-black interval tree ordered by Start. Each node also keeps MaxEnd, the largest End in
     /// its subtree, which lets searches skip whole subtrees. Intervals are closed: [a,b] overlaps a
-    /// query [w,x] when w &lt;= b and a &lt;= x, so touching ends count.
+    /// query [start,end] when start &lt;= b and a &lt;= end, so touching ends count.
     /// </summary>
     public class IntervalTree : java.util.AbstractCollection
     {
@@ -166,9 +166,9 @@ namespace com.fenbebex.util
             return this.count;
         }
 
-        private static bool AreEqual(object v, object w)
+        private static bool AreEqual(object obj1, object obj2)
         {
-            return v != null ? java.lang.Object.instancehelper_equals(v, w) : w == null;
+            return obj1 != null ? java.lang.Object.instancehelper_equals(obj1, obj2) : obj2 == null;
         }
 
         private void NoteAdded()
@@ -183,29 +183,29 @@ namespace com.fenbebex.util
             this.count--;
         }
 
-        private IntervalTree.Node LastMatch(float v, float w)
+        private IntervalTree.Node LastMatch(float start, float end)
         {
-            return this.root != null ? this.LastMatch(this.root, v, w) : null;
+            return this.root != null ? this.LastMatch(this.root, start, end) : null;
         }
 
         /// <summary>
         /// In-order walk with the left subtree first, so the result has the smallest Start among
         /// matches that pass the condition. A subtree is entered only if its MaxEnd reaches the
-        /// query start w. For example, with w = 5 a subtree with MaxEnd 4 cannot overlap and is
+        /// query start. For example, with start = 5 a subtree with MaxEnd 4 cannot overlap and is
         /// skipped.
         /// </summary>
-        private IntervalTree.Node FirstMatch(IntervalTree.Node v, float w, float x, IntervalTree.Conditional y)
+        private IntervalTree.Node FirstMatch(IntervalTree.Node subtree, float start, float end, IntervalTree.Conditional condition)
         {
-            if (v.Left != null && w <= v.Left.MaxEnd)
+            if (subtree.Left != null && start <= subtree.Left.MaxEnd)
             {
-                IntervalTree.Node node = this.FirstMatch(v.Left, w, x, y);
+                IntervalTree.Node node = this.FirstMatch(subtree.Left, start, end, condition);
                 if (node != null)
                     return node;
             }
-            if (w <= v.End && v.Start <= x && y.isTrueFor(v.Value))
-                return v;
-            if (v.Right != null && w <= v.Right.MaxEnd)
-                return this.FirstMatch(v.Right, w, x, y);
+            if (start <= subtree.End && subtree.Start <= end && condition.isTrueFor(subtree.Value))
+                return subtree;
+            if (subtree.Right != null && start <= subtree.Right.MaxEnd)
+                return this.FirstMatch(subtree.Right, start, end, condition);
             return null;
         }
 
@@ -213,18 +213,18 @@ namespace com.fenbebex.util
         /// Mirror of FirstMatch with the right subtree first, giving the greatest Start. No
         /// condition is applied here.
         /// </summary>
-        private IntervalTree.Node LastMatch(IntervalTree.Node v, float w, float x)
+        private IntervalTree.Node LastMatch(IntervalTree.Node subtree, float start, float end)
         {
-            if (v.Right != null && w <= v.Right.MaxEnd)
+            if (subtree.Right != null && start <= subtree.Right.MaxEnd)
             {
-                IntervalTree.Node node = this.LastMatch(v.Right, w, x);
+                IntervalTree.Node node = this.LastMatch(subtree.Right, start, end);
                 if (node != null)
                     return node;
             }
-            if (w <= v.End && v.Start <= x)
-                return v;
-            if (v.Left != null && w <= v.Left.MaxEnd)
-                return this.LastMatch(v.Left, w, x);
+            if (start <= subtree.End && subtree.Start <= end)
+                return subtree;
+            if (subtree.Left != null && start <= subtree.Left.MaxEnd)
+                return this.LastMatch(subtree.Left, start, end);
             return null;
         }
 
@@ -232,16 +232,16 @@ namespace com.fenbebex.util
         /// Adds values in ascending Start order. A value stored under several intervals is added
         /// once per matching interval.
         /// </summary>
-        private void Collect(IntervalTree.Node v, float w, float x, java.util.Collection y, IntervalTree.Conditional z)
+        private void Collect(IntervalTree.Node node, float start, float end, java.util.Collection results, IntervalTree.Conditional condition)
         {
-            if (v == null)
+            if (node == null)
                 return;
-            if (v.Left != null && w <= v.Left.MaxEnd)
-                this.Collect(v.Left, w, x, y, z);
-            if (w <= v.End && v.Start <= x && z.isTrueFor(v.Value))
-                y.@add(v.Value);
-            if (v.Right != null && w <= v.Right.MaxEnd)
-                this.Collect(v.Right, w, x, y, z);
+            if (node.Left != null && start <= node.Left.MaxEnd)
+                this.Collect(node.Left, start, end, results, condition);
+            if (start <= node.End && node.Start <= end && condition.isTrueFor(node.Value))
+                results.@add(node.Value);
+            if (node.Right != null && start <= node.Right.MaxEnd)
+                this.Collect(node.Right, start, end, results, condition);
         }
 
         /// <summary>
@@ -249,20 +249,20 @@ namespace com.fenbebex.util
         /// otherwise it is the first ancestor reached from a left child. Returns null for the last
         /// node.
         /// </summary>
-        internal virtual IntervalTree.Node SuccessorOf(IntervalTree.Node v)
+        internal virtual IntervalTree.Node SuccessorOf(IntervalTree.Node node)
         {
-            if (v == null)
+            if (node == null)
                 return null;
-            if (v.Right != null)
+            if (node.Right != null)
             {
                 IntervalTree.Node node1;
-                for (node1 = v.Right; node1.Left != null; node1 = node1.Left)
+                for (node1 = node.Right; node1.Left != null; node1 = node1.Left)
                 {
                 }
                 return node1;
             }
-            IntervalTree.Node node2 = v.Parent;
-            IntervalTree.Node node3 = v;
+            IntervalTree.Node node2 = node.Parent;
+            IntervalTree.Node node3 = node;
             while (node2 != null && node3 == node2.Right)
             {
                 node3 = node2;
@@ -273,88 +273,88 @@ namespace com.fenbebex.util
 
         /// <summary>
         /// Plain BST insert. Equal Starts go right, so duplicates are allowed and keep insertion
-        /// order in an in-order walk. Every node on the descent path will be an ancestor of v, so
+        /// order in an in-order walk. Every node on the descent path will be an ancestor of node, so
         /// its MaxEnd is raised on the way down. For example, inserting [2,9] under a root with
         /// MaxEnd 7 raises the root to 9.
         /// </summary>
-        internal virtual void InsertNode(IntervalTree.Node v)
+        internal virtual void InsertNode(IntervalTree.Node node)
         {
             IntervalTree.Node node1 = this.root;
             IntervalTree.Node node2 = null;
-            v.MaxEnd = v.End;
+            node.MaxEnd = node.End;
             while (node1 != null)
             {
                 node2 = node1;
-                if (node1.MaxEnd < v.MaxEnd)
-                    node1.MaxEnd = v.MaxEnd;
-                if (v.Start < node1.Start)
+                if (node1.MaxEnd < node.MaxEnd)
+                    node1.MaxEnd = node.MaxEnd;
+                if (node.Start < node1.Start)
                     node1 = node1.Left;
                 else
                     node1 = node1.Right;
             }
-            v.Parent = node2;
+            node.Parent = node2;
             if (node2 == null)
-                this.root = v;
-            else if (v.Start < node2.Start)
-                node2.Left = v;
+                this.root = node;
+            else if (node.Start < node2.Start)
+                node2.Left = node;
             else
-                node2.Right = v;
+                node2.Right = node;
         }
 
         /// <summary>
-        /// Colour 1 is red and -1 is black. v starts red. The loop runs only while its parent is
+        /// Colour 1 is red and -1 is black. node starts red. The loop runs only while its parent is
         /// red. A red parent is never the root, because the root is forced black at the end, so the
         /// grandparent always exists. A red uncle is recoloured and the loop moves up two levels.
         /// Otherwise one or two rotations finish the repair.
         /// </summary>
-        internal virtual void RebalanceAfterInsert(IntervalTree.Node v)
+        internal virtual void RebalanceAfterInsert(IntervalTree.Node node)
         {
-            this.InsertNode(v);
-            v.Color = 1;
-            while (v != this.root && v.Parent.Color == 1)
+            this.InsertNode(node);
+            node.Color = 1;
+            while (node != this.root && node.Parent.Color == 1)
             {
-                if (v.Parent == v.Parent.Parent.Left)
+                if (node.Parent == node.Parent.Parent.Left)
                 {
-                    IntervalTree.Node node1 = v.Parent.Parent.Right;
+                    IntervalTree.Node node1 = node.Parent.Parent.Right;
                     if (node1 != null && node1.Color == 1)
                     {
-                        v.Parent.Color = -1;
+                        node.Parent.Color = -1;
                         node1.Color = -1;
-                        v.Parent.Parent.Color = 1;
-                        v = v.Parent.Parent;
+                        node.Parent.Parent.Color = 1;
+                        node = node.Parent.Parent;
                     }
                     else
                     {
-                        if (v == v.Parent.Right)
+                        if (node == node.Parent.Right)
                         {
-                            v = v.Parent;
-                            this.RotateLeft(v);
+                            node = node.Parent;
+                            this.RotateLeft(node);
                         }
-                        v.Parent.Color = -1;
-                        v.Parent.Parent.Color = 1;
-                        this.RotateRight(v.Parent.Parent);
+                        node.Parent.Color = -1;
+                        node.Parent.Parent.Color = 1;
+                        this.RotateRight(node.Parent.Parent);
                     }
                 }
                 else
                 {
-                    IntervalTree.Node node2 = v.Parent.Parent.Left;
+                    IntervalTree.Node node2 = node.Parent.Parent.Left;
                     if (node2 != null && node2.Color == 1)
                     {
-                        v.Parent.Color = -1;
+                        node.Parent.Color = -1;
                         node2.Color = -1;
-                        v.Parent.Parent.Color = 1;
-                        v = v.Parent.Parent;
+                        node.Parent.Parent.Color = 1;
+                        node = node.Parent.Parent;
                     }
                     else
                     {
-                        if (v == v.Parent.Left)
+                        if (node == node.Parent.Left)
                         {
-                            v = v.Parent;
-                            this.RotateRight(v);
+                            node = node.Parent;
+                            this.RotateRight(node);
                         }
-                        v.Parent.Color = -1;
-                        v.Parent.Parent.Color = 1;
-                        this.RotateLeft(v.Parent.Parent);
+                        node.Parent.Color = -1;
+                        node.Parent.Parent.Color = 1;
+                        this.RotateLeft(node.Parent.Parent);
                     }
                 }
             }
@@ -426,30 +426,30 @@ namespace com.fenbebex.util
         }
 
         /// <summary>
-        /// MaxEnd is recomputed bottom-up: first for v, now the child, then for node, which depends
-        /// on v. For example, if v=[1,3] gets a right subtree with MaxEnd 8, v becomes 8, and
-        /// node=[4,5] then takes max(5, 8) = 8.
+        /// MaxEnd is recomputed bottom-up: first for pivot, now the child, then for node, which
+        /// depends on pivot. For example, if pivot=[1,3] gets a right subtree with MaxEnd 8, pivot
+        /// becomes 8, and node=[4,5] then takes max(5, 8) = 8.
         /// </summary>
-        internal virtual void RotateLeft(IntervalTree.Node v)
+        internal virtual void RotateLeft(IntervalTree.Node pivot)
         {
-            IntervalTree.Node node = v.Right;
-            v.Right = node.Left;
+            IntervalTree.Node node = pivot.Right;
+            pivot.Right = node.Left;
             if (node.Left != null)
-                node.Left.Parent = v;
-            node.Parent = v.Parent;
-            if (v.Parent == null)
+                node.Left.Parent = pivot;
+            node.Parent = pivot.Parent;
+            if (pivot.Parent == null)
                 this.root = node;
-            else if (v == v.Parent.Left)
-                v.Parent.Left = node;
+            else if (pivot == pivot.Parent.Left)
+                pivot.Parent.Left = node;
             else
-                v.Parent.Right = node;
-            node.Left = v;
-            v.Parent = node;
-            v.MaxEnd = v.End;
-            if (v.Left != null && v.Left.MaxEnd > v.MaxEnd)
-                v.MaxEnd = v.Left.MaxEnd;
-            if (v.Right != null && v.Right.MaxEnd > v.MaxEnd)
-                v.MaxEnd = v.Right.MaxEnd;
+                pivot.Parent.Right = node;
+            node.Left = pivot;
+            pivot.Parent = node;
+            pivot.MaxEnd = pivot.End;
+            if (pivot.Left != null && pivot.Left.MaxEnd > pivot.MaxEnd)
+                pivot.MaxEnd = pivot.Left.MaxEnd;
+            if (pivot.Right != null && pivot.Right.MaxEnd > pivot.MaxEnd)
+                pivot.MaxEnd = pivot.Right.MaxEnd;
             node.MaxEnd = node.End;
             if (node.Left != null && node.Left.MaxEnd > node.MaxEnd)
                 node.MaxEnd = node.Left.MaxEnd;
@@ -458,61 +458,61 @@ namespace com.fenbebex.util
         }
 
         /// <summary>
-        /// Same order as RotateLeft: node is recomputed before v here. The shown code does it the
-        /// other way round, so node's MaxEnd is taken from v's old value.
+        /// Unlike RotateLeft, node, the new top, is recomputed before pivot here, so node's MaxEnd is
+        /// taken from pivot's old value.
         /// </summary>
-        internal virtual void RotateRight(IntervalTree.Node v)
+        internal virtual void RotateRight(IntervalTree.Node pivot)
         {
-            IntervalTree.Node node = v.Left;
-            v.Left = node.Right;
+            IntervalTree.Node node = pivot.Left;
+            pivot.Left = node.Right;
             if (node.Right != null)
-                node.Right.Parent = v;
-            node.Parent = v.Parent;
-            if (v.Parent == null)
+                node.Right.Parent = pivot;
+            node.Parent = pivot.Parent;
+            if (pivot.Parent == null)
                 this.root = node;
-            else if (v == v.Parent.Left)
-                v.Parent.Left = node;
+            else if (pivot == pivot.Parent.Left)
+                pivot.Parent.Left = node;
             else
-                v.Parent.Right = node;
-            node.Right = v;
-            v.Parent = node;
+                pivot.Parent.Right = node;
+            node.Right = pivot;
+            pivot.Parent = node;
             node.MaxEnd = node.End;
             if (node.Left != null && node.Left.MaxEnd > node.MaxEnd)
                 node.MaxEnd = node.Left.MaxEnd;
             if (node.Right != null && node.Right.MaxEnd > node.MaxEnd)
                 node.MaxEnd = node.Right.MaxEnd;
-            v.MaxEnd = v.End;
-            if (v.Left != null && v.Left.MaxEnd > v.MaxEnd)
-                v.MaxEnd = v.Left.MaxEnd;
-            if (v.Right != null && v.Right.MaxEnd > v.MaxEnd)
-                v.MaxEnd = v.Right.MaxEnd;
+            pivot.MaxEnd = pivot.End;
+            if (pivot.Left != null && pivot.Left.MaxEnd > pivot.MaxEnd)
+                pivot.MaxEnd = pivot.Left.MaxEnd;
+            if (pivot.Right != null && pivot.Right.MaxEnd > pivot.MaxEnd)
+                pivot.MaxEnd = pivot.Right.MaxEnd;
         }
 
         /// <summary>
-        /// Standard red-black delete fix-up, where v carries an extra black. The sibling node1 is
+        /// Standard red-black delete fix-up, where node carries an extra black. The sibling node1 is
         /// dereferenced without a null check. A red sibling is first rotated so the new sibling is
         /// black. Two black nephews push the extra black up a level. Otherwise at most two
-        /// rotations end the loop by setting v to the root.
+        /// rotations end the loop by setting node to the root.
         /// </summary>
-        private void RebalanceAfterRemove(IntervalTree.Node v)
+        private void RebalanceAfterRemove(IntervalTree.Node node)
         {
-            while (v != this.root && v.Color == -1)
+            while (node != this.root && node.Color == -1)
             {
                 IntervalTree.Node node1;
-                if (v == v.Parent.Left)
+                if (node == node.Parent.Left)
                 {
-                    node1 = v.Parent.Right;
+                    node1 = node.Parent.Right;
                     if (node1.Color == 1)
                     {
                         node1.Color = -1;
-                        v.Parent.Color = 1;
-                        this.RotateLeft(v.Parent);
-                        node1 = v.Parent.Right;
+                        node.Parent.Color = 1;
+                        this.RotateLeft(node.Parent);
+                        node1 = node.Parent.Right;
                     }
                     if ((node1.Left == null || node1.Left.Color == -1) && (node1.Right == null || node1.Right.Color == -1))
                     {
                         node1.Color = 1;
-                        v = v.Parent;
+                        node = node.Parent;
                         continue;
                     }
                     if (node1.Right == null || node1.Right.Color == -1)
@@ -520,28 +520,28 @@ namespace com.fenbebex.util
                         node1.Left.Color = -1;
                         node1.Color = 1;
                         this.RotateRight(node1);
-                        node1 = v.Parent.Right;
+                        node1 = node.Parent.Right;
                     }
-                    node1.Color = v.Parent.Color;
-                    v.Parent.Color = -1;
+                    node1.Color = node.Parent.Color;
+                    node.Parent.Color = -1;
                     node1.Right.Color = -1;
-                    this.RotateLeft(v.Parent);
-                    v = this.root;
+                    this.RotateLeft(node.Parent);
+                    node = this.root;
                 }
                 else
                 {
-                    node1 = v.Parent.Left;
+                    node1 = node.Parent.Left;
                     if (node1.Color == 1)
                     {
                         node1.Color = -1;
-                        v.Parent.Color = 1;
-                        this.RotateRight(v.Parent);
-                        node1 = v.Parent.Left;
+                        node.Parent.Color = 1;
+                        this.RotateRight(node.Parent);
+                        node1 = node.Parent.Left;
                     }
                     if ((node1.Left == null || node1.Left.Color == -1) && (node1.Right == null || node1.Right.Color == -1))
                     {
                         node1.Color = 1;
-                        v = v.Parent;
+                        node = node.Parent;
                         continue;
                     }
                     if (node1.Left == null || node1.Left.Color == -1)
@@ -549,16 +549,16 @@ namespace com.fenbebex.util
                         node1.Right.Color = -1;
                         node1.Color = 1;
                         this.RotateLeft(node1);
-                        node1 = v.Parent.Left;
+                        node1 = node.Parent.Left;
                     }
-                    node1.Color = v.Parent.Color;
-                    v.Parent.Color = -1;
+                    node1.Color = node.Parent.Color;
+                    node.Parent.Color = -1;
                     node1.Left.Color = -1;
-                    this.RotateRight(v.Parent);
-                    v = this.root;
+                    this.RotateRight(node.Parent);
+                    node = this.root;
                 }
             }
-            v.Color = -1;
+            node.Color = -1;
         }
 
         /// <summary>
@@ -580,20 +580,20 @@ namespace com.fenbebex.util
         /// <summary>
         /// In-order predecessor, mirroring SuccessorOf. Returns null for the first node.
         /// </summary>
-        internal virtual IntervalTree.Node PredecessorOf(IntervalTree.Node v)
+        internal virtual IntervalTree.Node PredecessorOf(IntervalTree.Node node)
         {
-            if (v == null)
+            if (node == null)
                 return null;
-            if (v.Left != null)
+            if (node.Left != null)
             {
                 IntervalTree.Node node1;
-                for (node1 = v.Left; node1.Right != null; node1 = node1.Right)
+                for (node1 = node.Left; node1.Right != null; node1 = node1.Right)
                 {
                 }
                 return node1;
             }
-            IntervalTree.Node node2 = v.Parent;
-            IntervalTree.Node node3 = v;
+            IntervalTree.Node node2 = node.Parent;
+            IntervalTree.Node node3 = node;
             while (node2 != null && node3 == node2.Left)
             {
                 node3 = node2;
@@ -643,9 +643,9 @@ namespace com.fenbebex.util
             /// <summary>
             /// A range given here always means ascending order.
             /// </summary>
-            internal LazySearchIterator(IntervalTree v, float w, float x) : this(v, true)
+            internal LazySearchIterator(IntervalTree tree, float start, float end) : this(tree, true)
             {
-                this.reset(w, x);
+                this.reset(start, end);
             }
 
             public virtual IntervalTree.Node nextNode()
@@ -757,33 +757,33 @@ namespace com.fenbebex.util
             /// <summary>
             /// Recursive deep copy. The copy of the top node has no Parent.
             /// </summary>
-            internal Node(IntervalTree.Node v)
+            internal Node(IntervalTree.Node other)
             {
-                this.Start = v.Start;
-                this.End = v.End;
-                this.MaxEnd = v.MaxEnd;
-                this.Value = v.Value;
-                if (v.Left != null)
+                this.Start = other.Start;
+                this.End = other.End;
+                this.MaxEnd = other.MaxEnd;
+                this.Value = other.Value;
+                if (other.Left != null)
                 {
-                    this.Left = new IntervalTree.Node(v.Left);
+                    this.Left = new IntervalTree.Node(other.Left);
                     this.Left.Parent = this;
                 }
-                if (v.Right != null)
+                if (other.Right != null)
                 {
-                    this.Right = new IntervalTree.Node(v.Right);
+                    this.Right = new IntervalTree.Node(other.Right);
                     this.Right.Parent = this;
                 }
-                this.Color = v.Color;
+                this.Color = other.Color;
             }
 
             /// <summary>
             /// Black here. RebalanceAfterInsert recolours it red after linking.
             /// </summary>
-            internal Node(float v, float w, object x)
+            internal Node(float start, float end, object value)
             {
-                this.Start = v;
-                this.End = w;
-                this.Value = x;
+                this.Start = start;
+                this.End = end;
+                this.Value = value;
                 this.Color = -1;
             }
 
@@ -861,10 +861,10 @@ namespace com.fenbebex.util
 
         public class NodeIterator : Object, java.util.Iterator
         {
-            internal NodeIterator(IntervalTree v)
+            internal NodeIterator(IntervalTree tree)
             {
-                this.Tree = v;
-                this.upcoming = v.LeftmostNode();
+                this.Tree = tree;
+                this.upcoming = tree.LeftmostNode();
             }
 
             public virtual bool hasNext()
