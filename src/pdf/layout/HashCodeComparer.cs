@@ -38,10 +38,10 @@ namespace com.fenbebex.pdf.layout
             130
         })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public int compare(object p0, object p1)
+        public int compare(object o1, object o2)
         {
-            int hashCode = p0.GetHashCode();
-            int hashCode2 = p1.GetHashCode();
+            int hashCode = o1.GetHashCode();
+            int hashCode2 = o2.GetHashCode();
             if (hashCode == hashCode2)
             {
                 return 0;
