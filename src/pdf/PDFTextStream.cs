@@ -723,6 +723,11 @@ namespace com.fenbebex.pdf
 						if (obj is PDFObjRef)
 						{
 							PDFObj child = LoadObject((PDFObjRef)obj, false);
+							if (child == null)
+							{
+								log.warn("Could not load name tree node for reference " + ((PDFObjRef)obj).getKeyedString() + " (" + name + ")");
+								continue;
+							}
 							CollectNameTree(child.getDictionary(), target);
 						}
 						else
@@ -1883,6 +1888,11 @@ namespace com.fenbebex.pdf
 			else if (root is PDFObjRef)
 			{
 				PDFObj rootObj = LoadObject((PDFObjRef)root, false);
+				if (rootObj == null)
+				{
+					log.warn("Could not load name tree root for reference " + ((PDFObjRef)root).getKeyedString() + " (" + name + ")");
+					return tree;
+				}
 				rootDict = rootObj.getDictionary();
 			}
 			else

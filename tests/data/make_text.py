@@ -6,7 +6,7 @@ text_zeroascent.pdf (a font descriptor with /Ascent 0 and /Descent 0, as cm-supe
 text_nestedform.pdf (text after a form XObject that draws a nested form),
 text_rotated.pdf (text at 90 degrees beside a horizontal line and on its own),
 text_labels.pdf (one-letter labels set apart at equal distances on one baseline) and
-text_skipped.pdf (an outline root, an XObject that are missing, a number cut short after its exponent
+text_skipped.pdf (an outline root, a named-destination root, an XObject that are missing, a number cut short after its exponent
 marker and an empty LZW stream, each on a page with text)."""
 from pdfwrite import write_pdf, stream
 
@@ -71,9 +71,9 @@ one_page("text_labels.pdf", b"BT /F1 12 Tf 20 100 Td (R) Tj 60 0 Td (R) Tj 60 0 
          b"<< /Font << /F1 5 0 R >> >>",
          {5: HELVETICA})
 
-# Objects 9 and 11 are left out, so /Outlines and /X1 point at free entries.
+# Objects 9, 11 and 13 are not in the file, so /X1, /Outlines and /Dests point at nothing.
 skipped = {
-    1: b"<< /Type /Catalog /Pages 2 0 R /Outlines 11 0 R >>",
+    1: b"<< /Type /Catalog /Pages 2 0 R /Outlines 11 0 R /Names << /Dests 13 0 R >> >>",
     2: b"<< /Type /Pages /Kids [3 0 R 4 0 R 5 0 R] /Count 3 /MediaBox [0 0 300 200] >>",
     3: b"<< /Type /Page /Parent 2 0 R /Contents 6 0 R /Resources << /Font << /F1 12 0 R >> /XObject << /X1 9 0 R >> >> >>",
     4: b"<< /Type /Page /Parent 2 0 R /Contents 7 0 R /Resources << /Font << /F1 12 0 R >> >> >>",
