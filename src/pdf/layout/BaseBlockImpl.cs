@@ -692,16 +692,16 @@ namespace com.fenbebex.pdf.layout
 			}
 			// Each nesting level adds "    |" to the prefix.
 			string str = indent + "    |";
-			size = 0;
-			int size2 = this.childBlocks.size();
+			i = 0;
+			size = this.childBlocks.size();
 			while (true)
 			{
-				if (size >= size2)
+				if (i >= size)
 				{
 					break;
 				}
-				stringBuffer.append(((BaseBlockImpl)this.childBlocks.getChild(size)).Describe(str));
-				size++;
+				stringBuffer.append(((BaseBlockImpl)this.childBlocks.getChild(i)).Describe(str));
+				i++;
 			}
 			return stringBuffer.toString();
 		}
