@@ -142,6 +142,36 @@ namespace Fenbebex.Tests
 		}
 
 		[Fact]
+		public void MergeKeepsTheFirstOutlineAndItsNamedDestinations()
+		{
+			string merged = Path.Combine(Path.GetTempPath(), "core_merged_" + Guid.NewGuid().ToString("N") + ".pdf");
+			string again = merged + ".again.pdf";
+			try
+			{
+				// forms_extra.pdf's catalogue holds its outline and a /Dests name tree whose /Names
+				// array nests [4 0 R /XYZ 0 200 0]; plain.pdf comes second.
+				var inputs = new java.io.File[] { new java.io.File(Data("forms_extra.pdf")), new java.io.File(Data("plain.pdf")) };
+				MergeUtil.mergeDocuments(inputs, new java.io.FileOutputStream(new java.io.File(merged)));
+				// Merged again, every object, the nested page reference too, moves up one id.
+				MergeUtil.mergeDocuments(new java.io.File[] { new java.io.File(merged) }, new java.io.FileOutputStream(new java.io.File(again)));
+				foreach (string path in new[] { merged, again })
+				{
+					using (var pdf = new PDFTextStream(path))
+					{
+						Bookmark mark = pdf.getBookmarks().getChild(0);
+						Assert.Equal("Named", mark.getTitle());
+						Assert.Equal(1, mark.getPageNumber());
+					}
+				}
+			}
+			finally
+			{
+				File.Delete(merged);
+				File.Delete(again);
+			}
+		}
+
+		[Fact]
 		public void MergedXrefHoldsNoInUseObjectAtOffsetZero()
 		{
 			string merged = Path.Combine(Path.GetTempPath(), "core_merged_" + Guid.NewGuid().ToString("N") + ".pdf");

@@ -63,6 +63,9 @@ namespace com.fenbebex.pdf
 			ArrayList kids = new ArrayList();
 			int pageCount = 0;
 			Map catalogDictionary = null;
+			// The numbering of the document whose catalogue is kept; refMap holds only the
+			// current document's.
+			HashMap catalogRefMap = null;
 			PDFObjRef infoRef = null;
 			for (int j = 0; j < documents.Length; j++)
 			{
@@ -111,6 +114,10 @@ namespace com.fenbebex.pdf
 							refMap.put(extraRef, new PDFObjRef(nextId, 0));
 							nextId++;
 						}
+					}
+					if (catalogRefMap == null)
+					{
+						catalogRefMap = new HashMap(refMap);
 					}
 					if (documents.Length == 1 && document.infoRefs.size() > 0)
 					{
@@ -213,7 +220,7 @@ namespace com.fenbebex.pdf
 			catalog.setDictionary(catalogDictionary);
 			PDFObjRef catalogRef = new PDFObjRef(catalog.getId(), catalog.getGenNum());
 			catalogDictionary.put("/Type", "/Catalog");
-			MergeUtil.RemapReferences(catalog, refMap);
+			MergeUtil.RemapReferences(catalog, catalogRefMap);
 			// Set after remapping so /Pages always points to the new root.
 			catalogDictionary.put("/Pages", pagesRef);
 			offsets.put(catalogRef, new Integer(offset));
@@ -273,8 +280,8 @@ namespace com.fenbebex.pdf
 		}
 		private static List RemapArray(List array, HashMap refMap)
 		{
-			// Works on a copy. Only direct elements are remapped; nested arrays or dictionaries
-			// are left as they are.
+			// Works on a copy. Nested arrays are remapped as copies too, and nested dictionaries in
+			// place, as RemapDictionary does.
 			ArrayList arrayList = new ArrayList(array);
 			int i = 0;
 			int count = arrayList.size();
@@ -287,6 +294,14 @@ namespace com.fenbebex.pdf
 					{
 						arrayList.set(i, mapped);
 					}
+				}
+				else if (arrayList.get(i) is Map)
+				{
+					MergeUtil.RemapDictionary((Map)arrayList.get(i), refMap);
+				}
+				else if (arrayList.get(i) is List)
+				{
+					arrayList.set(i, MergeUtil.RemapArray((List)arrayList.get(i), refMap));
 				}
 				i++;
 			}
