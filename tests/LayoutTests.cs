@@ -187,6 +187,17 @@ namespace Fenbebex.Tests
 		}
 
 		[Fact]
+		public void TouchingFillsOfOneColourAndWidthBoundOneBlock()
+		{
+			// bands.pdf: three grey fills of one width side by side, joined into one rect as fills
+			// of unequal widths are, so the three cells stay on one line.
+			PDFTextStream pdf = Open("bands.pdf");
+			string text = Pipe(pdf);
+			pdf.close();
+			Assert.Matches("Cell 1 +Cell 2 +Cell 3", text);
+		}
+
+		[Fact]
 		public void ReadingTheDocumentAsAReaderGivesThePipedText()
 		{
 			PDFTextStream piped = Open("columns.pdf");

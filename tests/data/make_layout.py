@@ -2,7 +2,8 @@
 """Makes the layout test PDFs: lines.pdf (a paragraph, a gap, another paragraph),
 columns.pdf (two text columns), table.pdf (a ruled 3x3 table under a heading, a footer drawn by a form XObject), rotated.pdf
 (page 1: upright and 90-degree text; page 2: a /Rotate 90 page whose text reads upright), nocontent.pdf (one page
-without a /Contents entry) and multi.pdf (content in two streams, with faults)."""
+without a /Contents entry), multi.pdf (content in two streams, with faults) and bands.pdf (three grey fills of
+one width side by side, a cell's text in each)."""
 from reportlab.pdfgen import canvas
 from pdfwrite import write_pdf, stream
 
@@ -83,4 +84,11 @@ handmade("multi.pdf", [catalog, pages,
     b" /Resources << /Font << /F1 6 0 R >> >> >>",
     stream(b"] 1 Td BT /F1 12 Tf 20 250 Td (First stream) Tj ET q 0 1 -1 0 300 0 cm"),
     stream(b"Q BT /F1 12 Tf 20 230 Td [(Second) -250 (stream)] TJ ET"),
+    b"<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>"])
+# Three grey fills of one width, touching side by side, with a cell's text in each.
+handmade("bands.pdf", [catalog, pages,
+    b"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Contents 4 0 R"
+    b" /Resources << /Font << /F1 5 0 R >> >> >>",
+    stream(b"0.9 g 72 600 120 40 re f 192 600 120 40 re f 312 600 120 40 re f 0 g"
+           b" BT /F1 10 Tf 77 615 Td (Cell 1) Tj 120 0 Td (Cell 2) Tj 120 0 Td (Cell 3) Tj ET"),
     b"<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>"])

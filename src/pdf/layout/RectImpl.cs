@@ -114,10 +114,9 @@ namespace com.fenbebex.pdf.layout
 						}
 					}
 				}
-				else
+				// Reached when stacking does not apply, as for two equal rectangles side by side.
+				// Joining side by side (result 2) needs matching heights and nearly full y overlap.
 				{
-					// Reached only when widths differ by 2 or more. Joining side by side (result
-					// 2) needs matching heights and nearly full y overlap.
 					if ((float)Math.abs(other.height() - height()) < 2f && (float)Math.abs(AbstractPage.calcOverlap(y, y2, other.y, other.y2) - height()) < 2f)
 					{
 						if (x > other.x)
