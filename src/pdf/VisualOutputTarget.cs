@@ -155,9 +155,10 @@ namespace com.fenbebex.pdf
 			float inverseScale = (float)(1f / spacingScale);
 			int widthCount = unitWidths.size();
 			// With no positive unit width there is no column width to derive, so no rows are
-			// built.
+			// built; the page still ends on the output target.
 			if (widthCount == 0)
 			{
+				output.endPage(p);
 				return;
 			}
 			float columnWidth;
